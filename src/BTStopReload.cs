@@ -1,0 +1,18 @@
+/// <summary>
+/// Also fails when the actor has no state data, even though it is not read here.
+/// </summary>
+public class BTStopReload : BTTaskActor
+{
+    public BTStopReload(object InObj) : base(InObj) { }
+
+    public override bool Perform()
+    {
+        if (null == GetActor() || null == GetActor().GetBTData())
+        {
+            return false;
+        }
+
+        GetActor().StopReload();
+        return true;
+    }
+}

@@ -1,0 +1,11 @@
+using UnityEngine;
+using LitJson;
+using Nettention.Proud;
+
+/// <summary>
+/// Holds only an index.
+/// </summary>
+public class FriendListDB
+{
+    public int m_Index;
+}

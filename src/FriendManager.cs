@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// No members; an instance carries no state.
+/// </summary>
+public class FriendManager 
+{
+}

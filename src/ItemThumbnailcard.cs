@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass, only providing UIBase behaviour.
+/// </summary>
+public class ItemThumbnailcard : UIBase
+{
+}

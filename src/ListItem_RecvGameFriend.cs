@@ -1,0 +1,6 @@
+/// <summary>
+/// Row with no behaviour of its own beyond ListItemBase.
+/// </summary>
+public class ListItem_RecvGameFriend : ListItemBase
+{
+}

@@ -1,0 +1,5 @@
+using UnityEngine;
+
+public class RankingDB {
+	public int						m_Index;
+}

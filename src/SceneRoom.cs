@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Room scene; a click leaves for the room list or the lobby and records this scene as the previous
+/// one.
+/// </summary>
+public class SceneRoom : SceneBase {
+	// script 오브젝트 기반 설정
+	void Awake()		
+	{
+		Initialize();
+	}
+	void OnDestroy()
+	{
+		Destroy();
+	}
+	
+	protected override void InitStub() {}
+	protected override void DestroyStub() {}
+	
+	protected override void Update() {
+		base.Update();
+	}
+	
+	/// <summary>
+	/// The null check only guards the log line; the comparisons below still read InMessage.Message.
+	/// </summary>
+	protected override void OnUIClick(UIMessage InMessage) {
+		if(null != InMessage) {
+			Logger.on("[SceneLobby] OnUIClick." + InMessage.Message);
+		}
+	
+		// The start-game button is recognised but does nothing here.
+		if("BtnStartGame" == InMessage.Message) {
+		} else if("BtnEnterRoomList" == InMessage.Message) {
+			DoEnterRoomList();
+		} else if("BtnEnterLobby" == InMessage.Message) {
+			DoEnterLobby();
+		}
+	}
+	
+	void DoEnterRoomList () {
+		// The previous scene name is stored before loading, so the next scene can read it.
+		ClassSingleton<GameDocument>.Instance.SetPreviousSceneName(name);
+		UtilFunc.LoadScene("SceneRoomList");
+	}
+	void DoEnterLobby () {
+		ClassSingleton<GameDocument>.Instance.SetPreviousSceneName(name);
+		UtilFunc.LoadScene("SceneLobby");
+	}
+}

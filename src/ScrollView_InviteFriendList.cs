@@ -1,0 +1,15 @@
+using UnityEngine;
+
+using Nettention.Proud;
+
+/// <summary>
+/// Friend invite list; a tap is only logged.
+/// </summary>
+public class ScrollView_InviteFriendList : ScrollViewBase {
+	public override void OnSelectedItem( ListItemBase InItem )
+	{
+		if(null == InItem) { return; }
+		
+		Logger.on(InItem.m_LabelMain.text);
+	}
+}
