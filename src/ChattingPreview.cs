@@ -44,7 +44,7 @@ public class ChattingPreview : UIBase
         }
     }
 
-    public void AddMessage(ChatTab InType, string InMessage, TeamType InTeam)
+    public void AddMessage(ChatTab InType, string InMessage, TeamType InTeam = TeamType.LAST)
     {
         if (null == m_LabelMessage)
         {

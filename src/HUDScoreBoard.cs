@@ -385,7 +385,7 @@ public class HUDScoreBoard : UIBase
 		
 	public void RefreshScoreBoard(bool InBattleResult, bool InRoundResult)
 	{
-		SetTeamScore(MultiManager.Instance.GetTeamScore(TeamType.red), MultiManager.Instance.GetTeamScore(TeamType.blue));
+		SetTeamScore(MultiManager.Instance.GetTeamScore((byte)TeamType.red), MultiManager.Instance.GetTeamScore((byte)TeamType.blue));
 		
 		ResetPlayerScore();
 		

@@ -22,6 +22,7 @@ namespace CtoC
 
 namespace CtoC 
 { 
+	using Message = Nettention.Proud.Message;
 	/// <summary>
 	/// Each message has two overloads: one wraps a single host in a one-element array, the other
 	/// sends to a list of hosts.

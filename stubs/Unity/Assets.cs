@@ -1,0 +1,212 @@
+// Stand-in for the Unity engine (UnityEngine): Resources, asset placeholders and SceneManager; not the real engine.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text;
+
+namespace UnityEngine
+{
+	public class TextAsset : Object
+	{
+		readonly byte[] m_Bytes;
+		public TextAsset() : this("") { }
+		public TextAsset(string text) { m_Bytes = Encoding.UTF8.GetBytes(text ?? ""); }
+		internal TextAsset(byte[] bytes) { m_Bytes = bytes; }
+		public byte[] bytes { get { return (byte[])m_Bytes.Clone(); } }
+		public string text
+		{
+			get
+			{
+				int skip = m_Bytes.Length >= 3 && m_Bytes[0] == 0xEF && m_Bytes[1] == 0xBB && m_Bytes[2] == 0xBF ? 3 : 0;
+				return Encoding.UTF8.GetString(m_Bytes, skip, m_Bytes.Length - skip);
+			}
+		}
+		public override string ToString() { return text; }
+	}
+
+	public class Texture : Object
+	{
+		public int width { get; set; } = 2;
+		public int height { get; set; } = 2;
+		public FilterMode filterMode { get; set; }
+		public TextureWrapMode wrapMode { get; set; }
+	}
+	public enum FilterMode { Point, Bilinear, Trilinear }
+	public enum TextureWrapMode { Repeat, Clamp }
+	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
+	public class Texture2D : Texture
+	{
+		public Texture2D(int width, int height) { this.width = width; this.height = height; }
+		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
+		internal Texture2D() { }
+		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
+		public void Apply() { }
+	}
+	public class RenderTexture : Texture
+	{
+		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
+		internal RenderTexture() { }
+		public bool Create() { return true; }
+		public void Release() { }
+	}
+	public sealed class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+	public class Material : Object
+	{
+		readonly Dictionary<string, object> m_Props = new Dictionary<string, object>();
+		public Material(Shader shader) { this.shader = shader; }
+		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; m_Props = new Dictionary<string, object>(source.m_Props); }
+		internal Material() { }
+		public Shader shader { get; set; }
+		public Color color { get; set; } = Color.white;
+		public Texture mainTexture { get; set; }
+		public int renderQueue { get; set; } = -1;
+		public void SetColor(string n, Color v) { m_Props[n] = v; }
+		public Color GetColor(string n) { return m_Props.TryGetValue(n, out object v) ? (Color)v : Color.white; }
+		public void SetFloat(string n, float v) { m_Props[n] = v; }
+		public float GetFloat(string n) { return m_Props.TryGetValue(n, out object v) ? (float)v : 0f; }
+		public void SetTexture(string n, Texture v) { m_Props[n] = v; }
+		public Texture GetTexture(string n) { return m_Props.TryGetValue(n, out object v) ? (Texture)v : null; }
+		public bool HasProperty(string n) { return m_Props.ContainsKey(n); }
+	}
+	public sealed class Sprite : Object { }
+	public sealed class Mesh : Object { }
+	public sealed class AudioClip : Object
+	{
+		/// <summary>Seconds; placeholders are silent and 0 long.</summary>
+		public float length { get; set; }
+	}
+
+	public class ResourceRequest : AsyncOperation
+	{
+		public Object asset { get; internal set; }
+	}
+
+	/// <summary>
+	/// Reads TextAssets from files under <see cref="root"/> (the path plus .xml/.txt/.bytes/.json); any other asset asked for is a
+	/// blank placeholder named after the path's last part. A host may answer first through <see cref="provider"/>.
+	/// </summary>
+	public static class Resources
+	{
+		public static string root = Path.Combine(AppContext.BaseDirectory, "Resources");
+		/// <summary>Host hook: given (path, asked type) return an asset, or null to fall back to files and placeholders.</summary>
+		public static Func<string, Type, Object> provider;
+		internal static readonly Dictionary<string, Object> s_Cache = new Dictionary<string, Object>();
+		static readonly string[] s_TextExt = { ".xml", ".txt", ".bytes", ".json" };
+
+		public static Object Load(string path) { return Load(path, typeof(Object)); }
+		public static T Load<T>(string path) where T : Object { return Load(path, typeof(T)) as T; }
+		public static Object Load(string path, Type systemTypeInstance)
+		{
+			if (path == null) return null;
+			path = path.Replace('\\', '/').Trim('/');
+			Object found = provider?.Invoke(path, systemTypeInstance);
+			if (found != null) return systemTypeInstance.IsInstanceOfType(found) ? found : null;
+			string key = systemTypeInstance.FullName + ":" + path;
+			if (s_Cache.TryGetValue(key, out found) && found) return found;
+			found = LoadText(path);
+			if (found == null && systemTypeInstance != typeof(TextAsset)) found = Placeholder(path, systemTypeInstance);
+			if (found != null && !systemTypeInstance.IsInstanceOfType(found)) found = null;
+			if (found != null) s_Cache[key] = found;
+			return found;
+		}
+		static TextAsset LoadText(string path)
+		{
+			foreach (string ext in s_TextExt)
+			{
+				string file = Path.Combine(root, path + ext);
+				if (File.Exists(file)) return new TextAsset(File.ReadAllBytes(file)) { name = Path.GetFileName(path) };
+			}
+			return null;
+		}
+		static Object Placeholder(string path, Type type)
+		{
+			string n = Path.GetFileName(path);
+			Object o;
+			if (type == typeof(Object) || type == typeof(GameObject)) o = new GameObject(n, true);
+			else if (type == typeof(Texture)) o = new Texture2D();
+			else if (type == typeof(Component) || type.IsSubclassOf(typeof(Component)))
+			{
+				GameObject go = new GameObject(n, true);
+				return type == typeof(Transform) || type == typeof(Component) ? go.transform : go.AddComponent(type);
+			}
+			else if (type.IsAbstract || type.GetConstructor(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic, null, Type.EmptyTypes, null) == null) return null;
+			else o = (Object)Activator.CreateInstance(type, true);
+			o.name = n;
+			return o;
+		}
+		public static T[] LoadAll<T>(string path) where T : Object { T one = Load<T>(path); return one != null ? new[] { one } : new T[0]; }
+		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
+		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
+		public static ResourceRequest LoadAsync(string path, Type type)
+		{
+			ResourceRequest r = new ResourceRequest { asset = Load(path, type) };
+			r.Finish();
+			return r;
+		}
+		public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(); op.Finish(); return op; }
+		public static void UnloadAsset(Object assetToUnload) { }
+	}
+}
+
+namespace UnityEngine.SceneManagement
+{
+	public enum LoadSceneMode { Single, Additive }
+
+	public struct Scene
+	{
+		public string name { get; internal set; }
+		public int buildIndex { get; internal set; }
+		public bool isLoaded { get { return name != null; } }
+		public bool IsValid() { return name != null; }
+	}
+
+	/// <summary>
+	/// LoadScene takes effect at the end of the running frame (PlayerLoop.RunFrame): every object not kept with
+	/// DontDestroyOnLoad is destroyed, then <see cref="sceneBuilder"/> builds the named scene and it becomes active.
+	/// </summary>
+	public static class SceneManager
+	{
+		/// <summary>Host hook that creates the objects of a scene, given its name.</summary>
+		public static Action<string> sceneBuilder;
+		/// <summary>Scene names by build index (for LoadScene(int) and Scene.buildIndex).</summary>
+		public static readonly List<string> scenesInBuild = new List<string>();
+		public static event Action<Scene, LoadSceneMode> sceneLoaded;
+
+		static Scene s_Active = new Scene { name = "", buildIndex = -1 };
+		static readonly List<KeyValuePair<string, AsyncOperation>> s_Pending = new List<KeyValuePair<string, AsyncOperation>>();
+
+		public static Scene GetActiveScene() { return s_Active; }
+		public static int sceneCountInBuildSettings { get { return scenesInBuild.Count; } }
+		public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
+		public static void LoadScene(int sceneBuildIndex) { LoadScene(scenesInBuild[sceneBuildIndex]); }
+		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
+		public static AsyncOperation LoadSceneAsync(string sceneName)
+		{
+			AsyncOperation op = new AsyncOperation { m_Progress = 0.9f };
+			s_Pending.Add(new KeyValuePair<string, AsyncOperation>(sceneName, op));
+			return op;
+		}
+		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(scenesInBuild[sceneBuildIndex]); }
+		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(sceneName); }
+
+		internal static void ProcessPending()
+		{
+			while (s_Pending.Count > 0)
+			{
+				var p = s_Pending[0];
+				s_Pending.RemoveAt(0);
+				foreach (GameObject go in EngineCore.s_Objects.ToArray())
+					if (go && go.transform.m_Parent == null && !go.m_Keep) Object.DestroyImmediate(go);
+				s_Active = new Scene { name = p.Key, buildIndex = scenesInBuild.IndexOf(p.Key) };
+				Time.LevelLoaded();
+				sceneBuilder?.Invoke(p.Key);
+				p.Value.Finish();
+				sceneLoaded?.Invoke(s_Active, LoadSceneMode.Single);
+			}
+		}
+		internal static void ResetState() { s_Pending.Clear(); s_Active = new Scene { name = "", buildIndex = -1 }; }
+	}
+}

@@ -1,0 +1,229 @@
+// Stand-in for the Unity engine (UnityEngine): WWW, WWWForm, UnityWebRequest and AssetBundle over HttpClient and the file system; not the real engine.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Net.Http;
+using System.Text;
+using System.Threading;
+using System.Threading.Tasks;
+
+namespace UnityEngine
+{
+	/// <summary>One request on a background task: file:// (or a plain path) reads the file, http(s) goes through HttpClient.</summary>
+	sealed class WebJob
+	{
+		static readonly HttpClient s_Client = new HttpClient { Timeout = System.Threading.Timeout.InfiniteTimeSpan };
+		public volatile bool done;
+		public volatile float progress;
+		public byte[] data;
+		public string error;
+		public long code;
+		public bool network, http;
+		public Dictionary<string, string> headers = new Dictionary<string, string>();
+		public event Action finished;
+
+		public static WebJob Start(string url, byte[] body, string contentType, IDictionary<string, string> reqHeaders, int timeoutSeconds)
+		{
+			WebJob job = new WebJob();
+			Task.Run(async () =>
+			{
+				try
+				{
+					if (url == null) throw new IOException("URL is null");
+					bool isHttp = url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase);
+					if (!isHttp)
+					{
+						string path = url.StartsWith("file:", StringComparison.OrdinalIgnoreCase) ? new Uri(url).LocalPath : url;
+						job.data = File.ReadAllBytes(path);
+						job.code = 200;
+						return;
+					}
+					using (HttpRequestMessage req = new HttpRequestMessage(body != null ? HttpMethod.Post : HttpMethod.Get, url))
+					using (CancellationTokenSource cts = new CancellationTokenSource(TimeSpan.FromSeconds(timeoutSeconds > 0 ? timeoutSeconds : 60)))
+					{
+						if (body != null)
+						{
+							req.Content = new ByteArrayContent(body);
+							req.Content.Headers.TryAddWithoutValidation("Content-Type", contentType);
+						}
+						if (reqHeaders != null)
+							foreach (var h in reqHeaders) if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value)) req.Content?.Headers.TryAddWithoutValidation(h.Key, h.Value);
+						using (HttpResponseMessage resp = await s_Client.SendAsync(req, cts.Token))
+						{
+							job.code = (long)resp.StatusCode;
+							job.data = await resp.Content.ReadAsByteArrayAsync();
+							foreach (var h in resp.Headers.Concat(resp.Content.Headers)) job.headers[h.Key.ToUpperInvariant()] = string.Join(", ", h.Value);
+							if (job.code >= 400)
+							{
+								job.http = true;
+								job.error = "HTTP/1.1 " + job.code + " " + resp.ReasonPhrase;
+							}
+						}
+					}
+				}
+				catch (Exception ex)
+				{
+					job.network = true;
+					job.error = ex is FileNotFoundException || ex is DirectoryNotFoundException ? "Cannot connect to destination host: " + ex.Message
+						: ex is OperationCanceledException ? "Request timeout" : "Cannot connect to destination host: " + ex.Message;
+				}
+				finally
+				{
+					job.progress = 1f;
+					job.done = true;
+					job.finished?.Invoke();
+				}
+			});
+			return job;
+		}
+	}
+
+	public sealed class WWWForm
+	{
+		readonly List<KeyValuePair<string, string>> m_Fields = new List<KeyValuePair<string, string>>();
+		readonly List<Tuple<string, byte[], string, string>> m_Files = new List<Tuple<string, byte[], string, string>>();
+		readonly string m_Boundary = "----StandInBoundary" + Guid.NewGuid().ToString("N");
+
+		public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
+		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
+		public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, "file.dat", "application/octet-stream"); }
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, "application/octet-stream"); }
+		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) { m_Files.Add(Tuple.Create(fieldName, contents ?? new byte[0], fileName ?? "file.dat", mimeType ?? "application/octet-stream")); }
+
+		/// <summary>As in the engine, a fresh copy each time: writing into it changes nothing.</summary>
+		public Dictionary<string, string> headers { get { return new Dictionary<string, string> { { "Content-Type", contentType } }; } }
+		internal string contentType { get { return m_Files.Count > 0 ? "multipart/form-data; boundary=\"" + m_Boundary + "\"" : "application/x-www-form-urlencoded"; } }
+		public byte[] data
+		{
+			get
+			{
+				if (m_Files.Count == 0)
+					return Encoding.UTF8.GetBytes(string.Join("&", m_Fields.Select(f => Uri.EscapeDataString(f.Key) + "=" + Uri.EscapeDataString(f.Value))));
+				MemoryStream ms = new MemoryStream();
+				void W(string s) { byte[] b = Encoding.UTF8.GetBytes(s); ms.Write(b, 0, b.Length); }
+				foreach (var f in m_Fields)
+					W("--" + m_Boundary + "\r\nContent-Type: text/plain; charset=\"utf-8\"\r\nContent-disposition: form-data; name=\"" + f.Key + "\"\r\n\r\n" + f.Value + "\r\n");
+				foreach (var f in m_Files)
+				{
+					W("--" + m_Boundary + "\r\nContent-Type: " + f.Item4 + "\r\nContent-disposition: form-data; name=\"" + f.Item1 + "\"; filename=\"" + f.Item3 + "\"\r\n\r\n");
+					ms.Write(f.Item2, 0, f.Item2.Length);
+					W("\r\n");
+				}
+				W("--" + m_Boundary + "--\r\n");
+				return ms.ToArray();
+			}
+		}
+	}
+
+	public class WWW : CustomYieldInstruction, IDisposable
+	{
+		readonly WebJob m_Job;
+		public string url { get; private set; }
+		public WWW(string url) { this.url = url; m_Job = WebJob.Start(url, null, null, null, 0); }
+		public WWW(string url, WWWForm form) { this.url = url; m_Job = WebJob.Start(url, form.data, form.contentType, null, 0); }
+		public WWW(string url, byte[] postData) : this(url, postData, null) { }
+		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
+		{
+			this.url = url;
+			m_Job = WebJob.Start(url, postData, headers != null && headers.TryGetValue("Content-Type", out string ct) ? ct : "application/x-www-form-urlencoded", headers?.Where(h => h.Key != "Content-Type").ToDictionary(h => h.Key, h => h.Value), 0);
+		}
+		public override bool keepWaiting { get { return !m_Job.done; } }
+		public bool isDone { get { return m_Job.done; } }
+		public float progress { get { return m_Job.progress; } }
+		public string error { get { return m_Job.done ? m_Job.error : null; } }
+		public byte[] bytes { get { return m_Job.done && m_Job.data != null ? m_Job.data : new byte[0]; } }
+		public string text { get { return Encoding.UTF8.GetString(bytes); } }
+		public Dictionary<string, string> responseHeaders { get { return m_Job.done ? m_Job.headers : new Dictionary<string, string>(); } }
+		public Texture2D texture { get { return new Texture2D(2, 2); } }
+		public AssetBundle assetBundle { get { return m_Job.done && m_Job.error == null ? new AssetBundle(m_Job.data) : null; } }
+		public void Dispose() { }
+		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
+	}
+
+	/// <summary>Keeps the bundle's bytes; the engine's asset format is not read, so it lists no assets.</summary>
+	public sealed class AssetBundle : Object
+	{
+		internal readonly byte[] m_Bytes;
+		internal AssetBundle(byte[] bytes) { m_Bytes = bytes ?? new byte[0]; }
+		public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle(File.ReadAllBytes(path)) { name = Path.GetFileName(path) } : null; }
+		public static AssetBundle LoadFromMemory(byte[] binary) { return binary != null ? new AssetBundle(binary) : null; }
+		public Object[] LoadAllAssets() { return new Object[0]; }
+		public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
+		public Object LoadAsset(string name) { return null; }
+		public T LoadAsset<T>(string name) where T : Object { return null; }
+		public bool Contains(string name) { return false; }
+		public string[] GetAllAssetNames() { return new string[0]; }
+		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
+	}
+}
+
+namespace UnityEngine.Networking
+{
+	public class DownloadHandler : IDisposable
+	{
+		internal UnityWebRequest m_Request;
+		public byte[] data { get { return m_Request?.m_Job != null && m_Request.m_Job.done ? m_Request.m_Job.data : null; } }
+		public string text { get { byte[] d = data; return d != null ? Encoding.UTF8.GetString(d) : null; } }
+		public bool isDone { get { return m_Request?.m_Job != null && m_Request.m_Job.done; } }
+		public void Dispose() { }
+	}
+	public sealed class DownloadHandlerBuffer : DownloadHandler { }
+	public sealed class DownloadHandlerAssetBundle : DownloadHandler
+	{
+		public AssetBundle assetBundle { get { byte[] d = data; return d != null && m_Request.error == null ? new AssetBundle(d) : null; } }
+		public static AssetBundle GetContent(UnityWebRequest www) { return (www?.downloadHandler as DownloadHandlerAssetBundle)?.assetBundle; }
+	}
+
+	public sealed class UnityWebRequestAsyncOperation : AsyncOperation
+	{
+		public UnityWebRequest webRequest { get; internal set; }
+		public override float progress { get { return webRequest.m_Job != null ? webRequest.m_Job.progress : 0f; } }
+	}
+
+	public sealed class UnityWebRequest : IDisposable
+	{
+		internal WebJob m_Job;
+		byte[] m_Body;
+		string m_ContentType;
+		readonly Dictionary<string, string> m_Headers = new Dictionary<string, string>();
+		DownloadHandler m_Handler;
+
+		public UnityWebRequest(string url, string method) { this.url = url; this.method = method; }
+		public string url { get; set; }
+		public string method { get; set; }
+		public int timeout { get; set; }
+		public DownloadHandler downloadHandler { get { return m_Handler; } set { m_Handler = value; if (value != null) value.m_Request = this; } }
+		public bool isDone { get { return m_Job != null && m_Job.done; } }
+		public bool isNetworkError { get { return isDone && m_Job.network; } }
+		public bool isHttpError { get { return isDone && m_Job.http; } }
+		public string error { get { return isDone ? m_Job.error : null; } }
+		public long responseCode { get { return isDone ? m_Job.code : -1; } }
+		public float downloadProgress { get { return m_Job != null ? m_Job.progress : 0f; } }
+		public ulong downloadedBytes { get { return isDone && m_Job.data != null ? (ulong)m_Job.data.Length : 0; } }
+		public void SetRequestHeader(string name, string value) { m_Headers[name] = value; }
+		public string GetResponseHeader(string name) { return isDone && m_Job.headers.TryGetValue(name.ToUpperInvariant(), out string v) ? v : null; }
+
+		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() }; }
+		public static UnityWebRequest Post(string uri, WWWForm formData) { return new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer(), m_Body = formData.data, m_ContentType = formData.contentType }; }
+		public static UnityWebRequest Post(string uri, string postData)
+		{
+			return new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer(), m_Body = Encoding.UTF8.GetBytes(postData ?? ""), m_ContentType = "application/x-www-form-urlencoded" };
+		}
+		public static UnityWebRequest GetAssetBundle(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerAssetBundle() }; }
+		public static UnityWebRequest GetAssetBundle(string uri, uint crc) { return GetAssetBundle(uri); }
+		public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc) { return GetAssetBundle(uri); }
+
+		public UnityWebRequestAsyncOperation SendWebRequest()
+		{
+			UnityWebRequestAsyncOperation op = new UnityWebRequestAsyncOperation { webRequest = this };
+			m_Job = WebJob.Start(url, method == "POST" ? (m_Body ?? new byte[0]) : null, m_ContentType, m_Headers, timeout);
+			m_Job.finished += () => op.m_Done = true;
+			if (m_Job.done) op.m_Done = true;
+			return op;
+		}
+		public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
+		public void Abort() { }
+		public void Dispose() { }
+	}
+}
