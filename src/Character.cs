@@ -71,7 +71,7 @@ public class Character : Actor {
 			}
 		}
 		
-		List<ModelAnimationSetData> datas = ModelAnimationSetManager.Instance.GetDataList( (int)ModelAnimationSetManager.FileTag.__DEFAULT__ );
+		List<ModelAnimationSetData> datas = ModelAnimationSetManager.Instance.GetDataList( (int)ModelAnimationSetManager.KindOf.Battle );
 		if( null == datas ) {
 			Logger.on("[Character.Animation] CoLoadAnimation.datas.null" );
 			yield break;

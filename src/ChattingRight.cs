@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 using StoC;
 
 public class ChattingRight : UIBase

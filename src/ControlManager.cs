@@ -81,7 +81,7 @@ public class ControlManager
         m_ParserXML.Clear();
     }
 
-    public T Get<T>(string InTag, int InOrder)
+    public T Get<T>(string InTag, int InOrder = 0)
     {
         if (m_ControlScript.ContainsKey(InTag) && m_ControlScript[InTag].Count > InOrder)
         {

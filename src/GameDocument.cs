@@ -37,7 +37,7 @@ public class GameDocument : ClassSingleton<GameDocument>
 
 
 	// 씬 이동시 보관해야 될 데이터.
-	private ShareType.S_GAME_SERVER_BASE	m_ServerInfo		= null;
+	private ShareType.S_GAME_SERVER_BASE	m_ServerInfo;
 	
 	// Respawn Point.
 	private	RespawnPointPivot[]	m_RespawnPointPivot	= new RespawnPointPivot[2];
@@ -74,7 +74,7 @@ public class GameDocument : ClassSingleton<GameDocument>
 	private byte		m_LocalRoundWinTeam		= 2;
 	
 	// Battle Result
-	private ShareType.S_BATTLE_RESULT	m_BattleResult	= null;
+	private ShareType.S_BATTLE_RESULT	m_BattleResult;
 
 	private bool		m_PadSprinter			= false;
 	

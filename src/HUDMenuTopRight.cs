@@ -1,5 +1,6 @@
 using UnityEngine;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Top-right minimap: the map texture slides under a fixed frame so the local player stays at the

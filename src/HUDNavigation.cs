@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Minimap that shows teammates in normal modes and zombies in ZombieAttack, sharing one pool of

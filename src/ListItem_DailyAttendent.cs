@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Attendance reward cell: one day's reward, its gained/open state and the today frame; clicking it

@@ -38,7 +38,7 @@ public class ListItem_Goods_Shop : MonoBehaviour
         m_ADFunc = null;
     }
 
-    public void Set(ShopItemDB shopDB, ItemTableData data, Action<ShopItemDB> buyFunc, Action<int> adFunc)
+    public void Set(ShopItemDB shopDB, ItemTableData data, Action<ShopItemDB> buyFunc, Action<int> adFunc = null)
     {
         // 광고 주석처리
         if (null != m_ADObj)

@@ -62,14 +62,14 @@ public class ListItem_RoomList : ListItemBase
         switch (InRoomInfoData.byType)
         {
             // Unknown type codes fall through to the private label.
-            case (byte)S_ROOM_INFO.enumType.Private: //비공개
+            case (byte)RoomType.Private: //비공개
             default:
                 m_Type.text = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_ROOMLIST_OPEN_PRIVATE);
                 break;
-            case (byte)S_ROOM_INFO.enumType.Public: //공개
+            case (byte)RoomType.Public: //공개
                 m_Type.text = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_ROOMLIST_OPEN_PUBLIC);
                 break;
-            case (byte)S_ROOM_INFO.enumType.Practice: //연습
+            case (byte)RoomType.Practice: //연습
                 m_Type.text = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_ROOMLIST_OPEN_PRACTICE);
                 break;
         }

@@ -259,7 +259,7 @@ public class ListItem_Weapon : ListItemBase
 
             // Loops once at most, given the count check above, so only one confirmation box is
             // shown.
-            Messagebox.Instance.Show(szMsg, CallbackUseBtn, null);
+            Messagebox.Instance.Show(szMsg, CallbackUseBtn, (System.Action)null);
         }
     }
 

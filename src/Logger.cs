@@ -12,6 +12,10 @@ public class Logger : MonoBehaviour
     {
     }
 
+    public static void info(string InMessage)
+    {
+    }
+
     public static void onWarning(string InMessage)
     {
     }

@@ -112,7 +112,7 @@ public class Messagebox : PopupBase
   /// </summary>
   /// <param name="message">출력할 메시지</param>
   /// <param name="oKFunction">확인 콜백</param>
-  public void Show(string message, System.Action oKFunction)
+  public void Show(string message, System.Action oKFunction = null)
   {
     // One-button prompt with the localised OK label. An empty close label keeps the previous
     // message's text off the hidden button.

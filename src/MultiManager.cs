@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 
 public class MultiManager
@@ -73,7 +74,7 @@ public class MultiManager
         }
     }
 
-    public HostID[] GetOtherHostID(bool bWithServer)
+    public HostID[] GetOtherHostID(bool bWithServer = false)
     {
         if(null == m_Characters || 0 >= m_Characters.Count)
             return null;

@@ -1,4 +1,6 @@
 using UnityEngine;
+using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 using ShareType;
 
 public class MultiPlayWaitRoomCenter : UIBase

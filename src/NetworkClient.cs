@@ -45,6 +45,8 @@ public class NetworkClient
         }
     }
 
+    public HostID HostID_Server { get { return HostID.HostID_Server; } }
+
     public NetClient GetClient()
     {
         return m_Client;

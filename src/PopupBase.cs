@@ -30,7 +30,7 @@ public class PopupBase : UIBase
     /// popup stays closed while the popup below it is also a sequence popup; the scene opens it
     /// later through NextSequencePopup.
     /// </summary>
-    public void Regist( bool bSequence, bool InRegistOnly )
+    public void Regist( bool bSequence = false, bool InRegistOnly = false )
     {
         m_IsSequence = bSequence;
         m_SceneBase = ClassSingleton<GameDocument>.Instance.GetScene();

@@ -2,6 +2,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Popup_CharacterDetail

@@ -336,7 +336,7 @@ public class Popup_GachaEffect : PopupBase
             return;
         }
 
-        Messagebox.Instance.Show(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_SHOP_GACHA_RETRY_NOTI), CallbackRePeriodBuy, null);
+        Messagebox.Instance.Show(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_SHOP_GACHA_RETRY_NOTI), CallbackRePeriodBuy, (System.Action)null);
     }
 
     void CallbackRePeriodBuy()

@@ -387,7 +387,7 @@ public class Popup_ItemDetail : PopupBase
     public void OnDeleteItem()
     {
         string strMsg = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_POPUP_INVEN_DELETE_ITEM), m_ItemName.text);
-        Messagebox.Instance.Show(strMsg, CallbackDeleteItem, null);
+        Messagebox.Instance.Show(strMsg, CallbackDeleteItem, (System.Action)null);
     }
 
     private void CallbackDeleteItem()

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Detail popup for one weapon item. It picks a DetailPopupType from the item table and the
@@ -551,7 +552,7 @@ public class Popup_WeaponDetail : PopupBase
     public void OnDeleteItem()
     {
         string message = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_POPUP_INVEN_DELETE_ITEM), m_WeaponName.text);
-        Messagebox.Instance.Show(message, CallbackDeleteItem, null);
+        Messagebox.Instance.Show(message, CallbackDeleteItem, (System.Action)null);
     }
 
     void CallbackDeleteItem()

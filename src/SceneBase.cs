@@ -171,7 +171,7 @@ public abstract class SceneBase : UIBase
             {
                 Messagebox.Instance.Show( ClassSingleton<LanguageManager>.Instance.Get( ETextCode.CN_GAME_QUIT ),
                     ( ) => Application.Quit( ),
-                    null
+                    (System.Action)null
                 );
             }
         }

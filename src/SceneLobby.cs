@@ -1,4 +1,5 @@
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
@@ -20,7 +21,7 @@ public class SceneLobby : SceneBase
     private string              m_strCacheName                      = string.Empty;
     private string              m_strCacheKey                       = string.Empty;
     private LobbyMode           m_LobbyMode                         = LobbyMode.Home;      // 상점이나 인벤으로 가기 전에 비우지 마세요.
-    private ShopTop.ShopTab     m_EnterShopTab                      = ShopTop.ShopTab.MainTab;
+    private ShopTop.ShopTab     m_EnterShopTab                      = ShopTop.ShopTab.GachaTab;
     private Shop_WeaponTop.ShopWeaponTab m_EnterShopTabSub          = Shop_WeaponTop.ShopWeaponTab.Main;
     private bool                m_IsRoomList                        = false;
     private GameObject          m_3DCharacterObj                    = null;

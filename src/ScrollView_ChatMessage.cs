@@ -1,6 +1,7 @@
 using UnityEngine;
 
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Chat message list; tapping another user's message opens the chatting popup beside it.

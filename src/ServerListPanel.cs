@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Server choice panel; lists every server except the one in use, sorted by nIndex.

@@ -160,7 +160,7 @@ public class ShopListItem_Item : ListItemBase
     public void OnBuyCash()
     {
         string message = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_SHOP_BUY_QUESTION), GetLabelMainText());
-        Messagebox.Instance.Show(message, CallbackBuyCash, null);
+        Messagebox.Instance.Show(message, CallbackBuyCash, (System.Action)null);
     }
 
     //! 구매처리.
@@ -197,7 +197,7 @@ public class ShopListItem_Item : ListItemBase
         string message = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_SHOP_BUY_QUESTION), ClassSingleton<LanguageManager>.Instance.Get(itemData.m_Name1Line));
         // The entry is passed through the message box and comes back as the object argument of
         // CallbackBuyItem.
-        Messagebox.Instance.Show(message, CallbackBuyItem, shopDB, null);
+        Messagebox.Instance.Show(message, CallbackBuyItem, shopDB, (System.Action)null);
     }
 
     //! 게임상의 재화를 통해 아이템을 구매한다.

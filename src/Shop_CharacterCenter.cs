@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Character shop; lists one item per group with a pair item code for the season of the current

@@ -1,5 +1,6 @@
 using UnityEngine;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 using System.Collections;
 using System.Collections.Generic;
 using System;

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Text;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Settings screen: tabs, account linking, language, server choice, version and credits.

@@ -537,7 +537,7 @@ public class Util
         return string.Format("{0:D02}:{1:D02}:{2:D02}", hour, min, sec);        
     }
 
-    public static string GetStringItemRemainTime(int InSecond, bool IsObtained)
+    public static string GetStringItemRemainTime(int InSecond, bool IsObtained = false)
     {
         /*뽀인트상점 아이템 이펙트 표시방식에 관한 User Story*/
 

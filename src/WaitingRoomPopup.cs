@@ -1,4 +1,6 @@
 using UnityEngine;
+using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 /// <summary>
 /// Popup shown over a waiting-room player; it keeps the target's user number and nickname and sends

@@ -3,6 +3,7 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using Nettention.Proud;
+using Vector3 = UnityEngine.Vector3;
 
 public class Zombie : Actor {
 
@@ -1028,7 +1029,7 @@ public class Zombie : Actor {
             if (0 >= GetBTData().m_RevivalCount) {
                 if (null != NetworkClient.Instance.GetProxy()) {
                     // In ProudNet, SecureReliableSend sends the message encrypted and reliably.
-                    NetworkClient.Instance.GetProxy().KillZombie(HostID.HostID_Server, RmiContext.SecureReliableSend, m_ZombieInfo.m_Grade, InHead);
+                    NetworkClient.Instance.GetProxy().KillZombie(Nettention.Proud.HostID.HostID_Server, RmiContext.SecureReliableSend, m_ZombieInfo.m_Grade, InHead);
                 }
             }
         }
