@@ -125,7 +125,14 @@ namespace UnityEngine
 		{
 			string n = Path.GetFileName(path);
 			Object o;
-			if (type == typeof(Object) || type == typeof(GameObject)) o = new GameObject(n, true);
+			if (type == typeof(Object) || type == typeof(GameObject))
+			{
+				// A blank prefab carries only the game's script named like it (Messagebox, WaitProgress...), nothing under it.
+				GameObject prefab = new GameObject(n, true);
+				Type script = ScriptNamed(n);
+				if (script != null) Blank(prefab.AddComponent(script), 2);
+				return prefab;
+			}
 			else if (type == typeof(Texture)) o = new Texture2D();
 			else if (type == typeof(Component) || type.IsSubclassOf(typeof(Component)))
 			{
@@ -136,6 +143,33 @@ namespace UnityEngine
 			else o = (Object)Activator.CreateInstance(type, true);
 			o.name = n;
 			return o;
+		}
+		/// <summary>What a prefab's script references (labels, sprites, buttons, child objects) is a blank object of the field's type under it.</summary>
+		static void Blank(Component c, int depth)
+		{
+			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
+				foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
+				{
+					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(c) != null) continue;
+					Type ft = f.FieldType;
+					if (ft.IsArray && typeof(Object).IsAssignableFrom(ft.GetElementType())) { f.SetValue(c, Array.CreateInstance(ft.GetElementType(), 0)); continue; }
+					if (ft != typeof(GameObject) && (!ft.IsSubclassOf(typeof(Component)) || ft.IsAbstract)) continue;
+					GameObject child = new GameObject(f.Name, true);
+					child.transform.SetParent(c.transform, false);
+					if (ft == typeof(GameObject)) { f.SetValue(c, child); continue; }
+					Component value = ft == typeof(Transform) ? child.transform : child.AddComponent(ft);
+					f.SetValue(c, value);
+					if (0 < depth && value is MonoBehaviour) Blank(value, depth - 1);
+				}
+		}
+		static Type ScriptNamed(string name)
+		{
+			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = a.GetType(name, false);
+				if (t != null && t.IsSubclassOf(typeof(MonoBehaviour)) && !t.IsAbstract) return t;
+			}
+			return null;
 		}
 		public static T[] LoadAll<T>(string path) where T : Object { T one = Load<T>(path); return one != null ? new[] { one } : new T[0]; }
 		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
