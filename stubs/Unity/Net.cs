@@ -23,6 +23,22 @@ namespace UnityEngine
 		public Dictionary<string, string> headers = new Dictionary<string, string>();
 		public event Action finished;
 
+		/// <summary>
+		/// No request leaves this machine: the scheme, host and port of an http(s) address are replaced by
+		/// the setting GAME_WEB_HOST (a base such as http://127.0.0.1:8080), or by http://127.0.0.1 with the
+		/// address's own port when it is unset.
+		/// </summary>
+		internal static Uri OnThisMachine(string url)
+		{
+			UriBuilder b = new UriBuilder(url);
+			string setting = Environment.GetEnvironmentVariable("GAME_WEB_HOST");
+			Uri to = string.IsNullOrEmpty(setting) ? new Uri("http://127.0.0.1:" + b.Port) : new Uri(setting);
+			b.Scheme = to.Scheme;
+			b.Host = to.Host;
+			b.Port = to.Port;
+			return b.Uri;
+		}
+
 		public static WebJob Start(string url, byte[] body, string contentType, IDictionary<string, string> reqHeaders, int timeoutSeconds)
 		{
 			WebJob job = new WebJob();
@@ -39,7 +55,7 @@ namespace UnityEngine
 						job.code = 200;
 						return;
 					}
-					using (HttpRequestMessage req = new HttpRequestMessage(body != null ? HttpMethod.Post : HttpMethod.Get, url))
+					using (HttpRequestMessage req = new HttpRequestMessage(body != null ? HttpMethod.Post : HttpMethod.Get, OnThisMachine(url)))
 					using (CancellationTokenSource cts = new CancellationTokenSource(TimeSpan.FromSeconds(timeoutSeconds > 0 ? timeoutSeconds : 60)))
 					{
 						if (body != null)
