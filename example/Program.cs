@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
@@ -16,6 +17,8 @@ public static class Program
 
 		SceneManager.sceneBuilder = SceneBuilder.Build;
 		string scene = string.Empty;
+		HashSet<GameObject> seen = new HashSet<GameObject>();
+		SceneBase loaded = null;
 		SceneManager.LoadScene(sceneName);
 		for (int i = 0; i < frames && !Application.quitRequested; ++i)
 		{
@@ -25,8 +28,32 @@ public static class Program
 				scene = SceneManager.GetActiveScene().name;
 				Console.WriteLine("[Host] frame " + i + ": scene " + scene);
 			}
+			// What the game's own code brought up this frame: its managers, plugins and screens.
+			foreach (GameObject go in SceneManager.GetActiveScene().GetRootGameObjects())
+			{
+				if (seen.Add(go))
+				{
+					Console.WriteLine("[Host] frame " + i + ": " + go.name + (go.activeSelf ? "" : " (hidden)") + Children(go));
+				}
+			}
+			SceneBase current = GameObject.FindObjectOfType<SceneBase>();
+			if (null != current && current.isLoadedUI && loaded != current)
+			{
+				loaded = current;
+				Console.WriteLine("[Host] frame " + i + ": " + current.name + " UI loaded" + Children(current.Get2DUI()));
+			}
 		}
 		Console.WriteLine("[Host] stopped at scene " + SceneManager.GetActiveScene().name + (Application.quitRequested ? " (quit)" : ""));
 		return 0;
+	}
+
+	static string Children(GameObject InObject)
+	{
+		List<string> names = new List<string>();
+		foreach (Component c in InObject.GetComponentsInChildren<MonoBehaviour>(true))
+		{
+			names.Add(c.GetType().Name);
+		}
+		return 0 < names.Count ? " [" + string.Join(", ", names) + "]" : "";
 	}
 }

@@ -1,4 +1,5 @@
 // Stand-in for the Unity engine (UnityEngine): Resources, asset placeholders and SceneManager; not the real engine.
+using System.Linq;
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -195,6 +196,7 @@ namespace UnityEngine.SceneManagement
 		public int buildIndex { get; internal set; }
 		public bool isLoaded { get { return name != null; } }
 		public bool IsValid() { return name != null; }
+		public GameObject[] GetRootGameObjects() { return EngineCore.s_Objects.Where(g => g.transform.parent == null).ToArray(); }
 	}
 
 	/// <summary>
