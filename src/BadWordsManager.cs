@@ -18,6 +18,7 @@ public class BadWordsManager : ClassSingleton<BadWordsManager>
 	protected override void Awake()
 	{
 		ClassSingleton<BadWordsManager>.Instance.m_ParserXML = new ParserXML();
+		LoadScript();
 	}
 
 	protected override void OnDestroy()

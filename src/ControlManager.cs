@@ -40,6 +40,7 @@ public class ControlManager
     void Init()
     {
         m_Instance.m_ParserXML = new ParserXML();
+        m_Instance.LoadScript();
     }
 
     public void LoadScript()

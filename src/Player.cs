@@ -51,6 +51,7 @@ public class Player : Actor
 	private bool m_IsMoving;
 	private bool m_IsJump;
 	private float m_VelocityY;
+	private float m_JumpBaseY;
 	private bool m_Zoomed;
 	private bool m_AimingRight = true;
 	private bool m_GunCarry;
@@ -400,6 +401,7 @@ public class Player : Actor
 		// A jump rises and falls back to where it started; otherwise a light constant gravity
 		// keeps the controller on the ground.
 		Vector3 motion = move * speed * InDelta;
+		bool jumped = m_IsJump;
 		if (m_IsJump)
 		{
 			motion.y = m_VelocityY * InDelta;
@@ -413,9 +415,17 @@ public class Player : Actor
 		}
 
 		if (null != m_Controller && m_Controller.enabled)
+		{
 			m_Controller.Move(motion);
-		else if (moving || m_IsJump)
-			transform.position += new Vector3(motion.x, m_IsJump ? motion.y : 0f, motion.z);
+		}
+		else if (moving || jumped)
+		{
+			// Without a controller there is no ground: a jump lands back at its start height.
+			Vector3 pos = transform.position + new Vector3(motion.x, m_IsJump ? motion.y : 0f, motion.z);
+			if (jumped && false == m_IsJump)
+				pos.y = m_JumpBaseY;
+			transform.position = pos;
+		}
 	}
 
 	private void UpdateWeapon(float InDelta)
@@ -997,6 +1007,7 @@ public class Player : Actor
 
 		m_IsJump = true;
 		m_VelocityY = c_JUMPSPEED;
+		m_JumpBaseY = transform.position.y;
 	}
 
 	public void OnCrouch()
@@ -1386,11 +1397,16 @@ public class Player : Actor
 	// ---------
 	// Animation
 	// ---------
-	// The current weapon's clips; a clip the weapon lacks counts as done at once.
+	// The current weapon's clips. A clip the weapon lacks counts as done once it was played, so
+	// its step still runs once.
+	private HashSet<string> m_PlayedMissing = new HashSet<string>();
+
 	private bool IsDone(string InTag)
 	{
 		AnimationSetWeaponPV anim = GetCurAnim();
-		return null == anim || false == anim.Has(InTag) || anim.IsDone(InTag);
+		if (null == anim || false == anim.Has(InTag))
+			return m_PlayedMissing.Contains(InTag);
+		return anim.IsDone(InTag);
 	}
 
 	private bool IsPlaying(string InTag)
@@ -1402,12 +1418,15 @@ public class Player : Actor
 	private void Play(string InTag)
 	{
 		AnimationSetWeaponPV anim = GetCurAnim();
-		if (null != anim)
+		if (null == anim || false == anim.Has(InTag))
+			m_PlayedMissing.Add(InTag);
+		else
 			anim.Play(InTag);
 	}
 
 	private void Stop(string InTag)
 	{
+		m_PlayedMissing.Remove(InTag);
 		AnimationSetWeaponPV anim = GetCurAnim();
 		if (null != anim)
 			anim.Stop(InTag);
@@ -1448,6 +1467,7 @@ public class Player : Actor
 
 	public override void StopAnimationAll()
 	{
+		m_PlayedMissing.Clear();
 		AnimationSetWeaponPV anim = GetCurAnim();
 		if (null != anim)
 			anim.StopAll();

@@ -16,10 +16,29 @@ public class ScriptManager
 			if ( null == m_Instance )
 			{
 				m_Instance = new ScriptManager();
+				m_Instance.LoadScripts();
 			}
 
 			return m_Instance;
 		}
+	}
+
+	/// <summary>
+	/// Loads once, on first use, the tables that no scene loads itself; the language, controls, bad
+	/// words and item tables load with their managers, the zombie tables with each map.
+	/// </summary>
+	private void LoadScripts()
+	{
+		WeaponPVManager.Instance.LoadScript();
+		WeaponPVAnimationSetManager.Instance.LoadScript();
+		ModelManager.Instance.LoadScript();
+		ModelAnimationSetManager.Instance.LoadScript();
+		MapInfoManager.Instance.LoadScript();
+		DamageInfoManager.Instance.LoadScript();
+		CachedManager.Instance.LoadScript();
+		CachedZombieManager.Instance.LoadScript();
+		ClassSingleton<EXPTableManager>.Instance.LoadScript();
+		ClassSingleton<RenderSettingManager>.Instance.LoadScript();
 	}
 
 	/// <summary>
