@@ -74,6 +74,9 @@ public class SceneLobby : SceneBase
         stub.EnterGameServerFail                        = new StoC.Stub.EnterGameServerFailDelegate(EnterGameServerFail);
         stub.AllClearGameServer                         = new StoC.Stub.AllClearGameServerDelegate(AllClearGameServer);
         stub.InitGameServer                             = new StoC.Stub.InitGameServerDelegate(InitGameServer);
+        stub.AddGameServer                              = new StoC.Stub.AddGameServerDelegate(InitGameServer);
+        stub.UpdateGameServer                           = new StoC.Stub.UpdateGameServerDelegate(UpdateGameServer);
+        stub.RemoveGameServer                           = new StoC.Stub.RemoveGameServerDelegate(RemoveGameServer);
         stub.EnterSelectRoom                            = new StoC.Stub.EnterSelectRoomDelegate(EnterSelectRoom);
         stub.EnterMain                                  = new StoC.Stub.EnterMainDelegate(EnterMain);
         stub.EnterRoom                                  = new StoC.Stub.EnterRoomDelegate(EnterRoom);
@@ -165,8 +168,8 @@ public class SceneLobby : SceneBase
     /// <summary>
     /// DestroyStub restores the defaults for most of the handlers set in InitStub. NoticeItem,
     /// ChatBanOn, ChatBanOff, RecvAllMail, PopupItemExpire, PlayerLocation, AllClearGameServer,
-    /// InitGameServer, BuyCashItem, CreateItemTID, CreateItemTIDFail, CancelCashItem, WatchAD and
-    /// WatchShopAD are not reset here.
+    /// InitGameServer, Add/Update/RemoveGameServer, BuyCashItem, CreateItemTID, CreateItemTIDFail,
+    /// CancelCashItem, WatchAD and WatchShopAD are not reset here.
     /// </summary>
     protected override void DestroyStub()
     {
@@ -1519,6 +1522,22 @@ public class SceneLobby : SceneBase
 
         for (int i = 0; i < length; i++)
             ClassSingleton<ServerListManager>.Instance.Add(ServerList[i]);
+
+        return true;
+    }
+
+    private bool UpdateGameServer(HostID remote, RmiContext rmiContext, FastArray<ShareType.S_GAME_SERVER_UPDATE_INFO> ServerList)
+    {
+        for (int i = 0; i < ServerList.Count; i++)
+            ClassSingleton<ServerListManager>.Instance.Update(ServerList[i]);
+
+        return true;
+    }
+
+    private bool RemoveGameServer(HostID remote, RmiContext rmiContext, FastArray<string> ServerList)
+    {
+        for (int i = 0; i < ServerList.Count; i++)
+            ClassSingleton<ServerListManager>.Instance.Remove(ServerList[i]);
 
         return true;
     }

@@ -21,7 +21,8 @@ public class ServerListData
 }
 
 /// <summary>
-/// The game servers the lobby can move to, filled by AllClearGameServer and InitGameServer.
+/// The game servers the lobby can move to, filled by AllClearGameServer, InitGameServer and
+/// AddGameServer, kept up to date by UpdateGameServer and RemoveGameServer.
 /// </summary>
 public class ServerListManager : ClassSingleton<ServerListManager>
 {
@@ -53,6 +54,24 @@ public class ServerListManager : ClassSingleton<ServerListManager>
 		{
 			m_Datas[index] = data;
 		}
+	}
+
+	/// <summary>
+	/// Only the session counts change; a server not listed is ignored.
+	/// </summary>
+	public void Update( S_GAME_SERVER_UPDATE_INFO InInfo )
+	{
+		ServerListData data = m_Datas.Find( x => x.strID == InInfo.strID );
+		if ( null != data )
+		{
+			data.nCurSessionCount	= InInfo.nCurSessionCount;
+			data.nMaxSessionCount	= InInfo.nMaxSessionCount;
+		}
+	}
+
+	public void Remove( string InID )
+	{
+		m_Datas.RemoveAll( x => x.strID == InID );
 	}
 
 	public List<ServerListData> GetData()

@@ -42,7 +42,7 @@ namespace UnityEngine
 		public static WebJob Start(string url, byte[] body, string contentType, IDictionary<string, string> reqHeaders, int timeoutSeconds)
 		{
 			WebJob job = new WebJob();
-			Task.Run(async () =>
+			Func<Task> work = async () =>
 			{
 				try
 				{
@@ -90,7 +90,10 @@ namespace UnityEngine
 					job.done = true;
 					job.finished?.Invoke();
 				}
-			});
+			};
+			// A file is read at once, so a local bundle is there on the next frame; http goes on in the background.
+			if (url != null && url.StartsWith("http", StringComparison.OrdinalIgnoreCase)) Task.Run(work);
+			else work();
 			return job;
 		}
 	}
