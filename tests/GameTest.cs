@@ -21,6 +21,7 @@ public abstract class GameTest : IDisposable
 	protected GameTest()
 	{
 		PlayerLoop.Reset();
+		UIToggle.list = new BetterList<UIToggle>();
 		foreach (Type t in typeof(SceneBase).Assembly.GetTypes())
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 				if ((f.Name == "m_Instance" || f.Name == "m_instance") && f.FieldType == t && !t.IsGenericTypeDefinition)

@@ -1,0 +1,341 @@
+using System.Reflection;
+using Nettention.Proud;
+using ShareType;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using Xunit;
+using S = StoC.Common;
+using C = CtoS.Common;
+
+/// <summary>The account's data in the lobby: items, equipment, records, mail, missions, attendance, ranking.</summary>
+public class AccountTests : GameTest
+{
+	[Fact]
+	public void LobbyHandlersFillItemsEquipmentAndRecords()
+	{
+		Lobby();
+		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 100, bActivate = true, nRemainSecond = int.MaxValue },
+			new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, bExtend = true, nRemainSecond = 3600 }));
+		Server(S.AddPeriodItem, List(new S_PERIOD_ITEM_INFO { nItemCode = 600, byPeriod = 7, nCount = 1 },
+			new S_PERIOD_ITEM_INFO { nItemCode = 600, byPeriod = 30, nCount = 1 }));
+		Server(S.AddItem, List(new S_ITEM_INFO { nItemCode = 900, nCount = 3 }, new S_ITEM_INFO { nItemCode = 10, nCount = 1 }));
+		Server(S.SetEquipment, List(new S_EQUIPMENT_INFO { eSlot = E_EQUIP_TYPE.E_SLOT_CHARACTER_RED, nItemCode = 100 },
+			new S_EQUIPMENT_INFO { eSlot = E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, nItemCode = 500 }));
+		Server(S.UserRecord, new S_USER_RECORD { byLevel = 7, llExp = 1234, nRank = 12 });
+		Server(S.MultiRecord, new S_MULTI_RECORD { nWin = 5, nKill = 40 });
+		Server(S.CashRecord, new S_CASH_RECORD { nDiaCount = 150, nCoinCount = 3000 });
+
+		ItemManager items = ItemManager.Instance;
+		Assert.True(items.GetInvenDB(100).m_bInfinity);
+		Assert.InRange(items.GetInvenDB(500).GetRemainTime(), 3590, 3600);
+		Assert.Equal(2, items.GetInvenDB(600).m_PeriodCount);
+		Assert.Equal(37, items.GetInvenDB(600).m_PeriodTotalDay);
+		Assert.Equal(3, items.GetInvenDB(900).m_Count);
+		Assert.Equal(1, items.GetInvenDB(10).m_Count);
+		Assert.Equal(100, items.GetEquipItemCode(E_EQUIP_TYPE.E_SLOT_CHARACTER_RED));
+		Assert.True(items.GetInvenDB(500).m_bEquip);
+		PlayerDB player = GameDocument.Instance.GetPlayerDB();
+		Assert.Equal(7, player.GetLevel());
+		Assert.Equal(1234, player.GetEXP());
+		Assert.Equal(40, player.GetTotalKill());
+		Assert.Equal(150, player.GetDia());
+		Assert.Equal(3000, player.GetCoin());
+
+		Server(S.UpdateItem, List(new S_ITEM_INFO { nItemCode = 900, nCount = 1 }));
+		Server(S.RemoveItem, List(10));
+		Assert.Equal(1, items.GetInvenDB(900).m_Count);
+		Assert.Null(items.GetInvenDB(10));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void EquipButtonSendsChangeEquipmentAndTheReplyEquips()
+	{
+		Lobby();
+		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 3600 }));
+		ListItem_Weapon row = Screen<ListItem_Weapon>();
+		row.Set(ItemManager.Instance.GetInvenDB(500));
+		row.OnEquipBtn();
+
+		S_EQUIPMENT_INFO sent = Read<FastArray<S_EQUIPMENT_INFO>>(Sent(C.RmiID_ChangeEquipment)[0])[0];
+		Assert.Equal(E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, sent.eSlot);
+		Assert.Equal(500, sent.nItemCode);
+		Assert.True(WaitProgress.Instance.gameObject.activeSelf);
+
+		Server(S.SetEquipment, List(sent));
+		Server(S.ChangeEquipment, (int)E_S2C_RESULT_TYPE.SUCCESS);
+		Assert.Equal(500, ItemManager.Instance.GetEquipItemCode(E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON));
+		Assert.True(ItemManager.Instance.GetInvenDB(500).m_bEquip);
+		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void ExpiredItemsAreListedAndLeaveTheInventory()
+	{
+		Lobby();
+		Popup_ExpirationFull popup = Screen<Popup_ExpirationFull>(false);
+		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 0 },
+			new S_ACTIVATE_ITEM_INFO { nItemCode = 600, bActivate = true, nRemainSecond = 0 }));
+		Server(S.AddPeriodItem, List(new S_PERIOD_ITEM_INFO { nItemCode = 600, byPeriod = 7, nCount = 1 }));
+		ListItem_Weapon row = Screen<ListItem_Weapon>();
+		row.Set(ItemManager.Instance.GetInvenDB(500));
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_REMAINTIME_EXPIRE), Label(row, "m_RemainTime"));
+
+		Server(S.PopupItemExpire, List(500, 600));
+		Server(S.RemoveActivateItem, List(500, 600));
+		Server(S.PopupShow);
+		Assert.Equal(new[] { 500, 600 }, ExpirationManager.Instance.GetData());
+		Assert.True(popup.IsVisible());
+		Assert.Null(ItemManager.Instance.GetInvenDB(500));
+		Assert.NotNull(ItemManager.Instance.GetInvenDB(600));
+
+		Server(S.RemovePeriodItem, List(new S_PERIOD_ITEM_BASE_INFO { nItemCode = 600, byPeriod = 7 }));
+		Assert.Null(ItemManager.Instance.GetInvenDB(600));
+		popup.OnClose();
+		Assert.Empty(ExpirationManager.Instance.GetData());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void UnusedPeriodIsPutToUseAndARefusalIsShown()
+	{
+		Lobby();
+		Server(S.AddPeriodItem, List(new S_PERIOD_ITEM_INFO { nItemCode = 600, byPeriod = 7, nCount = 1 }));
+		ListItem_Weapon row = Screen<ListItem_Weapon>();
+		row.Set(ItemManager.Instance.GetInvenDB(600));
+		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_LISTITEM_UNUSE_ONE), 7), Label(row, "m_RemainTime"));
+		Assert.True(row.transform.Find("m_UseBtnObj").gameObject.activeSelf);
+		row.OnUseBtn();
+		Messagebox.Instance.OnOk();
+
+		S_PERIOD_ITEM_BASE_INFO sent = Read<S_PERIOD_ITEM_BASE_INFO>(Sent(C.RmiID_ActivatePeriodItem)[0]);
+		Assert.Equal(600, sent.nItemCode);
+		Assert.Equal(7, sent.byPeriod);
+		Server(S.ActivatePeriodItem, (int)E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_INVEN_ITEM);
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_INVEN_ACTIVE_NONEITEM), Shown());
+		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void MailArrivesIsReceivedAndRemoved()
+	{
+		Lobby();
+		MailBoxCenter center = Mailbox();
+		PopUp_MailReceive popup = Screen<PopUp_MailReceive>(false);
+		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 3600 }));
+		Server(S.AddMail, List(new S_MAIL_INFO { byMailGroupType = 1, llMailNo = 11, byItemType = 1, nItemCount = 100 },
+			new S_MAIL_INFO { byMailGroupType = 1, llMailNo = 12, byItemType = 5, nItemCode = 500, byItemPeriod = 7 },
+			new S_MAIL_INFO { byMailGroupType = 2, llMailNo = 21, byItemType = 5, nItemCode = 600 }));
+		Assert.Equal(2, MailBoxManager.Instance.GetMailCount(1));
+		Assert.Equal(1, MailBoxManager.Instance.GetMailCount(2));
+
+		ListItem_MailBoxItem row = WithButtons<ListItem_MailBoxItem>(true, "ReceiveBtn");
+		UIScrollView list = new GameObject("ScrollView").AddComponent<UIScrollView>();
+		list.gameObject.AddComponent<ScrollView_MailBox>();
+		row.Set(MailBoxManager.Instance.GetMailDatas(1)[12], list);
+		Click(row, "ReceiveBtn");
+		Message recv = Sent(C.RmiID_RecvMail)[0];
+		Assert.Equal((byte)1, Read<byte>(recv));
+		Assert.Equal(12L, Read<long>(recv));
+
+		Server(S.RecvMail, 1);
+		Assert.True(popup.IsVisible());
+		S_EQUIPMENT_INFO equip = Read<FastArray<S_EQUIPMENT_INFO>>(Sent(C.RmiID_ChangeEquipment)[0])[0];
+		Assert.Equal(E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, equip.eSlot);
+		Assert.Equal(500, equip.nItemCode);
+		Assert.Null(center.GetRecvMailData());
+
+		Server(S.RemoveMail, List(new S_MAIL_BASE_INFO { byMailGroupType = 1, llMailNo = 12 }));
+		Assert.Equal(new[] { 11L }, MailBoxManager.Instance.GetMailDatas(1).Keys);
+		Click(center, "ReceiveBtn");
+		Assert.Equal((byte)1, Read<byte>(Sent(C.RmiID_RecvAllMail)[0]));
+		Assert.Empty(Exceptions);
+	}
+
+	[Theory]
+	[InlineData(151, ETextCode.CN_MAILBOX_RECV_FAIL_NOT_EXIST)]
+	[InlineData(-3, ETextCode.CF1_MAILBOX_RECV_FAIL)]
+	public void FailedMailReceiveIsShownAndEquipsNothing(int InResult, ETextCode InText)
+	{
+		Lobby();
+		WaitProgress.Instance.Show();
+		Server(S.RecvMail, InResult);
+		Assert.Equal(string.Format(LanguageManager.Instance.Get(InText), InResult), Shown());
+		Assert.Empty(Sent(C.RmiID_ChangeEquipment));
+		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
+	}
+
+	[Fact]
+	public void FailedReceiveAllIsShown()
+	{
+		Lobby();
+		Server(S.RecvAllMail, 152);
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_MAILBOX_RECV_FAIL_ALL), Shown());
+	}
+
+	[Fact]
+	public void MissionsAreKeptInStepOrderAndTheirCompletionPops()
+	{
+		Lobby();
+		Popup_MissionReward popup = Screen<Popup_MissionReward>(false);
+		Server(S.AddMission, List(new S_MISSION_INFO { byStep = 2, nGoal = 10, byItemType = 2, nItemCount = 5 },
+			new S_MISSION_INFO { byStep = 1, nGoal = 3, byItemType = 1, nItemCount = 100 }));
+		Server(S.UpdateMission, List(new S_MISSION_UPDATE_INFO { byStep = 2, nNow = 4, nRemainSecond = 60 }));
+		var missions = MissionManager.Instance.GetData();
+		Assert.Equal(new byte[] { 1, 2 }, missions.ConvertAll(m => m.byStep));
+		Assert.Equal(4, missions[1].nNow);
+		Assert.Equal(10, missions[1].nGoal);
+
+		Server(S.RemoveMission, List((byte)1));
+		Assert.Equal(2, MissionManager.Instance.GetData()[0].byStep);
+		Assert.Equal(1, MissionManager.Instance.GetCount());
+
+		Server(S.PopupMissionComplete, new S_POPUP_MISSION_COMPLETE { byStep = 1, byItemType = 1, nItemCount = 100 });
+		Assert.False(popup.IsVisible());
+		Server(S.PopupShow);
+		Assert.True(popup.IsVisible());
+		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_MISSION_REWARD_COIN), 100), Label(popup, "m_LabelReward"));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AttendanceTableAndDayComeInAndTheRewardIsClaimed()
+	{
+		SceneManager.LoadScene("SceneLogin2");
+		Frames();
+		Screen<MenuLoginCenter>();
+		Loaded(Object.FindObjectOfType<SceneLogin2>());
+		Server(S.AttendRewardTable, List(new S_ATTEND_REWARD_TABLE { byAttendDay = 1, byItemType = 1, nItemCount = 100 },
+			new S_ATTEND_REWARD_TABLE { byAttendDay = 2, byItemType = 5, nItemCode = 500, byItemPeriod = 3 }));
+		Lobby();
+		ToastMessage toast = Screen<ToastMessage>();
+		Popup_DailyAttendent popup = Screen<Popup_DailyAttendent>(false);
+		Server(S.UserRecord, new S_USER_RECORD { llExp = 500 });
+		Server(S.AttendEvent, new S_ATTEND_EVENT_INFO { byAttendDay = 1, byAttendRewardDay = 2 });
+		Server(S.PopupAttendEvent);
+		Server(S.PopupShow);
+		Assert.True(popup.IsVisible());
+		Assert.Equal(100, DailyAttendManager.Instance.GetReward(1).nItemCount);
+		Assert.Equal(500, DailyAttendManager.Instance.GetReward(2).nItemCode);
+		Assert.Equal(2, DailyAttendManager.Instance.GetAttendRewardDay());
+
+		Click(WithButtons<ListItem_DailyAttendent>(true, "Day"), "Day");
+		Assert.Single(Sent(C.RmiID_RecvAttendReward));
+		Server(S.RecvAttendReward, 1);
+		Frames();
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_DAILY_EVENT_GAIN), Label(toast, "m_LabelMessage"));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AttendanceRefusalsAndAFailedClaimAreShown()
+	{
+		Lobby();
+		ToastMessage toast = Screen<ToastMessage>();
+		Popup_DailyAttendent popup = Screen<Popup_DailyAttendent>(false);
+		Server(S.AttendEvent, new S_ATTEND_EVENT_INFO { byAttendDay = 2, byAttendRewardDay = 0 });
+		Server(S.PopupAttendEvent);
+		Server(S.PopupShow);
+		Assert.False(popup.IsVisible());
+		Click(WithButtons<ListItem_DailyAttendent>(true, "Day"), "Day");
+		Frames();
+		Assert.Empty(Sent(C.RmiID_RecvAttendReward));
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_DAILY_EVENT_NOT_GAIN), Label(toast, "m_LabelMessage"));
+
+		Server(S.RecvAttendReward, 139);
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_DAILY_EVENT_RECV_FAIL), Shown());
+	}
+
+	[Fact]
+	public void RankingButtonAsksAndTheRanksFillTheManager()
+	{
+		SceneLobby lobby = Lobby();
+		PopUp_Ranking popup = Screen<PopUp_Ranking>(false);
+		RankingManager.Instance.Add(new S_USER_RANK_INFO { strNickName = "stale" });
+		Click(lobby, "OnClick", "Ranking");
+		Assert.Single(Sent(C.RmiID_InquiryUserRank));
+		Assert.Empty(RankingManager.Instance.GetData());
+
+		Server(S.AddUserRank, List(new S_USER_RANK_INFO { nUserNo = 7, strNickName = "me", nRank = 3, nKill = 9 },
+			new S_USER_RANK_INFO { nUserNo = 8, strNickName = "top", nRank = 1 }));
+		Server(S.InquiryUserRank, 1);
+		Assert.Equal(2, RankingManager.Instance.GetData().Count);
+		Assert.Equal("me", RankingManager.Instance.GetMyData().strNickName);
+		Assert.Equal(1, RankingManager.Instance.GetData()[1].nRank);
+		Assert.True(popup.IsVisible());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void FailedRankInquiryIsShown()
+	{
+		Lobby();
+		PopUp_Ranking popup = Screen<PopUp_Ranking>(false);
+		Server(S.InquiryUserRank, -2);
+		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_RANKING_FAIL), -2), Shown());
+		Assert.False(popup.IsVisible());
+	}
+
+	/// <summary>The UI bundle is read on a background task: frames run until it is in, in real time.</summary>
+	static void Loaded(SceneBase InScene)
+	{
+		for (int i = 0; i < 5000 && !InScene.isLoadedUI; ++i)
+		{
+			Frames();
+			System.Threading.Thread.Sleep(1);
+		}
+		Assert.True(InScene.isLoadedUI);
+		Frames();
+	}
+
+	static SceneLobby Lobby()
+	{
+		SceneLobby lobby = LoadScene<SceneLobby>();
+		Loaded(lobby);
+		return lobby;
+	}
+
+	/// <summary>The mailbox as its prefab holds it: a gift and an item tab and the receive-all button.</summary>
+	static MailBoxCenter Mailbox()
+	{
+		GameObject prefab = Resources.Load<GameObject>("MailBoxCenter");
+		UIToggle[] tabs = { new GameObject("GiftTab").AddComponent<UIToggle>(), new GameObject("ItemTab").AddComponent<UIToggle>() };
+		foreach (UIToggle tab in tabs) tab.transform.SetParent(prefab.transform, false);
+		typeof(MailBoxCenter).GetField("m_Toggles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(prefab.GetComponent<MailBoxCenter>(), tabs);
+		return WithButtons<MailBoxCenter>(true, "ReceiveBtn");
+	}
+
+	/// <summary>A screen from its blank prefab with the named buttons the scene's prefab gives it.</summary>
+	static T WithButtons<T>(bool InVisible, params string[] InNames) where T : UIBase
+	{
+		GameObject prefab = Resources.Load<GameObject>(typeof(T).Name);
+		foreach (string n in InNames)
+			new GameObject(n).AddComponent<UIButton>().transform.SetParent(prefab.transform, false);
+		return Screen<T>(InVisible);
+	}
+
+	static void Click(UIBase InScreen, string InButton)
+	{
+		InScreen.transform.Find(InButton).GetComponent<UIButton>().OnClick();
+	}
+
+	/// <summary>A button of the scene's prefab, joined to the scene's click handler.</summary>
+	static void Click(MonoBehaviour InTarget, string InMethod, string InButton)
+	{
+		UIButton button = new GameObject(InButton).AddComponent<UIButton>();
+		EventDelegate.Add(button.onClick, new EventDelegate(InTarget, InMethod));
+		button.OnClick();
+	}
+
+	static string Label(UIBase InScreen, string InField)
+	{
+		return InScreen.transform.Find(InField).GetComponent<UILabel>().text;
+	}
+
+	static string Shown()
+	{
+		return Messagebox.Instance.transform.Find("m_Message").GetComponent<UILabel>().text;
+	}
+}

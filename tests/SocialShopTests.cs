@@ -1,0 +1,271 @@
+using System;
+using UnityEngine;
+using UnityEngine.Advertisements;
+using Xunit;
+using C = CtoS.Common;
+using S = StoC.Common;
+
+public class SocialShopTests : GameTest
+{
+	[Fact]
+	public void ChatFromTheServerFillsTheChatListsAndAWhisperOpensARoom()
+	{
+		LoadScene<SceneLobby>();
+		Screen<ChattingRight>();
+
+		Server(S.ServerChat, 7, "Zed", "hello all");
+		Server(S.RoomChat, (byte)1, 8, "Amy", "ready?");
+		Server(S.Whisper, 9, "Bob", "psst");
+		Server(S.Whisper, 9, "Bob", "again");
+
+		ChatData channel = ChatManager.Instance.GetData(ChatTab.Channel)[0];
+		Assert.Equal(new object[] { 7, "Zed", "hello all" }, new object[] { channel.m_UserNo, channel.m_Nickname, channel.m_Message });
+		Assert.Equal("[Amy] ready?", ChatManager.Instance.GetData(ChatTab.Room)[0].m_Message);
+		WhisperRoomData room = WhisperRoomManager.Instance.GetData()["Bob"];
+		Assert.Equal(9, room.m_UserNo);
+		Assert.Contains("again", room.m_Message);
+		Assert.Single(WhisperRoomManager.Instance.GetData());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void ChatGoesOutWithItsBadWordsMasked()
+	{
+		LoadScene<SceneLobby>();
+		ChattingRight chat = Screen<ChattingRight>();
+		TabOn("AllChatTab");
+		Input(chat).value = "You SHIT head";
+		chat.Submit();
+		ChattingInput battle = Screen<ChattingInput>();
+		battle.m_Input.value = "nice shot, bitch";
+		battle.Submit();
+
+		Assert.Equal("you **** head", Read<string>(Sent(C.RmiID_ServerChat)[0]));
+		Assert.Equal("nice shot, *****", Read<string>(Sent(C.RmiID_BattleChat)[0]));
+	}
+
+	[Fact]
+	public void AChatBanStopsChatUntilItIsLifted()
+	{
+		LoadScene<SceneLobby>();
+		ChattingRight chat = Screen<ChattingRight>();
+		TabOn("RoomChatTab");
+
+		Server(S.ChatBanOn, 60);
+		Input(chat).value = "hello";
+		chat.Submit();
+		Assert.Empty(Sent(C.RmiID_RoomChat));
+		string banned = string.Format(LanguageManager.Instance.Get(ETextCode.CF1_CHAT_BANNED), 60);
+		Assert.Contains(banned, ChatManager.Instance.GetData(ChatTab.Room)[0].m_Message);
+
+		Server(S.ChatBanOff);
+		Input(chat).value = "hello";
+		chat.Submit();
+		Assert.Equal("hello", Read<string>(Sent(C.RmiID_RoomChat)[0]));
+	}
+
+	[Fact]
+	public void BlockingFollowsTheServerAndABlockedSendersWhisperIsRefused()
+	{
+		LoadScene<SceneLobby>();
+		ChattingRight chat = ScreenWith<ChattingRight>("BlockBtn");
+		Screen<ChattingPopup>().SetTargetUserNo(9);	// as a tap on the sender's chat line does
+		Click(chat, "BlockBtn");
+		Assert.Equal(9, Read<int>(Sent(C.RmiID_BlockUser)[0]));
+
+		Server(S.BlockUser, 1);
+		Server(S.AddBlock, List(new ShareType.S_BLOCK_INFO { nUserNo = 9, strNickName = "Bob" }, new ShareType.S_BLOCK_INFO { nUserNo = 4, strNickName = "Eve" }));
+		Server(S.RemoveBlock, List(4));
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_SUCCESS_BLOCK_USER), Shown());
+		Assert.Equal(new[] { 9 }, BlockUserManager.Instance.GetData().Keys);
+
+		Messagebox.Instance.OnOk();
+		Server(S.WhisperFail, 198);
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_WHISPER_FAIL_SENDER_BLOCK_LIST), Shown());
+	}
+
+	[Fact]
+	public void FriendsAreStillInProgressAndFacebookSignInEndsNotLoggedIn()
+	{
+		LoadScene<SceneLobby>();
+		Click(ScreenWith<MenuLobbyBottomLeft>("Friend"), "Friend");
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_IN_PROGRESS), Shown());
+		Messagebox.Instance.OnOk();
+
+		Click(ScreenWith<SystemSettingInfo>("FacebookBtn"), "FacebookBtn");
+		Messagebox.Instance.OnOk();
+		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CM_OPTION_ACCOUNTLINK_ERROR), 1003), Shown());
+		Assert.Empty(Sent(C.RmiID_AccountLink));
+	}
+
+	[Fact]
+	public void TheShopTableFillsTheShopAndCoinsAreBoughtForDia()
+	{
+		ShopTable(Shop(1, ShopDBCategory.Coin, 2, 10), Shop(2, ShopDBCategory.Coin, 3, 50),
+			Shop(3, ShopDBCategory.Weapon, 500, 200), Shop(4, ShopDBCategory.Weapon, 500, 20), Shop(5, ShopDBCategory.Dia, 28, 1100, "sftf_cash_001"));
+		Assert.Equal(new[] { 3, 4 }, ItemManager.Instance.GetShopItemDBList(ShopDBCategory.Weapon, 500).ConvertAll(db => db.m_ShopNo));
+		Assert.Equal(5, ItemManager.Instance.GetAndroidShopDB("sftf_cash_001").m_ShopNo);
+
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 20 });
+		Shop_CoinCenter coins = Screen<Shop_CoinCenter>();
+		Frames();
+		Assert.Equal("10", coins.transform.Find("m_CoinCostLabel").GetComponent<UILabel>().text);
+		Assert.Equal("50", coins.transform.Find("m_JackpotCostLabel").GetComponent<UILabel>().text);
+		coins.OnBuyCoin();
+		Messagebox.Instance.OnOk();
+		Assert.Equal(1, Read<int>(Sent(C.RmiID_BuyCoin)[0]));
+		Server(S.BuyCoin, 1000, false, false);
+		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
+
+		coins.OnBuyJackpotCoin();
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_POPUP_SHOP_NEED_DIA), Shown());
+		Assert.Single(Sent(C.RmiID_BuyCoin));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void BuyFailuresAskForMoneyOrShowTheReason()
+	{
+		LoadScene<SceneLobby>();
+		Server(S.BuyItem, (int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_ENOUGH_DIA);
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_POPUP_SHOP_NEED_DIA), Shown());
+		Messagebox.Instance.OnOk();
+		Assert.Equal(5, Read<byte>(Sent(C.RmiID_EnterShop)[0]));
+
+		Server(S.BuyCoinFail, (int)ShareType.E_S2C_RESULT_TYPE.FAIL_MAX_COIN_COUNT);
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_POPUP_SHOP_MAX_CASH), Shown());
+		Messagebox.Instance.OnOk();
+		Server(S.BuyItem, 100);
+		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_SHOP_BUY_ITEM_ERROR), 100), Shown());
+	}
+
+	[Fact]
+	public void AGachaDrawBuysTheBoxAndShowsTheItemItGave()
+	{
+		ShopTable(Shop(7, ShopDBCategory.Gacha, 1, 30));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 100 });
+		Shop_GachaBottomRight gacha = Screen<Shop_GachaBottomRight>();
+		Popup_GachaEffect effect = Screen<Popup_GachaEffect>(false);
+		Frames();
+		gacha.OnBuyBtn();
+		Messagebox.Instance.OnOk();
+		Assert.Equal(7, Read<int>(Sent(C.RmiID_BuyItem)[0]));
+
+		Server(S.AddPeriodItem, List(new ShareType.S_PERIOD_ITEM_INFO { nItemCode = 500, byPeriod = 7, nCount = 1 }));
+		Assert.Same(ItemManager.Instance.GetPeriodDB(500, 7), ItemManager.Instance.GetGachaResultItem());
+		// The draw's effect opens on the item; its animation clips are art and not written, so it goes no further.
+		Server(S.BuyItem, 1);
+		Assert.True(effect.gameObject.activeSelf);
+		Assert.True(ItemManager.Instance.GetInvenDB(500).m_bNew);
+	}
+
+	[Fact]
+	public void AnUnpaidCashPurchaseShowsTheStoreErrorAndIsNotSentForPayment()
+	{
+		ShopTable(Shop(5, ShopDBCategory.Dia, 28, 1100, "sftf_cash_001"));
+		LoadScene<SceneLobby>();
+		// As the dia pack's buy button (a row of the list prefab) does.
+		Screen<Shop_DiaCenter>().OnBuyDia(ItemManager.Instance.GetMainShopItemDB(ShopDBCategory.Dia, 28));
+		Messagebox.Instance.OnOk();
+		Assert.Equal(5, Read<int>(Sent(C.RmiID_CreateItemTID)[0]));
+
+		Server(S.CreateItemTID, 777L);
+		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_SHOP_CASH_ERROR), UnityEngine.Purchasing.PurchaseFailureReason.PaymentDeclined), Shown());
+		Assert.Empty(Sent(C.RmiID_BuyCashItem));
+	}
+
+	[Fact]
+	public void ARewardedAdIsSkippedUnlessWatchedToTheEnd()
+	{
+		LoadScene<SceneLobby>();
+		MenuLobbyBottomRight menu = ScreenWith<MenuLobbyBottomRight>("AdBtn");
+		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 1, bActivate = true, nItemCode = 10, nItemCount = 1 }));
+		Click(menu, "AdBtn");
+		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_ADVERTISE_FAILED), 101), Shown());
+		Assert.Empty(Sent(C.RmiID_WatchAD));
+		Messagebox.Instance.OnOk();
+
+		WatchedToTheEnd(() => Click(menu, "AdBtn"));
+		Assert.Equal(1, Read<byte>(Sent(C.RmiID_WatchAD)[0]));
+		Server(S.WatchAD, 1);
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_AD_SUCCESS_MSG), Shown());
+	}
+
+	[Fact]
+	public void TheMatchResultAdAsksForItsRewardAndShowsARefusal()
+	{
+		LoadScene<SceneGameMulti>();
+		HUDResultReward result = ScreenWith<HUDResultReward>("AdBtn");
+		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 2, bActivate = true, nItemCode = 10, nItemCount = 1 }));
+		WatchedToTheEnd(() => Click(result, "AdBtn"));
+		Assert.Single(Sent(C.RmiID_WatchResultAD));
+
+		Server(S.WatchResultAD, 100);
+		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_ADVERTISE_FAILED), 100), Shown());
+	}
+
+	/// <summary>The ad stand-in answers skipped; this plays an ad to its end.</summary>
+	static void WatchedToTheEnd(Action show)
+	{
+		Advertisement.TestResult = ShowResult.Finished;
+		try
+		{
+			show();
+		}
+		finally
+		{
+			Advertisement.TestResult = ShowResult.Skipped;
+		}
+	}
+
+	/// <summary>The shop table as the server sends it during log-in, to the handler SceneLogin2 registers.</summary>
+	void ShopTable(params ShareType.S_SHOP_TABLE_INFO[] rows)
+	{
+		LoadScene<SceneLogin2>();
+		// The log-in scene's own screen (MenuLoginCenter) is not made here; what it throws is not this job's.
+		Exceptions.Clear();
+		Server(S.ShopTable, List(rows));
+	}
+
+	static ShareType.S_SHOP_TABLE_INFO Shop(int shopNo, ShopDBCategory category, int itemCode, float cost, string billingCode = "")
+	{
+		return new ShareType.S_SHOP_TABLE_INFO { nShopNo = shopNo, byCategory = (byte)category, nItemCode = itemCode, nItemCount = 1,
+			byCostItemType = (byte)(ShopDBCategory.Dia == category ? ShopCostType.Won : ShopCostType.Dia), fCost = cost, strBillingCode = billingCode };
+	}
+
+	/// <summary>The chat tab toggle of the chat screens (NGUI toggle group 11), turned on.</summary>
+	static void TabOn(string name)
+	{
+		UIToggle tab = new GameObject(name).AddComponent<UIToggle>();
+		tab.group = 11;
+		tab.value = true;
+	}
+
+	static UIInput Input(ChattingRight chat)
+	{
+		return chat.transform.Find("m_Input").GetComponent<UIInput>();
+	}
+
+	/// <summary>The text of the message box on screen.</summary>
+	static string Shown()
+	{
+		return Messagebox.Instance.transform.Find("m_Message").GetComponent<UILabel>().text;
+	}
+
+	/// <summary>A screen whose prefab holds buttons of these names; its own Awake wires them.</summary>
+	static T ScreenWith<T>(params string[] buttons) where T : UIBase
+	{
+		GameObject prefab = Resources.Load<GameObject>(typeof(T).Name);
+		foreach (string name in buttons)
+			new GameObject(name, typeof(UIButton)).transform.SetParent(prefab.transform, false);
+		return Screen<T>();
+	}
+
+	static void Click(Component screen, string button)
+	{
+		screen.transform.Find(button).GetComponent<UIButton>().OnClick();
+		Frames();
+	}
+}
