@@ -215,8 +215,8 @@ namespace Nettention.Proud
 	/// <summary>
 	/// Loopback client. Connect succeeds and the next FrameMove reports JoinServerComplete with
 	/// ErrorType.Ok. Each RmiSend is kept in SentMessages; a host or test hands in server messages
-	/// with ReceiveFromServer, and the next FrameMove offers each one to the attached stubs in
-	/// attach order until one of them takes it.
+	/// with ReceiveFromServer (or a peer's with ReceiveFrom), and the next FrameMove offers each one
+	/// to the attached stubs in attach order until one of them takes it.
 	/// </summary>
 	public class NetClient
 	{
@@ -246,7 +246,7 @@ namespace Nettention.Proud
 		public NetConnectionParam ConnectParam;
 
 		readonly List<RmiStub> m_Stubs = new List<RmiStub>();
-		readonly Queue<byte[]> m_Inbox = new Queue<byte[]>();
+		readonly Queue<KeyValuePair<HostID, byte[]>> m_Inbox = new Queue<KeyValuePair<HostID, byte[]>>();
 		bool m_Connected, m_JoinPending, m_Holster;
 
 		public void AttachProxy(RmiProxy proxy) { proxy.core = this; }
@@ -274,7 +274,9 @@ namespace Nettention.Proud
 		public void HolsterMoreCallbackUntilNextFrameMove() { m_Holster = true; }
 
 		/// <summary>Queues a message as if the server had sent it; the next FrameMove delivers it.</summary>
-		public void ReceiveFromServer(Message msg) { m_Inbox.Enqueue(msg.ToArray()); }
+		public void ReceiveFromServer(Message msg) { ReceiveFrom(HostID.HostID_Server, msg); }
+		/// <summary>Queues a message as if the host InFrom (a peer's HostID, or the server) had sent it.</summary>
+		public void ReceiveFrom(HostID InFrom, Message msg) { m_Inbox.Enqueue(new KeyValuePair<HostID, byte[]>(InFrom, msg.ToArray())); }
 
 		public void FrameMove()
 		{
@@ -290,11 +292,11 @@ namespace Nettention.Proud
 				}
 				while (m_Inbox.Count > 0 && !m_Holster)
 				{
-					byte[] data = m_Inbox.Dequeue();
+					KeyValuePair<HostID, byte[]> data = m_Inbox.Dequeue();
 					bool taken = false;
 					foreach (RmiStub stub in m_Stubs.ToArray())
 					{
-						ReceivedMessage pa = new ReceivedMessage { RemoteHostID = HostID.HostID_Server, ReadOnlyMessage = new Message(data) };
+						ReceivedMessage pa = new ReceivedMessage { RemoteHostID = data.Key, ReadOnlyMessage = new Message(data.Value) };
 						taken = stub.ProcessReceivedMessage(pa, null);
 						if (taken)
 							break;
