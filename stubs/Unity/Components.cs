@@ -253,7 +253,7 @@ namespace UnityEngine
 
 	[Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
 
-	/// <summary>No physics world: Move shifts the transform by the whole motion.</summary>
+	/// <summary>No physics world: Move shifts the transform by the whole motion, except that a fall stops on a collider below (see Physics).</summary>
 	public sealed class CharacterController : Collider
 	{
 		public Vector3 center;
@@ -263,9 +263,12 @@ namespace UnityEngine
 		public CollisionFlags collisionFlags { get; private set; }
 		public CollisionFlags Move(Vector3 motion)
 		{
-			transform.position += motion;
+			Vector3 from = transform.position;
+			RaycastHit ground = default(RaycastHit);
+			isGrounded = motion.y < 0f && Physics.Cast(new Ray(from, Vector3.down), out ground, -motion.y, Physics.DefaultRaycastLayers, transform);
+			if (isGrounded) motion.y = ground.point.y - from.y;
+			transform.position = from + motion;
 			velocity = Time.deltaTime > 0f ? motion / Time.deltaTime : Vector3.zero;
-			isGrounded = false;
 			return collisionFlags = CollisionFlags.None;
 		}
 		public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return isGrounded; }

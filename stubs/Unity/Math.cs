@@ -422,18 +422,62 @@ namespace UnityEngine
 		public Transform transform { get { return collider != null ? collider.transform : null; } }
 	}
 
-	/// <summary>There is no physics world: rays hit nothing.</summary>
+	/// <summary>
+	/// No physics world: rays hit only the enabled BoxColliders (axis-aligned, scaled, not rotated) and
+	/// SphereColliders of active objects on the mask's layers, not one the ray starts inside; of two at
+	/// one distance the older object is hit, and RaycastAll gives the nearest hit only.
+	/// </summary>
 	public static class Physics
 	{
 		public const int DefaultRaycastLayers = -5;
-		public static bool Raycast(Vector3 origin, Vector3 direction) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { hitInfo = default(RaycastHit); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { hitInfo = default(RaycastHit); return false; }
-		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { hitInfo = default(RaycastHit); return false; }
-		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { hitInfo = default(RaycastHit); return false; }
-		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return new RaycastHit[0]; }
+		public static bool Raycast(Vector3 origin, Vector3 direction) { return Raycast(origin, direction, out RaycastHit h); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance) { return Raycast(origin, direction, out RaycastHit h, maxDistance); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, float maxDistance, int layerMask) { return Raycast(origin, direction, out RaycastHit h, maxDistance, layerMask); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo) { return Raycast(origin, direction, out hitInfo, Mathf.Infinity); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance) { return Raycast(origin, direction, out hitInfo, maxDistance, DefaultRaycastLayers); }
+		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance, int layerMask) { return Cast(new Ray(origin, direction), out hitInfo, maxDistance, layerMask, null); }
+		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return Cast(ray, out hitInfo, maxDistance, layerMask, null); }
+		public static RaycastHit[] RaycastAll(Ray ray, float maxDistance = Mathf.Infinity, int layerMask = DefaultRaycastLayers) { return Cast(ray, out RaycastHit h, maxDistance, layerMask, null) ? new[] { h } : new RaycastHit[0]; }
+
+		/// <summary>The nearest hit, leaving out the colliders under <paramref name="ignore"/>.</summary>
+		internal static bool Cast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask, Transform ignore)
+		{
+			hitInfo = default(RaycastHit);
+			float best = float.PositiveInfinity;
+			foreach (GameObject go in EngineCore.s_Objects.ToArray())
+			{
+				if (!go.activeInHierarchy || (layerMask & (1 << go.layer)) == 0 || (ignore != null && go.transform.IsChildOf(ignore))) continue;
+				foreach (Collider c in go.GetComponents<Collider>())
+				{
+					float t = c.enabled ? Enter(c, ray) : -1f;
+					if (t >= 0f && t <= maxDistance && t < best) { best = t; hitInfo = new RaycastHit { collider = c, distance = t, point = ray.GetPoint(t), normal = -ray.direction }; }
+				}
+			}
+			return hitInfo.collider != null;
+		}
+		static float Enter(Collider c, Ray ray)
+		{
+			Transform tr = c.transform;
+			Vector3 s = tr.lossyScale;
+			if (c is SphereCollider sc)
+			{
+				Vector3 m = ray.origin - tr.TransformPoint(sc.center);
+				float r = sc.radius * Mathf.Max(Mathf.Abs(s.x), Mathf.Max(Mathf.Abs(s.y), Mathf.Abs(s.z))), b = Vector3.Dot(m, ray.direction), d = b * b - (Vector3.Dot(m, m) - r * r);
+				return d < 0f ? -1f : -b - Mathf.Sqrt(d);
+			}
+			if (!(c is BoxCollider bc)) return -1f;
+			Bounds box = new Bounds(tr.TransformPoint(bc.center), Vector3.Scale(bc.size, new Vector3(Mathf.Abs(s.x), Mathf.Abs(s.y), Mathf.Abs(s.z))));
+			float near = float.NegativeInfinity, far = float.PositiveInfinity;
+			for (int i = 0; i < 3; ++i)
+			{
+				float o = ray.origin[i], d = ray.direction[i], lo = box.min[i], hi = box.max[i];
+				if (Mathf.Abs(d) < 1e-6f) { if (o < lo || o > hi) return -1f; continue; }
+				float t1 = (lo - o) / d, t2 = (hi - o) / d;
+				near = Mathf.Max(near, Mathf.Min(t1, t2));
+				far = Mathf.Min(far, Mathf.Max(t1, t2));
+			}
+			return near <= far ? near : -1f;
+		}
 	}
 
 	public struct LayerMask

@@ -1,0 +1,247 @@
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using ShareType;
+using UnityEngine;
+using Xunit;
+
+public class BattleSingleTests : GameTest
+{
+	// Bundle reads end on background tasks, so loads take wall time as well as frames.
+	static void Until(System.Func<bool> InDone)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		for (int i = 0; false == InDone() && watch.Elapsed.TotalSeconds < 30; ++i)
+		{
+			Frames();
+			if (0 == i % 4)
+				System.Threading.Thread.Sleep(1);
+		}
+	}
+
+	// A part the blank prefab lacks: a child named InName carrying the script of that name.
+	static int s_Parts;
+	static GameObject Part(GameObject InPrefab, string InName, Vector3 InPos)
+	{
+		GameObject part = Resources.Load<GameObject>(InPrefab.name + "/" + ++s_Parts + "/" + InName);
+		part.transform.SetParent(InPrefab.transform, false);
+		part.transform.localPosition = InPos;
+		return part;
+	}
+
+	// The prefabs' parts a match needs: the player's camera, the map's floor and respawn pivot.
+	static GameObject Prefabs(string InMap)
+	{
+		Part((GameObject)Resources.Load("Game/Player"), "CameraManager", new Vector3(0f, 1.6f, 0f)).AddComponent<Camera>();
+		GameObject map = (GameObject)Resources.Load("Map/" + InMap);
+		Part(map, "Floor", new Vector3(0f, -0.5f, 0f)).AddComponent<BoxCollider>().size = new Vector3(200f, 1f, 200f);
+		Part(map, "RespawnPointPivot", new Vector3(3f, 0f, 4f));
+		return map;
+	}
+
+	static S_EQUIPMENT_INFO Equip(E_EQUIP_TYPE InSlot, int InCode)
+	{
+		return new S_EQUIPMENT_INFO { eSlot = InSlot, nItemCode = InCode };
+	}
+
+	/// <summary>
+	/// A zombie practice match on map 3 kicked off by the server: the player at the origin looking
+	/// along z with the equipment the lobby left, both zombie ways from InFrom to InTo. The zombie
+	/// prefab has its controller and its model the bones DamageInfo names; the grenade its projectile.
+	/// </summary>
+	static Player ZombieMatch(Vector3 InFrom, Vector3 InTo)
+	{
+		GameDocument doc = ClassSingleton<GameDocument>.Instance;
+		doc.SetLocalGameType(GameType.ZombieAttack);
+		doc.SetLocalRoomType(RoomType.Practice);
+		doc.SetLocalMapIndex(3);
+		GameObject map = Prefabs("Map03");
+		for (int w = 1; w <= 2; ++w)
+		{
+			ZombieWay way = Part(map, "ZombieWay", Vector3.zero).GetComponent<ZombieWay>();
+			way.m_Index = w;
+			way.m_WayPoints = new[] { Part(way.gameObject, "P", InFrom), Part(way.gameObject, "P", InTo) };
+		}
+		((GameObject)Resources.Load("Game/Zombie")).AddComponent<CharacterController>();
+		GameObject spine = Part(Part((GameObject)Resources.Load("Zombie/Zombie01/Zombie01"), "Bip01", Vector3.zero), "Spine", new Vector3(0f, 1.2f, 0f));
+		Part(Part(spine, "Neck", new Vector3(0f, 0.1f, 0f)), "Head", new Vector3(0f, 0.4f, 0f));
+		Part(spine.transform.parent.gameObject, "Pelvis", new Vector3(0f, 0.9f, 0f));
+		((GameObject)Resources.Load("FX/Grenade")).AddComponent<ProjectileBase>();
+
+		ClassSingleton<ItemManager>.Instance.AddPeriodItemDB(List(new S_PERIOD_ITEM_INFO { nItemCode = 900, nCount = 1 }));
+		ClassSingleton<ItemManager>.Instance.ChangeEquipItem(List(Equip(E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, 19), Equip(E_EQUIP_TYPE.E_SLOT_SUB_WEAPON, 27),
+			Equip(E_EQUIP_TYPE.E_SLOT_KNIFE, 17), Equip(E_EQUIP_TYPE.E_SLOT_THROW, 900)));
+
+		SceneGameMulti scene = LoadScene<SceneGameMulti>();
+		Until(() => scene.GetSceneStep() == SceneBase.SceneSteps.WaitCount);
+		Server(StoC.Common.StartRound, (ulong)600000);
+		Assert.Equal(SceneBase.SceneSteps.KickOff, scene.GetSceneStep());
+		return ClassSingleton<GameDocument>.Instance.GetPlayer();
+	}
+
+	static List<Zombie> Zombies { get { return ClassSingleton<ZombieManager>.Instance.GetListZombies(); } }
+
+	static Zombie FirstZombieUp()
+	{
+		Until(() => 0 < Zombies.Count && false == Zombies[0].GetBTData().m_StateRespawn);
+		return Zombies[0];
+	}
+
+	static WeaponPVBase Weapon(Player InPlayer, EquipmentType InSlot)
+	{
+		return InPlayer.GetCameraManager().GetComponentsInChildren<WeaponPVBase>(true).First(w => InPlayer.GetWeaponIndex(InSlot) == w.GetWeaponIndex());
+	}
+
+	static void Shoot(Player InPlayer)
+	{
+		InPlayer.OnFire(true);
+		Frames(2);
+		InPlayer.OnFire(false);
+		Frames(2);
+	}
+
+	static void TakeUp(Player InPlayer, EquipmentType InSlot)
+	{
+		InPlayer.OnSetWeapon((int)InSlot);
+		Frames(3);
+	}
+
+	[Fact]
+	public void SingleMatchLoadsTheMapSpawnsThePlayerWithTheDefaultWeaponsAndKicksOff()
+	{
+		ClassSingleton<GameDocument>.Instance.SetLocalMapIndex(4);
+		Prefabs("Map04");
+		SceneGameSingle scene = LoadScene<SceneGameSingle>();
+		Until(() => scene.GetSceneStep() == SceneBase.SceneSteps.KickOff);
+
+		Assert.Equal(SceneBase.SceneSteps.KickOff, scene.GetSceneStep());
+		Player player = ClassSingleton<GameDocument>.Instance.GetPlayer();
+		Assert.Equal(new Vector3(3f, 0f, 4f), player.GetWorldPosition());
+		Assert.Equal(new[] { 19, 27, 17, 4 }, new[] { EquipmentType.Primary, EquipmentType.Secondary, EquipmentType.Melee, EquipmentType.Throw }.Select(e => player.GetWeaponIndex(e)));
+		Assert.Equal(WeaponType.grenade, Weapon(player, EquipmentType.Throw).GetWeaponType());
+		Assert.Equal(5, player.ModelIndex);
+		Assert.Equal((int)EquipmentType.Primary, player.GetCurWeaponOrder());
+		Assert.True(player.GetCameraManager().IsPlay);
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void ZombieWaveSpawnsZombiesThatRunAtThePlayerAndAttackAndKillingThemAdvancesTheWave()
+	{
+		Player player = ZombieMatch(new Vector3(0f, 0f, 25f), new Vector3(0f, 0f, 5f));
+		HUDZombieMenuTop top = Screen<HUDZombieMenuTop>();
+		Until(() => 0 < Zombies.Count);
+		Assert.Equal(0, Read<int>(Sent(CtoS.Common.RmiID_CompleteWave).Single()));
+		Assert.Equal(1, ClassSingleton<ZombieManager>.Instance.GetWave());
+
+		Zombie first = Zombies[0];
+		Until(() => first.GetBTData().m_StateFire);
+		Frames();
+		Assert.True(first.GetBTData().m_StateFury);
+		Assert.True(first.IsPlayingZombieAttack());
+		Assert.InRange((first.GetWorldPosition() - player.GetWorldPosition()).magnitude, 0f, 1.5f);
+
+		Until(() =>
+		{
+			foreach (Zombie z in Zombies.Where(z => false == z.IsInDead()).ToList())
+				z.ApplyDamage(1000, false);
+			return 2 == ClassSingleton<ZombieManager>.Instance.GetWave();
+		});
+		Assert.Equal(1, Read<int>(Sent(CtoS.Common.RmiID_CompleteWave).Last()));
+		Assert.Equal(new[] { 1, 1, 2 }, Sent(CtoS.Common.RmiID_KillZombie).Select(m => Read<int>(m)));
+		Assert.Equal("WAVE 2/2", top.GetComponentInChildren<UILabel>(true).text);
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void FiringSpendsARoundForTheTableDamageReloadRefillsFromTheReserveAndTheKnifeHitsOnlyNear()
+	{
+		Player player = ZombieMatch(new Vector3(0f, 0f, 15f), new Vector3(0f, 0f, 15f));
+		HUDControlsR ammo = Screen<HUDControlsR>();
+		Zombie zombie = FirstZombieUp();
+
+		Shoot(player);
+		int body = (int)(WeaponPVManager.Instance.GetDamage(19) * DamageInfoManager.Instance.GetData(2, 1).m_DamageRate);
+		Assert.Equal(100 - body, zombie.GetHealth());
+		Assert.Equal("29/150", ammo.GetComponentsInChildren<UILabel>(true).Single().text);
+		player.OnReloadAmmo();
+		Frames(4);
+		Assert.Equal("30/149", ammo.GetComponentsInChildren<UILabel>(true).Single().text);
+
+		TakeUp(player, EquipmentType.Melee);
+		Shoot(player);
+		Assert.Equal(100 - body, zombie.GetHealth());
+		player.transform.position = new Vector3(0f, 0f, 13.5f);
+		Shoot(player);
+		Assert.Equal(100 - body - WeaponPVManager.Instance.GetDamage(17), zombie.GetHealth());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AThrownGrenadeGoesOffAfterItsLifeAndDamagesByDistance()
+	{
+		Player player = ZombieMatch(new Vector3(0f, 0f, 15f), new Vector3(0f, 0f, 15f));
+		Zombie zombie = FirstZombieUp();
+		TakeUp(player, EquipmentType.Throw);
+		Shoot(player);
+		GameObject grenade = CachedManager.Instance.GetDatas()["FX"]["Grenade"].Select(d => d.m_Object).Single(o => o.activeSelf);
+		Frames(60);
+		Assert.Equal(100, zombie.GetHealth());
+
+		Until(() => false == grenade.activeSelf);
+		float distance = (zombie.GetWorldPosition() - grenade.transform.position).magnitude;
+		Assert.InRange(distance, 1f, 5f);
+		Assert.Equal(100 - (int)(ControlManager.Instance.Get<float>("ThrowDamage", 0) * (1f - 0.5f * distance / 5f)), zombie.GetHealth());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void EmptyClipAndReserveStopFireAndReloadAndTheLastGrenadeGoesBackToThePrimary()
+	{
+		Player player = ZombieMatch(new Vector3(0f, 0f, 30f), new Vector3(0f, 0f, 30f));
+		TakeUp(player, EquipmentType.Secondary);
+		WeaponPVBase pistol = Weapon(player, EquipmentType.Secondary);
+		int shots = 0;
+		for (; shots < 100 && 0 < pistol.GetCurClipAmmo() + pistol.GetMaxAmmo(); ++shots)
+			Shoot(player);
+		Assert.Equal(WeaponPVManager.Instance.GetMaxAmmo(27), shots);
+		player.OnFire(true);
+		player.OnReloadAmmo();
+		Assert.False(player.GetBTData().IsStateFireAny() || player.GetBTData().IsStateReloadAny());
+		player.OnFire(false);
+
+		TakeUp(player, EquipmentType.Throw);
+		Shoot(player);
+		Frames(3);
+		Assert.Equal((int)EquipmentType.Throw, player.GetCurWeaponOrder());
+		Shoot(player);
+		Frames(3);
+		Assert.Equal((int)EquipmentType.Primary, player.GetCurWeaponOrder());
+		TakeUp(player, EquipmentType.Throw);
+		Assert.Equal((int)EquipmentType.Primary, player.GetCurWeaponOrder());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AZombieWithARevivalLeftGetsUpWhenItsRevivalTimeRunsOutAndOnlyItsLastDeathIsReported()
+	{
+		ZombieMatch(new Vector3(0f, 0f, 30f), new Vector3(0f, 0f, 30f));
+		Until(() => Zombies.Any(z => 150 == z.GetHealth() && false == z.GetBTData().m_StateRespawn));
+		Zombie zombie = Zombies.Single(z => 150 == z.GetHealth());
+		zombie.ApplyDamage(150, false);
+		Frames(2);
+		float revival = zombie.GetBTData().m_CurRevivalTime;
+		Frames(30);
+		Assert.Equal(revival - 30 * Time.deltaTime, zombie.GetBTData().m_CurRevivalTime, 3);
+		Assert.Empty(Sent(CtoS.Common.RmiID_KillZombie));
+
+		Until(() => false == zombie.IsInDead());
+		Assert.Equal(150, zombie.GetHealth());
+		Frames(3);
+		zombie.ApplyDamage(150, false);
+		Assert.Equal(2, Read<int>(Sent(CtoS.Common.RmiID_KillZombie).Single()));
+		Until(() => null == zombie);
+		Assert.DoesNotContain(zombie, Zombies);
+		Assert.Empty(Exceptions);
+	}
+}
