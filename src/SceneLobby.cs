@@ -1883,9 +1883,9 @@ public class SceneLobby : SceneBase
                     remove.Add(i);
             }
 
-            // index is captured before the removals. If a player ahead of the local user is
-            // removed, index no longer points at that user in the shrunk list, and if the local
-            // user is last it can be out of range.
+            // index is captured before the removals, so it only tells that the local user was
+            // listed: removing a player ahead of them shifts the list, and their state is looked
+            // up again by user number below.
             if (ClassSingleton<GameDocument>.Instance.GetPlayerDB().GetUserNo() == RoomManager.Instance.GetPlayerListUserNo(i))
                 index = i;
         }
@@ -1904,7 +1904,7 @@ public class SceneLobby : SceneBase
         {
             UIManager.Instance.GetMultiPlayWaitRoomCenter().UpdateAllPlayer();
             if (index != -1)
-                UIManager.Instance.GetMultiPlayWaitRoomCenter().UpdatePlayer(RoomManager.Instance.GetPlayerListState(index));
+                UIManager.Instance.GetMultiPlayWaitRoomCenter().UpdatePlayer(RoomManager.Instance.GetPlayerListStateByUserNo(ClassSingleton<GameDocument>.Instance.GetPlayerDB().GetUserNo()));
         }
 
         return true;

@@ -1,40 +1,9 @@
 /// <summary>
-/// Crossbow view: one bolt per press through a scope that drops after the shot; bolts raise no
-/// sparks and the auto-fire option does not apply.
+/// Crossbow view: shoots like the bolt-action sniper, one bolt per press through a scope that
+/// drops after the shot, but bolts raise no sparks.
 /// </summary>
-public class WeaponPVCrossbow : WeaponPVBase
+public class WeaponPVCrossbow : WeaponPVSniper
 {
-	protected override void InitBTRoot( Player InPlayer )
-	{
-		m_Player = InPlayer;
-		m_BTAnimRoot = InPlayer.MakeWeaponBT( false );
-	}
-
-	public override bool IsCrosshairVisible()
-	{
-		return false;
-	}
-
-	public override bool IsOneShot()
-	{
-		return true;
-	}
-
-	public override bool IsEnableZooming()
-	{
-		return true;
-	}
-
-	public override bool IsEnableScope()
-	{
-		return true;
-	}
-
-	public override bool IsEnableAutoFire()
-	{
-		return false;
-	}
-
 	public override bool IsShowSpark()
 	{
 		return false;

@@ -1,0 +1,344 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using Nettention.Proud;
+using ShareType;
+using UnityEngine;
+using Xunit;
+
+public class RoomTests : GameTest
+{
+	SceneLobby lobby;
+	MenuRoomListRight list;
+	MultiPlayWaitRoomCenter center;
+	MultiPlayWaitRoomRight right;
+
+	[Fact]
+	public void RoomListFillsAndARoomIsJoinedWithItsPassword()
+	{
+		Lobby();
+		// The prefabs' parts: the list's scroll view carries ScrollView_RoomList, a row is a button.
+		list.transform.Find("m_ScrollView").gameObject.AddComponent<ScrollView_RoomList>();
+		ResourceLoader.Instance.Get<GameObject>("Patch", "/UI/ListItem_RoomList").AddComponent<UIButton>();
+		Part<MenuRoomListPassword>("Input", typeof(UIInput));
+		Part<MenuRoomListPassword>("EnterBtn");
+		MenuRoomListPassword password = Screen<MenuRoomListPassword>(false);
+		Server(StoC.Common.EnterSelectRoom, 1);
+		Assert.Equal(SceneLobby.LobbyMode.RoomList, lobby.GetLobbyMode());
+		Until(() => list.GetComponentsInChildren<ListItem_RoomList>(true).Length == 8);
+
+		Server(StoC.Common.AddRoom, List(Room(5, RoomType.Private), Room(3, RoomType.Public), Room(8, RoomType.Practice), Room(9, RoomType.Public)));
+		Server(StoC.Common.UpdateRoomPlayerCount, 5, 2, 8);
+		Server(StoC.Common.UpdateRoomStatus, 3, true);
+		Server(StoC.Common.UpdateRoom, List(Room(8, RoomType.Practice, 4), Room(11, RoomType.Public)));
+		Server(StoC.Common.RemoveRoom, List(9));
+		Frames();
+		ListItem_RoomList[] rows = list.GetComponentsInChildren<ListItem_RoomList>();
+		Assert.Equal(new[] { "3", "5", "8" }, rows.Select(r => r.m_LabelMain.text));
+		Assert.Equal(("2/8", "0/4"), (rows[1].m_PlayerCnt.text, rows[2].m_PlayerCnt.text));
+		Assert.Equal(Text(ETextCode.CN_ROOMLIST_STATUS_PLAYING), rows[0].m_Status.text);
+
+		rows[2].GetComponent<UIButton>().OnClick();
+		Assert.Equal(new[] { Text(ETextCode.CM_NOT_JOIN_PRACTICE_ROOM) }, Shown());
+		rows[0].GetComponent<UIButton>().OnClick();
+		rows[1].GetComponent<UIButton>().OnClick();
+		Assert.True(password.IsVisible());
+		password.GetComponentInChildren<UIInput>().value = "4321";
+		Click(password, "EnterBtn");
+		var joins = Sent(CtoS.Common.RmiID_JoinRoom);
+		Assert.Equal(2, joins.Count);
+		Assert.Equal((3, ""), (Read<int>(joins[0]), Read<string>(joins[0])));
+		Assert.Equal((5, "4321"), (Read<int>(joins[1]), Read<string>(joins[1])));
+
+		Server(StoC.Common.AllClearRoom);
+		Frames();
+		Assert.Empty(list.GetComponentsInChildren<ListItem_RoomList>());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void QuickJoinAsksForAMatchTypeAndJoinFailuresSayWhy()
+	{
+		Part<MenuRoomListRight>("BtnEnterRoom");
+		Part<PopupQuickJoin>("RoundMatch");
+		Lobby();
+		PopupQuickJoin quick = Screen<PopupQuickJoin>(false);
+		Click(list, "BtnEnterRoom");
+		Frames();
+		Click(quick, "RoundMatch");
+		Assert.Equal(E_MATCH_TYPE.E_ROUND_MATCH, Read<E_MATCH_TYPE>(Sent(CtoS.Common.RmiID_QuickJoinRoom).Single()));
+
+		Server(StoC.Common.QuickJoinRoomFail, 147);
+		Server(StoC.Common.QuickJoinRoomFail, 150);
+		Server(StoC.Common.JoinRoomFail, 136);
+		Server(StoC.Common.JoinRoomFail, 141);
+		Server(StoC.Common.JoinRoomFail, 150);
+		Assert.Equal(new[] { Text(ETextCode.CN_QUICK_JOIN_ROOM_FAIL_NOTEXIST), string.Format(Text(ETextCode.CF1_QUICK_JOIN_ROOM_FAIL_ANY), 150),
+			Text(ETextCode.CM_INVALID_PASSWORD), Text(ETextCode.CM_INVALID_ROOM_STATE) }, Shown());
+		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void ARoomIsCreatedEnteredAndMadePublicByItsMaster()
+	{
+		Part<MenuRoomListRight>("BtnMakeRoom");
+		Part<CreateRoomPopupCenter>("CreateBtn");
+		Part<ChangeRoomPopupCenter>("ApplyBtn");
+		Lobby();
+		CreateRoomPopupCenter create = Screen<CreateRoomPopupCenter>(false);
+		Toggle(create, "m_Public", "OnChangePublic");
+		UIToggle priv = Toggle(create, "m_Private", "OnChangePrivate");
+		ChangeRoomPopupCenter change = Screen<ChangeRoomPopupCenter>(false);
+		Toggle(change, "m_Private", "OnChangeRoomType").name = "Private";
+		UIToggle pub = Toggle(change, "m_Public", "OnChangeRoomType");
+		pub.name = "Public";
+		RoundMatchMapList maps = Screen<RoundMatchMapList>();
+		Until(() => maps.GetComponentInChildren<ListItem_MapList>() != null);
+		maps.GetComponentInChildren<ListItem_MapList>().ApplyMapData();
+
+		Click(list, "BtnMakeRoom");
+		priv.Set(true);
+		Click(create, "CreateBtn");
+		S_ROOM_OPTION sent = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_CreateRoom).Single());
+		Assert.Equal((E_MATCH_TYPE.E_ROUND_MATCH, 2, (byte)RoomType.Private), (sent.eMatchType, sent.nMapIndex, sent.byType));
+		Assert.Matches("^[1-9][0-9]{3}$", sent.strPassword);
+		Assert.False(create.IsVisible());
+
+		Server(StoC.Common.RoomState, 12, false);
+		Server(StoC.Common.RoomOption, 12, sent);
+		Server(StoC.Common.EnterRoom);
+		Server(StoC.Common.AddRoomPlayer, List(Player(7, "Me", 0, 0, true)));
+		Assert.Equal(SceneLobby.LobbyMode.Room, lobby.GetLobbyMode());
+		Assert.True(center.IsVisible() && right.IsVisible() && !list.IsVisible());
+		Assert.Equal(("12", sent.strPassword, Text(ETextCode.CN_ROOMLIST_OPEN_PRIVATE)), (right.RoomNumber.text, right.Password.text, right.m_RoomType.text));
+
+		Click(right, "MapSettingBtn");
+		pub.Set(true);
+		Click(change, "ApplyBtn");
+		S_ROOM_OPTION changed = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_ChangeRoomOption).Single());
+		Assert.Equal((E_MATCH_TYPE.E_ROUND_MATCH, 2, (byte)RoomType.Public, ""), (changed.eMatchType, changed.nMapIndex, changed.byType, changed.strPassword));
+		Server(StoC.Common.ChangeRoomOption, 1);
+		Server(StoC.Common.RoomOption, 12, changed);
+		Assert.Equal(("", Text(ETextCode.CN_ROOMLIST_OPEN_PUBLIC)), (right.Password.text, right.m_RoomType.text));
+		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_START), ReadyButton());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void CreateAndChangeFailuresSayWhy()
+	{
+		Lobby();
+		Server(StoC.Common.CreateRoomFail, 153);
+		Server(StoC.Common.CreateRoomFail, 178);
+		Server(StoC.Common.CreateRoomFail, 150);
+		Server(StoC.Common.ChangeRoomOption, 150);
+		Assert.Equal(new[] { Text(ETextCode.CN_CREATE_ROOM_NOT_EXIST_MAP), Text(ETextCode.CM_CREATE_ROOM_NOT_MATCH_TYPE), string.Format(Text(ETextCode.CF1_CREATE_ROOM_FAILED), 150),
+			string.Format(Text(ETextCode.CN_WAITROOM_CHANGE_ROOM_OPTION_FAILED), (E_S2C_RESULT_TYPE)150) }, Shown());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void WaitRoomSeatsPlayersWhoChangeTeamAndGetReady()
+	{
+		Lobby();
+		Server(StoC.Common.EnterRoom);
+		Server(StoC.Common.AllClearRoomSlot);
+		Server(StoC.Common.AddRoomSlot, Slots(true));
+		Server(StoC.Common.AllClearRoomPlayer);
+		Server(StoC.Common.AddRoomPlayer, List(Player(3, "Boss", 0, 0, true), Player(9, "Other", 1, 0, false), Player(7, "Me", 0, 1, false),
+			Player(5, "Fifth", 1, 1, false, E_ROOM_PLAYER_STATE.E_READY)));
+		Server(StoC.Common.UpdateRoomSlot, List(new S_ROOM_SLOT { byTeam = 1, bySlot = 6, bLock = true }));
+		Assert.Equal((TeamType.red, 3), (GameDocument.Instance.GetTeamType(), RoomManager.Instance.GetMasterUserNo()));
+		Assert.Equal(new[] { "[FF9494]Boss[-]", "[94FF94]Me[-]", "[A0EBFE]Other[-]" }, new[] { Seat(0, 0).Nickname.text, Seat(0, 1).Nickname.text, Seat(1, 0).Nickname.text });
+		Assert.True(Seat(0, 0).LeaderMark.enabled && !Seat(0, 1).LeaderMark.enabled);
+		Assert.Equal(("[2/7]", "[2/6]"), (Label(center, "m_LabelRedCount"), Label(center, "m_LabelBlueCount")));
+
+		Click(right, "ChangeBtn");
+		Message move = Sent(CtoS.Common.RmiID_ChangeRoomPosition).Single();
+		Assert.Equal((1, 2), (Read<byte>(move), Read<byte>(move)));
+		Server(StoC.Common.UpdateRoomPlayerTeam, List(new S_ROOM_PLAYER_TEAM { nUserNo = 7, byTeam = 1, bySlot = 2 }));
+		Assert.Equal("[94FF94]Me[-]", Seat(1, 2).Nickname.text);
+		Assert.False(Seat(0, 1).inuser.activeSelf);
+
+		Click(right, "ReadyBtn");
+		Server(StoC.Common.UpdateRoomPlayerState, List(new S_ROOM_PLAYER_STATE { nUserNo = 7, eState = E_ROOM_PLAYER_STATE.E_READY }));
+		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_CANCEL_READY), ReadyButton());
+		Click(right, "ReadyBtn");
+		Server(StoC.Common.UpdateRoomPlayerState, List(new S_ROOM_PLAYER_STATE { nUserNo = 7, eState = E_ROOM_PLAYER_STATE.E_WAIT }));
+		Assert.Equal((1, 1), (Sent(CtoS.Common.RmiID_Ready).Count, Sent(CtoS.Common.RmiID_UnReady).Count));
+
+		Server(StoC.Common.RemoveRoomPlayer, List(9));
+		Assert.Equal(new[] { 3, 7, 5 }, Enumerable.Range(0, RoomManager.Instance.GetPlayerListCount()).Select(RoomManager.Instance.GetPlayerListUserNo));
+		Assert.False(Seat(1, 0).inuser.activeSelf);
+		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_READY), ReadyButton());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void TheMasterKicksHandsOverAndStarts()
+	{
+		Lobby();
+		Part<WaitingRoomPopup>("BanBtn");
+		Part<WaitingRoomPopup>("ChangeHostBtn");
+		WaitingRoomPopup popup = Screen<WaitingRoomPopup>(false);
+		GameObject slots = new GameObject("Slots");
+		slots.transform.SetParent(center.transform, false);
+		UIButton[] seats = new UIButton[2];
+		for (int i = 0; i < seats.Length; ++i)
+		{
+			GameObject seat = new GameObject("Blue" + i, typeof(UIButton), typeof(MultiPlayWaitRoomCenterButtons));
+			seat.transform.SetParent(slots.transform, false);
+			seat.GetComponent<MultiPlayWaitRoomCenterButtons>().m_team = 1;
+			seat.GetComponent<MultiPlayWaitRoomCenterButtons>().m_slot = i;
+			seats[i] = seat.GetComponent<UIButton>();
+		}
+		slots.AddComponent<Slot>();
+		Server(StoC.Common.EnterRoom);
+		Server(StoC.Common.AddRoomSlot, Slots(false));
+		Server(StoC.Common.AddRoomPlayer, List(Player(7, "Me", 0, 0, true), Player(9, "Other", 1, 0, false), Player(4, "Ready", 1, 1, false, E_ROOM_PLAYER_STATE.E_READY)));
+
+		seats[0].OnClick();
+		Assert.True(popup.IsVisible());
+		Click(popup, "BanBtn");
+		Assert.Equal(9, Read<int>(Sent(CtoS.Common.RmiID_KickRoomPlayer).Single()));
+		Server(StoC.Common.RemoveRoomPlayer, List(9));
+		Assert.False(Seat(1, 0).inuser.activeSelf);
+
+		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_START), ReadyButton());
+		Click(right, "ReadyBtn");
+		Assert.Single(Sent(CtoS.Common.RmiID_Start));
+
+		seats[1].OnClick();
+		Click(popup, "ChangeHostBtn");
+		Assert.Equal(4, Read<int>(Sent(CtoS.Common.RmiID_ChangeRoomMaster).Single()));
+		Server(StoC.Common.ChangeRoomMaster, 1);
+		Server(StoC.Common.UpdateRoomPlayer, List(Player(7, "Me", 0, 0, false), Player(4, "Ready", 1, 1, true)));
+		Server(StoC.Common.RoomNoticeChangeMaster, "Ready");
+		Assert.Equal(4, RoomManager.Instance.GetMasterUserNo());
+		Assert.True(Seat(1, 1).LeaderMark.enabled && !Seat(0, 0).LeaderMark.enabled);
+		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_READY), ReadyButton());
+
+		Click(right, "InviteBtn");
+		Assert.Equal(new[] { Text(ETextCode.CN_IN_PROGRESS) }, Shown());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void StartAndMasterChangeFailuresSayWhy()
+	{
+		Lobby();
+		Server(StoC.Common.EnterRoom);
+		Server(StoC.Common.AddRoomPlayer, List(Player(7, "Me", 0, 0, true), Player(9, "Other", 1, 0, false)));
+		Server(StoC.Common.StartFail, 166);
+		Server(StoC.Common.StartFail, 150);
+		Server(StoC.Common.ChangeRoomMaster, 150);
+		Server(StoC.Common.UpdateRoomPlayer, List(Player(7, "Me", 0, 0, false), Player(9, "Other", 1, 0, true)));
+		Server(StoC.Common.StartFail, 150);
+		Assert.Equal(new[] { Text(ETextCode.CN_WAITROOM_NOT_ENOUGH_PLAYER_COUNT), string.Format(Text(ETextCode.CF1_WAITROOM_FAILED_START), 150),
+			string.Format(Text(ETextCode.CF1_FAIL_CHANGE_ROOM_MASTER), 150), Text(ETextCode.CN_WAITROOM_FAILED_INSTRUSION) }, Shown());
+		Assert.Empty(Exceptions);
+	}
+
+	/// <summary>The lobby with the screens of its room modes; the wait room's slot panels are what its prefab wires.</summary>
+	void Lobby()
+	{
+		ClassSingleton<GameDocument>.Instance.GetPlayerDB().SetPlayer(7, "Me");
+		ClassSingleton<PracticeManager>.Instance.DoOldbie();
+		lobby = LoadScene<SceneLobby>();
+		Screen<MenuLobbyLeft>();
+		list = Screen<MenuRoomListRight>(false);
+		foreach (string button in new[] { "ReadyBtn", "MapSettingBtn", "ChangeBtn", "InviteBtn" }) Part<MultiPlayWaitRoomRight>(button);
+		right = Screen<MultiPlayWaitRoomRight>();
+		center = Screen<MultiPlayWaitRoomCenter>();
+		foreach (string team in new[] { "m_RedSlotData", "m_BlueSlotData" })
+			typeof(MultiPlayWaitRoomCenter).GetField(team, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(center, Enumerable.Range(0, 8).Select(i => Slot(center)).ToArray());
+		right.SetVisible(false);
+		center.SetVisible(false);
+	}
+
+	string ReadyButton()
+	{
+		return right.transform.Find("ReadyBtn").GetComponent<UILabel>().text;
+	}
+
+	SlotData Seat(int team, int slot)
+	{
+		return ((SlotData[])typeof(MultiPlayWaitRoomCenter).GetField(team == 0 ? "m_RedSlotData" : "m_BlueSlotData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(center))[slot];
+	}
+
+	static string Label(UIBase screen, string field)
+	{
+		return screen.transform.Find(field).GetComponent<UILabel>().text;
+	}
+
+	static SlotData Slot(Component under)
+	{
+		GameObject slot = new GameObject("Slot", typeof(UILabel), typeof(UILabel), typeof(UILabel), typeof(UISprite), typeof(UISprite), typeof(UISprite));
+		slot.transform.SetParent(under.transform, false);
+		UILabel[] labels = slot.GetComponents<UILabel>();
+		UISprite[] sprites = slot.GetComponents<UISprite>();
+		return new SlotData { inuser = new GameObject("InUser"), lockslot = new GameObject("Lock"), Nickname = labels[0], platform = labels[1], slotstatus = labels[2],
+			slotstatussprite = sprites[0], LeaderMark = sprites[1], m_SpriteGrade = sprites[2] };
+	}
+
+	/// <summary>Runs frames until done; bundles load through the web request stand-in, off the frame clock.</summary>
+	static void Until(Func<bool> done)
+	{
+		for (int i = 0; i < 500 && !done(); ++i)
+		{
+			Frames();
+			System.Threading.Thread.Sleep(2);
+		}
+		Assert.True(done());
+	}
+
+	static string Text(ETextCode code)
+	{
+		return ClassSingleton<LanguageManager>.Instance.Get(code);
+	}
+
+	static void Click(Component screen, string button)
+	{
+		screen.GetComponentsInChildren<UIButton>(true).First(b => b.name == button).OnClick();
+	}
+
+	/// <summary>The messages the message box was asked to show, oldest first.</summary>
+	static string[] Shown()
+	{
+		var queue = (System.Collections.IEnumerable)typeof(Messagebox).GetField("m_MsgQueue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Messagebox.Instance);
+		return queue.Cast<object>().Select(m => (string)m.GetType().GetField("m_Message").GetValue(m)).ToArray();
+	}
+
+	/// <summary>Eight slots a team, the last of each locked if asked.</summary>
+	static FastArray<S_ROOM_SLOT> Slots(bool lockLast)
+	{
+		return List(Enumerable.Range(0, 16).Select(i => new S_ROOM_SLOT { byTeam = (byte)(i / 8), bySlot = (byte)(i % 8), bLock = lockLast && i % 8 == 7 }).ToArray());
+	}
+
+	static S_ROOM_PLAYER Player(int no, string nick, byte team, byte slot, bool master, E_ROOM_PLAYER_STATE state = E_ROOM_PLAYER_STATE.E_WAIT)
+	{
+		return new S_ROOM_PLAYER { nUserNo = no, strNickName = nick, byTeam = team, bySlot = slot, bMaster = master, eState = state };
+	}
+
+	static S_ROOM_INFO Room(int no, RoomType type, int max = 16)
+	{
+		return new S_ROOM_INFO { nRoomNo = no, byType = (byte)type, eMatchType = E_MATCH_TYPE.E_DEATH_MATCH, nMaxPlayerCount = max };
+	}
+
+	/// <summary>Adds to a screen's blank prefab a child its real prefab holds (a button unless told).</summary>
+	static void Part<T>(string name, params Type[] parts) where T : UIBase
+	{
+		GameObject child = Resources.Load<GameObject>(typeof(T).Name + "/" + name);
+		foreach (Type p in parts.Length > 0 ? parts : new[] { typeof(UIButton), typeof(UISprite), typeof(UILabel) }) child.AddComponent(p);
+		child.transform.SetParent(Resources.Load<GameObject>(typeof(T).Name).transform, false);
+	}
+
+	/// <summary>A blank toggle of a screen joined to the handler its prefab names.</summary>
+	static UIToggle Toggle(UIBase screen, string field, string handler)
+	{
+		UIToggle toggle = screen.transform.Find(field).GetComponent<UIToggle>();
+		EventDelegate.Add(toggle.onChange, new EventDelegate(screen, handler));
+		return toggle;
+	}
+}
