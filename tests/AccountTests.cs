@@ -2,7 +2,6 @@ using System.Reflection;
 using Nettention.Proud;
 using ShareType;
 using UnityEngine;
-using UnityEngine.SceneManagement;
 using Xunit;
 using S = StoC.Common;
 using C = CtoS.Common;
@@ -13,7 +12,7 @@ public class AccountTests : GameTest
 	[Fact]
 	public void LobbyHandlersFillItemsEquipmentAndRecords()
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 100, bActivate = true, nRemainSecond = int.MaxValue },
 			new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, bExtend = true, nRemainSecond = 3600 }));
 		Server(S.AddPeriodItem, List(new S_PERIOD_ITEM_INFO { nItemCode = 600, byPeriod = 7, nCount = 1 },
@@ -51,7 +50,7 @@ public class AccountTests : GameTest
 	[Fact]
 	public void EquipButtonSendsChangeEquipmentAndTheReplyEquips()
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 3600 }));
 		ListItem_Weapon row = Screen<ListItem_Weapon>();
 		row.Set(ItemManager.Instance.GetInvenDB(500));
@@ -73,7 +72,7 @@ public class AccountTests : GameTest
 	[Fact]
 	public void ExpiredItemsAreListedAndLeaveTheInventory()
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		Popup_ExpirationFull popup = Screen<Popup_ExpirationFull>(false);
 		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 0 },
 			new S_ACTIVATE_ITEM_INFO { nItemCode = 600, bActivate = true, nRemainSecond = 0 }));
@@ -100,7 +99,7 @@ public class AccountTests : GameTest
 	[Fact]
 	public void UnusedPeriodIsPutToUseAndARefusalIsShown()
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		Server(S.AddPeriodItem, List(new S_PERIOD_ITEM_INFO { nItemCode = 600, byPeriod = 7, nCount = 1 }));
 		ListItem_Weapon row = Screen<ListItem_Weapon>();
 		row.Set(ItemManager.Instance.GetInvenDB(600));
@@ -121,7 +120,7 @@ public class AccountTests : GameTest
 	[Fact]
 	public void MailArrivesIsReceivedAndRemoved()
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		MailBoxCenter center = Mailbox();
 		PopUp_MailReceive popup = Screen<PopUp_MailReceive>(false);
 		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 3600 }));
@@ -159,7 +158,7 @@ public class AccountTests : GameTest
 	[InlineData(-3, ETextCode.CF1_MAILBOX_RECV_FAIL)]
 	public void FailedMailReceiveIsShownAndEquipsNothing(int InResult, ETextCode InText)
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		WaitProgress.Instance.Show();
 		Server(S.RecvMail, InResult);
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(InText), InResult), Shown());
@@ -170,7 +169,7 @@ public class AccountTests : GameTest
 	[Fact]
 	public void FailedReceiveAllIsShown()
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		Server(S.RecvAllMail, 152);
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_MAILBOX_RECV_FAIL_ALL), Shown());
 	}
@@ -178,7 +177,7 @@ public class AccountTests : GameTest
 	[Fact]
 	public void MissionsAreKeptInStepOrderAndTheirCompletionPops()
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		Popup_MissionReward popup = Screen<Popup_MissionReward>(false);
 		Server(S.AddMission, List(new S_MISSION_INFO { byStep = 2, nGoal = 10, byItemType = 2, nItemCount = 5 },
 			new S_MISSION_INFO { byStep = 1, nGoal = 3, byItemType = 1, nItemCount = 100 }));
@@ -203,13 +202,10 @@ public class AccountTests : GameTest
 	[Fact]
 	public void AttendanceTableAndDayComeInAndTheRewardIsClaimed()
 	{
-		SceneManager.LoadScene("SceneLogin2");
-		Frames();
-		Screen<MenuLoginCenter>();
-		Loaded(Object.FindObjectOfType<SceneLogin2>());
+		LoadScene<SceneLogin2>(() => Screen<MenuLoginCenter>());
 		Server(S.AttendRewardTable, List(new S_ATTEND_REWARD_TABLE { byAttendDay = 1, byItemType = 1, nItemCount = 100 },
 			new S_ATTEND_REWARD_TABLE { byAttendDay = 2, byItemType = 5, nItemCode = 500, byItemPeriod = 3 }));
-		Lobby();
+		LoadScene<SceneLobby>();
 		ToastMessage toast = Screen<ToastMessage>();
 		Popup_DailyAttendent popup = Screen<Popup_DailyAttendent>(false);
 		Server(S.UserRecord, new S_USER_RECORD { llExp = 500 });
@@ -232,7 +228,7 @@ public class AccountTests : GameTest
 	[Fact]
 	public void AttendanceRefusalsAndAFailedClaimAreShown()
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		ToastMessage toast = Screen<ToastMessage>();
 		Popup_DailyAttendent popup = Screen<Popup_DailyAttendent>(false);
 		Server(S.AttendEvent, new S_ATTEND_EVENT_INFO { byAttendDay = 2, byAttendRewardDay = 0 });
@@ -251,7 +247,7 @@ public class AccountTests : GameTest
 	[Fact]
 	public void RankingButtonAsksAndTheRanksFillTheManager()
 	{
-		SceneLobby lobby = Lobby();
+		SceneLobby lobby = LoadScene<SceneLobby>();
 		PopUp_Ranking popup = Screen<PopUp_Ranking>(false);
 		RankingManager.Instance.Add(new S_USER_RANK_INFO { strNickName = "stale" });
 		Click(lobby, "OnClick", "Ranking");
@@ -271,30 +267,11 @@ public class AccountTests : GameTest
 	[Fact]
 	public void FailedRankInquiryIsShown()
 	{
-		Lobby();
+		LoadScene<SceneLobby>();
 		PopUp_Ranking popup = Screen<PopUp_Ranking>(false);
 		Server(S.InquiryUserRank, -2);
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_RANKING_FAIL), -2), Shown());
 		Assert.False(popup.IsVisible());
-	}
-
-	/// <summary>The UI bundle is read on a background task: frames run until it is in, in real time.</summary>
-	static void Loaded(SceneBase InScene)
-	{
-		for (int i = 0; i < 5000 && !InScene.isLoadedUI; ++i)
-		{
-			Frames();
-			System.Threading.Thread.Sleep(1);
-		}
-		Assert.True(InScene.isLoadedUI);
-		Frames();
-	}
-
-	static SceneLobby Lobby()
-	{
-		SceneLobby lobby = LoadScene<SceneLobby>();
-		Loaded(lobby);
-		return lobby;
 	}
 
 	/// <summary>The mailbox as its prefab holds it: a gift and an item tab and the receive-all button.</summary>
@@ -305,37 +282,5 @@ public class AccountTests : GameTest
 		foreach (UIToggle tab in tabs) tab.transform.SetParent(prefab.transform, false);
 		typeof(MailBoxCenter).GetField("m_Toggles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(prefab.GetComponent<MailBoxCenter>(), tabs);
 		return WithButtons<MailBoxCenter>(true, "ReceiveBtn");
-	}
-
-	/// <summary>A screen from its blank prefab with the named buttons the scene's prefab gives it.</summary>
-	static T WithButtons<T>(bool InVisible, params string[] InNames) where T : UIBase
-	{
-		GameObject prefab = Resources.Load<GameObject>(typeof(T).Name);
-		foreach (string n in InNames)
-			new GameObject(n).AddComponent<UIButton>().transform.SetParent(prefab.transform, false);
-		return Screen<T>(InVisible);
-	}
-
-	static void Click(UIBase InScreen, string InButton)
-	{
-		InScreen.transform.Find(InButton).GetComponent<UIButton>().OnClick();
-	}
-
-	/// <summary>A button of the scene's prefab, joined to the scene's click handler.</summary>
-	static void Click(MonoBehaviour InTarget, string InMethod, string InButton)
-	{
-		UIButton button = new GameObject(InButton).AddComponent<UIButton>();
-		EventDelegate.Add(button.onClick, new EventDelegate(InTarget, InMethod));
-		button.OnClick();
-	}
-
-	static string Label(UIBase InScreen, string InField)
-	{
-		return InScreen.transform.Find(InField).GetComponent<UILabel>().text;
-	}
-
-	static string Shown()
-	{
-		return Messagebox.Instance.transform.Find("m_Message").GetComponent<UILabel>().text;
 	}
 }

@@ -49,7 +49,7 @@ public class BattleMultiTests : GameTest
 		Assert.Equal(SceneBase.SceneSteps.GameOver, scene.GetSceneStep());
 		Assert.True(UIManager.Instance.GetHUDGameResult().IsVisible());
 		Assert.Equal((50, 20, (byte)TeamType.blue), (ClassSingleton<GameDocument>.Instance.GetBattleResult().nAddExp, ClassSingleton<GameDocument>.Instance.GetBattleResult().nAddCoin, ClassSingleton<GameDocument>.Instance.GetBattleWinTeam()));
-		Assert.Empty(Shown());
+		Assert.Empty(Messages());
 		Assert.Empty(Exceptions);
 	}
 
@@ -70,7 +70,7 @@ public class BattleMultiTests : GameTest
 		Server(StoC.Common.TeamKillStatus, List(new S_TEAM_KILL_STATUS_INFO { byTeam = 0, nKillCount = 9 }));
 		Server(StoC.Common.TeamRoundStatus, List(new S_TEAM_ROUND_STATUS_INFO { byTeam = 0, byRound = 2 }, new S_TEAM_ROUND_STATUS_INFO { byTeam = 1, byRound = 1 }));
 		Assert.Equal(new[] { 2, 1 }, new[] { MultiManager.Instance.GetTeamScore(0), MultiManager.Instance.GetTeamScore(1) });
-		Assert.Empty(Shown());
+		Assert.Empty(Messages());
 		Assert.Empty(Exceptions);
 	}
 
@@ -105,7 +105,7 @@ public class BattleMultiTests : GameTest
 		Assert.False(me.IsInDead());
 		Assert.Equal(new Vector3(4f, 0.5f, 6f), me.GetWorldPosition());
 		Assert.True(BattlePlayer.Instance.GetReadyByUserNo(7));
-		Assert.Empty(Shown());
+		Assert.Empty(Messages());
 		Assert.Empty(Exceptions);
 	}
 
@@ -118,7 +118,7 @@ public class BattleMultiTests : GameTest
 		Server(StoC.Common.StartFail, 170);
 		Server(StoC.Common.AddRoomPlayer, List(new S_ROOM_PLAYER { nUserNo = 7, bMaster = true, strNickName = "Me" }));
 		Server(StoC.Common.StartFail, 170);
-		Assert.Equal(new[] { Text(ETextCode.CN_WAITROOM_NOT_ENOUGH_PLAYER_COUNT), Text(ETextCode.CN_WAITROOM_FAILED_INSTRUSION), string.Format(Text(ETextCode.CF1_WAITROOM_FAILED_START), 170) }, Shown());
+		Assert.Equal(new[] { Text(ETextCode.CN_WAITROOM_NOT_ENOUGH_PLAYER_COUNT), Text(ETextCode.CN_WAITROOM_FAILED_INSTRUSION), string.Format(Text(ETextCode.CF1_WAITROOM_FAILED_START), 170) }, Messages());
 		Assert.Equal("SceneLobby", SceneManager.GetActiveScene().name);
 		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
 		Assert.Empty(Exceptions);
@@ -145,7 +145,7 @@ public class BattleMultiTests : GameTest
 		Assert.True(zombie.IsInDead());
 		Nettention.Proud.Message kill = Sent(CtoS.Common.RmiID_KillZombie).Single();
 		Assert.Equal((1, true), (Read<int>(kill), Read<bool>(kill)));
-		Assert.Empty(Shown());
+		Assert.Empty(Messages());
 		Assert.Empty(Exceptions);
 	}
 
@@ -172,33 +172,10 @@ public class BattleMultiTests : GameTest
 		return scene;
 	}
 
-	static void Until(Func<bool> InDone)
-	{
-		Assert.True(PlayerLoop.RunUntil(InDone, 600));
-	}
-
-	/// <summary>Adds to a blank prefab a child its real prefab holds, with the components the code looks up.</summary>
-	static void Part(GameObject InPrefab, string InName, params Type[] InParts)
-	{
-		GameObject child = Resources.Load<GameObject>(InPrefab.name + "/" + InName);
-		foreach (Type p in InParts) child.AddComponent(p);
-		child.transform.SetParent(InPrefab.transform, false);
-	}
-
 	/// <summary>A peer's hit (target host|damage|head|weapon order), as its Player.SendHit sends it.</summary>
 	static void Hit(int InHost, string InHit)
 	{
 		Peer(InHost, CtoC.Common.PlayerStatus, m => { m.Write((byte)P2PMessage.Hit); m.Write(InHit + "|0|0|1|0|1|0"); });
-	}
-
-	static string Label(Component InScreen, string InName)
-	{
-		return InScreen.GetComponentsInChildren<UILabel>(true).First(l => l.name == InName).text;
-	}
-
-	static string Text(ETextCode InCode)
-	{
-		return ClassSingleton<LanguageManager>.Instance.Get(InCode);
 	}
 
 	/// <summary>The kill feed screen with the one row its prefab would hold.</summary>
@@ -219,13 +196,6 @@ public class BattleMultiTests : GameTest
 		Frames();
 	}
 
-	/// <summary>What the message box was asked to show (a handler's exception shows there as a server error).</summary>
-	static string[] Shown()
-	{
-		var queue = (System.Collections.IEnumerable)typeof(Messagebox).GetField("m_MsgQueue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Messagebox.Instance);
-		return queue.Cast<object>().Select(m => (string)m.GetType().GetField("m_Message").GetValue(m)).ToArray();
-	}
-
 	static S_LOCATION_INFO Location(float InX, float InZ)
 	{
 		return new S_LOCATION_INFO { vecPos = new Nettention.Proud.Vector3(InX, 0, InZ) };
@@ -240,10 +210,5 @@ public class BattleMultiTests : GameTest
 	{
 		return new S_BATTLE_PLAYER { nUserNo = InUser, nHostID = (HostID)InHost, byTeam = (byte)InTeam, bySlot = (byte)InUser, strNickName = "P" + InUser, eState = E_ROOM_PLAYER_STATE.E_LOADING,
 			EquipmentList = List(Equip(E_EQUIP_TYPE.E_SLOT_CHARACTER_RED, 100), Equip(E_EQUIP_TYPE.E_SLOT_CHARACTER_BLUE, 101), Equip(E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, 500), Equip(E_EQUIP_TYPE.E_SLOT_SUB_WEAPON, 600), Equip(E_EQUIP_TYPE.E_SLOT_KNIFE, 700)) };
-	}
-
-	static S_EQUIPMENT_INFO Equip(E_EQUIP_TYPE InSlot, int InCode)
-	{
-		return new S_EQUIPMENT_INFO { eSlot = InSlot, nItemCode = InCode };
 	}
 }

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
 using ShareType;
 using UnityEngine;
@@ -7,28 +6,6 @@ using Xunit;
 
 public class BattleSingleTests : GameTest
 {
-	// Bundle reads end on background tasks, so loads take wall time as well as frames.
-	static void Until(System.Func<bool> InDone)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		for (int i = 0; false == InDone() && watch.Elapsed.TotalSeconds < 30; ++i)
-		{
-			Frames();
-			if (0 == i % 4)
-				System.Threading.Thread.Sleep(1);
-		}
-	}
-
-	// A part the blank prefab lacks: a child named InName carrying the script of that name.
-	static int s_Parts;
-	static GameObject Part(GameObject InPrefab, string InName, Vector3 InPos)
-	{
-		GameObject part = Resources.Load<GameObject>(InPrefab.name + "/" + ++s_Parts + "/" + InName);
-		part.transform.SetParent(InPrefab.transform, false);
-		part.transform.localPosition = InPos;
-		return part;
-	}
-
 	// The prefabs' parts a match needs: the player's camera, the map's floor and respawn pivot.
 	static GameObject Prefabs(string InMap)
 	{
@@ -37,11 +14,6 @@ public class BattleSingleTests : GameTest
 		Part(map, "Floor", new Vector3(0f, -0.5f, 0f)).AddComponent<BoxCollider>().size = new Vector3(200f, 1f, 200f);
 		Part(map, "RespawnPointPivot", new Vector3(3f, 0f, 4f));
 		return map;
-	}
-
-	static S_EQUIPMENT_INFO Equip(E_EQUIP_TYPE InSlot, int InCode)
-	{
-		return new S_EQUIPMENT_INFO { eSlot = InSlot, nItemCode = InCode };
 	}
 
 	/// <summary>

@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using Nettention.Proud;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -47,15 +49,30 @@ public abstract class GameTest : IDisposable
 		for (int i = 0; i < count; ++i) PlayerLoop.RunFrame();
 	}
 
-	/// <summary>Loads a scene as the game does and runs it until its UI load is over.</summary>
-	protected static T LoadScene<T>() where T : SceneBase
+	/// <summary>Loads a scene as the game does and runs it until its UI load is over; InScreens, the screens its prefab holds, are made in its first frame.</summary>
+	protected static T LoadScene<T>(params Action[] InScreens) where T : SceneBase
 	{
 		SceneManager.LoadScene(typeof(T).Name);
 		Frames();
+		foreach (Action screen in InScreens) screen();
 		T scene = UnityEngine.Object.FindObjectOfType<T>();
-		PlayerLoop.RunUntil(() => scene.isLoadedUI, 60);
+		Assert.True(PlayerLoop.RunUntil(() => scene.isLoadedUI, 60), typeof(T).Name + " did not load its UI");
 		Frames();
 		return scene;
+	}
+
+	/// <summary>Runs frames until done, with short sleeps for what answers on other threads (http, LogoTests); at most 30 s.</summary>
+	protected static void Until(Func<bool> InDone)
+	{
+		Stopwatch watch = Stopwatch.StartNew();
+		bool done;
+		for (int i = 0; !(done = InDone()) && watch.Elapsed.TotalSeconds < 30; ++i)
+		{
+			Frames();
+			if (0 == i % 4)
+				Thread.Sleep(1);
+		}
+		Assert.True(done);
 	}
 
 	/// <summary>A screen as its blank prefab gives it, registered the way SceneBase registers a loaded UI.</summary>
@@ -67,6 +84,81 @@ public abstract class GameTest : IDisposable
 		UIManager.Instance.AddUI(ui);
 		clone.SetActive(visible);
 		return ui;
+	}
+
+	/// <summary>A screen from its blank prefab with the named buttons the scene's prefab gives it.</summary>
+	protected static T WithButtons<T>(bool InVisible, params string[] InNames) where T : UIBase
+	{
+		GameObject prefab = Resources.Load<GameObject>(typeof(T).Name);
+		foreach (string n in InNames)
+			new GameObject(n).AddComponent<UIButton>().transform.SetParent(prefab.transform, false);
+		return Screen<T>(InVisible);
+	}
+
+	static int s_Parts;
+
+	/// <summary>Adds to a blank prefab a child its real prefab holds, with the components the code looks up; each call adds a new child.</summary>
+	protected static GameObject Part(GameObject InPrefab, string InName, params Type[] InParts)
+	{
+		GameObject child = Resources.Load<GameObject>(InPrefab.name + "/" + ++s_Parts + "/" + InName);
+		foreach (Type p in InParts) child.AddComponent(p);
+		child.transform.SetParent(InPrefab.transform, false);
+		return child;
+	}
+
+	protected static GameObject Part(GameObject InPrefab, string InName, UnityEngine.Vector3 InPos)
+	{
+		GameObject child = Part(InPrefab, InName);
+		child.transform.localPosition = InPos;
+		return child;
+	}
+
+	/// <summary>Adds to a screen's blank prefab a child its real prefab holds (a button unless told).</summary>
+	protected static void Part<T>(string InName, params Type[] InParts) where T : UIBase
+	{
+		Part(Resources.Load<GameObject>(typeof(T).Name), InName, InParts.Length > 0 ? InParts : new[] { typeof(UIButton), typeof(UISprite), typeof(UILabel) });
+	}
+
+	/// <summary>A click on a screen's button of this name, at any depth.</summary>
+	protected static void Click(Component InScreen, string InButton)
+	{
+		InScreen.GetComponentsInChildren<UIButton>(true).First(b => b.name == InButton).OnClick();
+	}
+
+	/// <summary>A button of the scene's prefab, joined to the target's click handler (as InitEventDelegate joins it).</summary>
+	protected static void Click(MonoBehaviour InTarget, string InMethod, string InButton)
+	{
+		UIButton button = new GameObject(InButton).AddComponent<UIButton>();
+		EventDelegate.Add(button.onClick, new EventDelegate(InTarget, InMethod));
+		button.OnClick();
+	}
+
+	protected static string Label(Component InScreen, string InName)
+	{
+		return InScreen.GetComponentsInChildren<UILabel>(true).First(l => l.name == InName).text;
+	}
+
+	protected static string Text(ETextCode InCode)
+	{
+		return ClassSingleton<LanguageManager>.Instance.Get(InCode);
+	}
+
+	/// <summary>The message box's text while it is open.</summary>
+	protected static string Shown()
+	{
+		return Messagebox.Instance.IsVisible() ? Messagebox.Instance.transform.Find("m_Message").GetComponent<UILabel>().text : "";
+	}
+
+	/// <summary>The messages the message box was asked to show, oldest first (a handler's exception shows there as a server error).</summary>
+	protected static string[] Messages()
+	{
+		var queue = (System.Collections.IEnumerable)typeof(Messagebox).GetField("m_MsgQueue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Messagebox.Instance);
+		return queue.Cast<object>().Select(m => (string)m.GetType().GetField("m_Message").GetValue(m)).ToArray();
+	}
+
+	protected static ShareType.S_EQUIPMENT_INFO Equip(ShareType.E_EQUIP_TYPE InSlot, int InCode)
+	{
+		return new ShareType.S_EQUIPMENT_INFO { eSlot = InSlot, nItemCode = InCode };
 	}
 
 	/// <summary>Hands the client a message from the server; the next frame delivers it.</summary>

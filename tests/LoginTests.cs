@@ -16,27 +16,7 @@ public class LoginTests : GameTest
 		if (null != InKept) PlayerPrefs.SetInt(PlayerPrefsProp.PlatformType, (int)InKept);
 		PlayerPrefs.SetString(PlayerPrefsProp.Region, InRegion);
 		RegionManager.Instance.Add("Asia", "10.0.0.1", 9000);
-		return Open<SceneLogin2>(() => Screen<MenuLoginCenter>());
-	}
-
-	/// <summary>
-	/// LoadScene with room for the screens its prefab holds, made in the first frame; the UI bundle
-	/// is read on a background task, so frames run until it is in, in real time.
-	/// </summary>
-	internal static T Open<T>(params System.Action[] InScreens) where T : SceneBase
-	{
-		SceneManager.LoadScene(typeof(T).Name);
-		Frames();
-		foreach (System.Action screen in InScreens) screen();
-		T scene = Object.FindObjectOfType<T>();
-		for (int i = 0; i < 2000 && !scene.isLoadedUI; ++i)
-		{
-			Frames();
-			System.Threading.Thread.Sleep(1);
-		}
-		Assert.True(scene.isLoadedUI);
-		Frames();
-		return scene;
+		return LoadScene<SceneLogin2>(() => Screen<MenuLoginCenter>());
 	}
 
 	/// <summary>A guest past the first-login warning, joined to the entry server.</summary>
@@ -46,19 +26,6 @@ public class LoginTests : GameTest
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_GUEST_LOGIN_WARNING), Shown());
 		Messagebox.Instance.OnOk();
 		Frames(2);
-	}
-
-	static string Shown()
-	{
-		return Messagebox.Instance.transform.Find("m_Message").GetComponent<UILabel>().text;
-	}
-
-	/// <summary>A click on the prefab's button of this name, joined to the target's OnClick as InitEventDelegate joins it.</summary>
-	static void Click(string InButton, MonoBehaviour InTarget)
-	{
-		UIButton button = new GameObject(InButton).AddComponent<UIButton>();
-		EventDelegate.Add(button.onClick, new EventDelegate(InTarget, "OnClick"));
-		button.OnClick();
 	}
 
 	static bool Visible(string InWidget)
@@ -91,7 +58,7 @@ public class LoginTests : GameTest
 		Assert.True(Visible("m_PopupNickName"));
 
 		UIManager.Instance.GetMenuLoginCenter().SetNickName("Zed");
-		Click("Button(NickName)", Object.FindObjectOfType<SceneLogin2>());
+		Click(Object.FindObjectOfType<SceneLogin2>(), "OnClick", "Button(NickName)");
 		Assert.Equal("Zed", Read<string>(Sent(CtoS.Common.RmiID_CreateNickName).Single()));
 		Assert.False(Visible("m_PopupNickName"));
 
@@ -161,7 +128,7 @@ public class LoginTests : GameTest
 		SceneLogin2 scene = Login2(null);
 		Assert.True(Visible("m_LoginButtons"));
 
-		Click("GoogleButton", scene);
+		Click(scene, "OnClick", "GoogleButton");
 		Frames();
 
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CM_OPTION_ACCOUNTLINK_ERROR), 1101), Shown());
@@ -172,7 +139,7 @@ public class LoginTests : GameTest
 	[Fact]
 	public void TheGameServerListFollowsTheServerAndTheLobbyMovesToTheChosenOne()
 	{
-		Open<SceneLobby>();
+		LoadScene<SceneLobby>();
 		Server(StoC.Common.AllClearGameServer);
 		Server(StoC.Common.InitGameServer, List(GameServer("g1", 1, 10), GameServer("g2", 2, 20)));
 		Server(StoC.Common.AddGameServer, List(GameServer("g3", 3, 30)));
@@ -202,7 +169,7 @@ public class LoginTests : GameTest
 	[Fact]
 	public void AFailedMoveOfServerIsShownAndTheLobbyStays()
 	{
-		Open<SceneLobby>();
+		LoadScene<SceneLobby>();
 		Server(StoC.Common.EnterGameServerFail, (int)E_S2C_RESULT_TYPE.FAIL_INVALID_SERVER);
 
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_LOGIN_FAILED_GAME_SERVER), (int)E_S2C_RESULT_TYPE.FAIL_INVALID_SERVER), Shown());
@@ -213,7 +180,7 @@ public class LoginTests : GameTest
 	[Fact]
 	public void ARefusedReturnToTheNewServerDisconnectsBackToTheLogo()
 	{
-		Open<SceneLobby>();
+		LoadScene<SceneLobby>();
 		PlayerPrefs.SetString(PlayerPrefsProp.Region, "Asia");
 		Server(StoC.Common.ReturnLogin, (int)E_S2C_RESULT_TYPE.FAIL_INVALID_CACHE_KEY);
 
@@ -227,7 +194,7 @@ public class LoginTests : GameTest
 	[Fact]
 	public void AKickDisconnectsAndGoesBackToTheLogo()
 	{
-		Open<SceneLobby>();
+		LoadScene<SceneLobby>();
 		Client.Connect(new NetConnectionParam());
 		Frames();
 		Server(StoC.Common.Kick, E_SESSION_FORCE_CLOSE_TYPE.E_ALREADY_LOGIN);
@@ -242,7 +209,7 @@ public class LoginTests : GameTest
 	[Fact]
 	public void AShutdownNoticeShowsTheMinutesLeft()
 	{
-		Open<SceneLobby>(() => Screen<SystemMessage_Notice>());
+		LoadScene<SceneLobby>(() => Screen<SystemMessage_Notice>());
 		Server(StoC.Common.NoticeShutDown, 5);
 		Frames();
 
@@ -254,7 +221,7 @@ public class LoginTests : GameTest
 	/// <summary>The options screen in the lobby, with the five tabs and pages its prefab holds.</summary>
 	static SystemSettingInfo Options()
 	{
-		Open<SceneLobby>();
+		LoadScene<SceneLobby>();
 		SystemSettingInfo prefab = Resources.Load<GameObject>("SystemSettingInfo").GetComponent<SystemSettingInfo>();
 		prefab.m_Toggles = Enumerable.Range(0, 5).Select(i => new GameObject("Tab" + i).AddComponent<UIToggle>()).ToArray();
 		prefab.m_SystemObjs = Enumerable.Range(0, 5).Select(i => new GameObject("Page" + i)).ToArray();
@@ -269,7 +236,7 @@ public class LoginTests : GameTest
 		PlayerPrefs.SetInt(PlayerPrefsProp.PlatformType, (int)E_PLATFORM_TYPE.E_GOOGLE);
 		PlayerPrefs.SetString(PlayerPrefsProp.PlatformID, "g-1");
 		PlayerPrefs.SetString(PlayerPrefsProp.Region, "Asia");
-		Click("GuestBtn", Options());
+		Click(Options(), "OnClick", "GuestBtn");
 
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_OPTION_GUEST_LOGIN_WARNING), Shown());
 		Messagebox.Instance.OnOk();

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Specialized;
-using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
@@ -62,43 +61,6 @@ public class LogoTests : GameTest
 			if (null != m_Listener) m_Listener.Close();
 			Environment.SetEnvironmentVariable("GAME_WEB_HOST", m_Before);
 		}
-	}
-
-	/// <summary>Runs frames while the web answers on its own threads.</summary>
-	internal static void Until(Func<bool> InDone)
-	{
-		Stopwatch watch = Stopwatch.StartNew();
-		while (!InDone() && watch.Elapsed.TotalSeconds < 10)
-		{
-			Frames();
-			Thread.Sleep(1);
-		}
-		Assert.True(InDone());
-	}
-
-	/// <summary>A screen from its blank prefab with the named buttons the scene's prefab gives it.</summary>
-	internal static T WithButtons<T>(bool InVisible, params string[] InNames) where T : UIBase
-	{
-		GameObject prefab = Resources.Load<GameObject>(typeof(T).Name);
-		foreach (string n in InNames)
-			new GameObject(n).AddComponent<UIButton>().transform.SetParent(prefab.transform, false);
-		return Screen<T>(InVisible);
-	}
-
-	internal static void Click(UIBase InScreen, string InButton)
-	{
-		InScreen.transform.Find(InButton).GetComponent<UIButton>().OnClick();
-	}
-
-	/// <summary>The message box's text while it is open.</summary>
-	internal static string Shown()
-	{
-		return Messagebox.Instance.IsVisible() ? Messagebox.Instance.transform.Find("m_Message").GetComponent<UILabel>().text : "";
-	}
-
-	internal static string Text(ETextCode InCode)
-	{
-		return ClassSingleton<LanguageManager>.Instance.Get(InCode);
 	}
 
 	[Fact]

@@ -16,7 +16,7 @@ public class OptionTests : GameTest
 		option.OptionPopupToggle = toggles.Take(15).ToArray();
 		option.m_Toggles = toggles.Skip(15).ToArray();
 		option.m_OptionInfos = new[] { Child(prefab, "Base"), Child(prefab, "Control"), Child(prefab, "System") };
-		return LogoTests.WithButtons<OptionPopUpCenter>(false, "CloseBtn");
+		return WithButtons<OptionPopUpCenter>(false, "CloseBtn");
 	}
 
 	static GameObject Child(GameObject InParent, string InName)
@@ -29,11 +29,11 @@ public class OptionTests : GameTest
 	static PopUp_Nickname NicknamePopup(string InName)
 	{
 		LoadScene<SceneLobby>();
-		PopUp_Nickname popup = LogoTests.WithButtons<PopUp_Nickname>(false, "Button(Ok)");
+		PopUp_Nickname popup = WithButtons<PopUp_Nickname>(false, "Button(Ok)");
 		popup.SetUsedItemCode(7001);
 		popup.Regist();
 		popup.transform.Find("m_Input").GetComponent<UIInput>().value = InName;
-		LogoTests.Click(popup, "Button(Ok)");
+		Click(popup, "Button(Ok)");
 		return popup;
 	}
 
@@ -52,7 +52,7 @@ public class OptionTests : GameTest
 		option.OptionPopupToggle[1].value = true;
 		option.OptionPopupToggle[14].value = true;
 		option.Slider_CameraSensivity.value = 0.7f;
-		LogoTests.Click(option, "CloseBtn");
+		Click(option, "CloseBtn");
 		Assert.False(option.IsVisible());
 		Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsProp.PlayBGMSound));
 		Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsProp.FrameRateHigh));
@@ -79,7 +79,7 @@ public class OptionTests : GameTest
 
 		// The next start keeps English although the device is Korean.
 		Object.DestroyImmediate(ClassSingleton<LanguageManager>.Instance.gameObject);
-		Assert.Equal("Download complete", LogoTests.Text(ETextCode.CN_DOWNLOAD_COMPLETED));
+		Assert.Equal("Download complete", Text(ETextCode.CN_DOWNLOAD_COMPLETED));
 	}
 
 	[Fact]
@@ -100,15 +100,15 @@ public class OptionTests : GameTest
 	{
 		NicknamePopup("Z");
 		Assert.Empty(Sent(CtoS.Common.RmiID_ChangeNickName));
-		Assert.Equal(LogoTests.Text(ETextCode.CN_LOGIN_NICKNAME_LENGTH), LogoTests.Shown());
+		Assert.Equal(Text(ETextCode.CN_LOGIN_NICKNAME_LENGTH), Shown());
 		Messagebox.Instance.OnOk();
 
 		Server(StoC.Common.ChangeNickNameFail, 172);
-		Assert.Equal(LogoTests.Text(ETextCode.CN_NICKNAME_CHANGE_SAME), LogoTests.Shown());
+		Assert.Equal(Text(ETextCode.CN_NICKNAME_CHANGE_SAME), Shown());
 		Messagebox.Instance.OnOk();
 
 		Server(StoC.Common.ChangeNickNameFail, -3);
-		Assert.Equal(string.Format(LogoTests.Text(ETextCode.CF1_NICKNAME_CHANGE_FAIL), -3), LogoTests.Shown());
+		Assert.Equal(string.Format(Text(ETextCode.CF1_NICKNAME_CHANGE_FAIL), -3), Shown());
 		Assert.Equal("", ClassSingleton<GameDocument>.Instance.GetPlayerDB().GetNickname());
 	}
 }

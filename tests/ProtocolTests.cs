@@ -7,7 +7,7 @@ public class ProtocolTests : GameTest
 	[Fact]
 	public void APlayerWithItsEquipmentListReachesTheLobbyFieldForField()
 	{
-		LoginTests.Open<SceneLobby>();
+		LoadScene<SceneLobby>();
 		GameDocument.Instance.GetPlayerDB().SetPlayer(8, "Me");
 		S_BATTLE_PLAYER other = new S_BATTLE_PLAYER { nHostID = (HostID)11, nUserNo = 7, byClass = 2, byTeam = 1, bySlot = 3, bMaster = true,
 			strNickName = "Ann", eState = E_ROOM_PLAYER_STATE.E_READY, sMaxHP = 150, sMaxSP = 60,

@@ -1,4 +1,3 @@
-using System;
 using System.Linq;
 using System.Reflection;
 using Nettention.Proud;
@@ -39,7 +38,7 @@ public class RoomTests : GameTest
 		Assert.Equal(Text(ETextCode.CN_ROOMLIST_STATUS_PLAYING), rows[0].m_Status.text);
 
 		rows[2].GetComponent<UIButton>().OnClick();
-		Assert.Equal(new[] { Text(ETextCode.CM_NOT_JOIN_PRACTICE_ROOM) }, Shown());
+		Assert.Equal(new[] { Text(ETextCode.CM_NOT_JOIN_PRACTICE_ROOM) }, Messages());
 		rows[0].GetComponent<UIButton>().OnClick();
 		rows[1].GetComponent<UIButton>().OnClick();
 		Assert.True(password.IsVisible());
@@ -74,7 +73,7 @@ public class RoomTests : GameTest
 		Server(StoC.Common.JoinRoomFail, 141);
 		Server(StoC.Common.JoinRoomFail, 150);
 		Assert.Equal(new[] { Text(ETextCode.CN_QUICK_JOIN_ROOM_FAIL_NOTEXIST), string.Format(Text(ETextCode.CF1_QUICK_JOIN_ROOM_FAIL_ANY), 150),
-			Text(ETextCode.CM_INVALID_PASSWORD), Text(ETextCode.CM_INVALID_ROOM_STATE) }, Shown());
+			Text(ETextCode.CM_INVALID_PASSWORD), Text(ETextCode.CM_INVALID_ROOM_STATE) }, Messages());
 		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
 		Assert.Empty(Exceptions);
 	}
@@ -134,7 +133,7 @@ public class RoomTests : GameTest
 		Server(StoC.Common.CreateRoomFail, 150);
 		Server(StoC.Common.ChangeRoomOption, 150);
 		Assert.Equal(new[] { Text(ETextCode.CN_CREATE_ROOM_NOT_EXIST_MAP), Text(ETextCode.CM_CREATE_ROOM_NOT_MATCH_TYPE), string.Format(Text(ETextCode.CF1_CREATE_ROOM_FAILED), 150),
-			string.Format(Text(ETextCode.CN_WAITROOM_CHANGE_ROOM_OPTION_FAILED), (E_S2C_RESULT_TYPE)150) }, Shown());
+			string.Format(Text(ETextCode.CN_WAITROOM_CHANGE_ROOM_OPTION_FAILED), (E_S2C_RESULT_TYPE)150) }, Messages());
 		Assert.Empty(Exceptions);
 	}
 
@@ -220,7 +219,7 @@ public class RoomTests : GameTest
 		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_READY), ReadyButton());
 
 		Click(right, "InviteBtn");
-		Assert.Equal(new[] { Text(ETextCode.CN_IN_PROGRESS) }, Shown());
+		Assert.Equal(new[] { Text(ETextCode.CN_IN_PROGRESS) }, Messages());
 		Assert.Empty(Exceptions);
 	}
 
@@ -236,7 +235,7 @@ public class RoomTests : GameTest
 		Server(StoC.Common.UpdateRoomPlayer, List(Player(7, "Me", 0, 0, false), Player(9, "Other", 1, 0, true)));
 		Server(StoC.Common.StartFail, 150);
 		Assert.Equal(new[] { Text(ETextCode.CN_WAITROOM_NOT_ENOUGH_PLAYER_COUNT), string.Format(Text(ETextCode.CF1_WAITROOM_FAILED_START), 150),
-			string.Format(Text(ETextCode.CF1_FAIL_CHANGE_ROOM_MASTER), 150), Text(ETextCode.CN_WAITROOM_FAILED_INSTRUSION) }, Shown());
+			string.Format(Text(ETextCode.CF1_FAIL_CHANGE_ROOM_MASTER), 150), Text(ETextCode.CN_WAITROOM_FAILED_INSTRUSION) }, Messages());
 		Assert.Empty(Exceptions);
 	}
 
@@ -267,11 +266,6 @@ public class RoomTests : GameTest
 		return ((SlotData[])typeof(MultiPlayWaitRoomCenter).GetField(team == 0 ? "m_RedSlotData" : "m_BlueSlotData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(center))[slot];
 	}
 
-	static string Label(UIBase screen, string field)
-	{
-		return screen.transform.Find(field).GetComponent<UILabel>().text;
-	}
-
 	static SlotData Slot(Component under)
 	{
 		GameObject slot = new GameObject("Slot", typeof(UILabel), typeof(UILabel), typeof(UILabel), typeof(UISprite), typeof(UISprite), typeof(UISprite));
@@ -280,34 +274,6 @@ public class RoomTests : GameTest
 		UISprite[] sprites = slot.GetComponents<UISprite>();
 		return new SlotData { inuser = new GameObject("InUser"), lockslot = new GameObject("Lock"), Nickname = labels[0], platform = labels[1], slotstatus = labels[2],
 			slotstatussprite = sprites[0], LeaderMark = sprites[1], m_SpriteGrade = sprites[2] };
-	}
-
-	/// <summary>Runs frames until done; bundles load through the web request stand-in, off the frame clock.</summary>
-	static void Until(Func<bool> done)
-	{
-		for (int i = 0; i < 500 && !done(); ++i)
-		{
-			Frames();
-			System.Threading.Thread.Sleep(2);
-		}
-		Assert.True(done());
-	}
-
-	static string Text(ETextCode code)
-	{
-		return ClassSingleton<LanguageManager>.Instance.Get(code);
-	}
-
-	static void Click(Component screen, string button)
-	{
-		screen.GetComponentsInChildren<UIButton>(true).First(b => b.name == button).OnClick();
-	}
-
-	/// <summary>The messages the message box was asked to show, oldest first.</summary>
-	static string[] Shown()
-	{
-		var queue = (System.Collections.IEnumerable)typeof(Messagebox).GetField("m_MsgQueue", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Messagebox.Instance);
-		return queue.Cast<object>().Select(m => (string)m.GetType().GetField("m_Message").GetValue(m)).ToArray();
 	}
 
 	/// <summary>Eight slots a team, the last of each locked if asked.</summary>
@@ -324,14 +290,6 @@ public class RoomTests : GameTest
 	static S_ROOM_INFO Room(int no, RoomType type, int max = 16)
 	{
 		return new S_ROOM_INFO { nRoomNo = no, byType = (byte)type, eMatchType = E_MATCH_TYPE.E_DEATH_MATCH, nMaxPlayerCount = max };
-	}
-
-	/// <summary>Adds to a screen's blank prefab a child its real prefab holds (a button unless told).</summary>
-	static void Part<T>(string name, params Type[] parts) where T : UIBase
-	{
-		GameObject child = Resources.Load<GameObject>(typeof(T).Name + "/" + name);
-		foreach (Type p in parts.Length > 0 ? parts : new[] { typeof(UIButton), typeof(UISprite), typeof(UILabel) }) child.AddComponent(p);
-		child.transform.SetParent(Resources.Load<GameObject>(typeof(T).Name).transform, false);
 	}
 
 	/// <summary>A blank toggle of a screen joined to the handler its prefab names.</summary>

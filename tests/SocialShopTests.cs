@@ -68,7 +68,7 @@ public class SocialShopTests : GameTest
 	public void BlockingFollowsTheServerAndABlockedSendersWhisperIsRefused()
 	{
 		LoadScene<SceneLobby>();
-		ChattingRight chat = ScreenWith<ChattingRight>("BlockBtn");
+		ChattingRight chat = WithButtons<ChattingRight>(true, "BlockBtn");
 		Screen<ChattingPopup>().SetTargetUserNo(9);	// as a tap on the sender's chat line does
 		Click(chat, "BlockBtn");
 		Assert.Equal(9, Read<int>(Sent(C.RmiID_BlockUser)[0]));
@@ -88,11 +88,11 @@ public class SocialShopTests : GameTest
 	public void FriendsAreStillInProgressAndFacebookSignInEndsNotLoggedIn()
 	{
 		LoadScene<SceneLobby>();
-		Click(ScreenWith<MenuLobbyBottomLeft>("Friend"), "Friend");
+		Click(WithButtons<MenuLobbyBottomLeft>(true, "Friend"), "Friend");
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_IN_PROGRESS), Shown());
 		Messagebox.Instance.OnOk();
 
-		Click(ScreenWith<SystemSettingInfo>("FacebookBtn"), "FacebookBtn");
+		Click(WithButtons<SystemSettingInfo>(true, "FacebookBtn"), "FacebookBtn");
 		Messagebox.Instance.OnOk();
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CM_OPTION_ACCOUNTLINK_ERROR), 1003), Shown());
 		Assert.Empty(Sent(C.RmiID_AccountLink));
@@ -180,7 +180,7 @@ public class SocialShopTests : GameTest
 	public void ARewardedAdIsSkippedUnlessWatchedToTheEnd()
 	{
 		LoadScene<SceneLobby>();
-		MenuLobbyBottomRight menu = ScreenWith<MenuLobbyBottomRight>("AdBtn");
+		MenuLobbyBottomRight menu = WithButtons<MenuLobbyBottomRight>(true, "AdBtn");
 		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 1, bActivate = true, nItemCode = 10, nItemCount = 1 }));
 		Click(menu, "AdBtn");
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_ADVERTISE_FAILED), 101), Shown());
@@ -197,7 +197,7 @@ public class SocialShopTests : GameTest
 	public void TheMatchResultAdAsksForItsRewardAndShowsARefusal()
 	{
 		LoadScene<SceneGameMulti>();
-		HUDResultReward result = ScreenWith<HUDResultReward>("AdBtn");
+		HUDResultReward result = WithButtons<HUDResultReward>(true, "AdBtn");
 		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 2, bActivate = true, nItemCode = 10, nItemCount = 1 }));
 		WatchedToTheEnd(() => Click(result, "AdBtn"));
 		Assert.Single(Sent(C.RmiID_WatchResultAD));
@@ -248,24 +248,10 @@ public class SocialShopTests : GameTest
 		return chat.transform.Find("m_Input").GetComponent<UIInput>();
 	}
 
-	/// <summary>The text of the message box on screen.</summary>
-	static string Shown()
+	/// <summary>GameTest's click and the frame after it.</summary>
+	static new void Click(Component screen, string button)
 	{
-		return Messagebox.Instance.transform.Find("m_Message").GetComponent<UILabel>().text;
-	}
-
-	/// <summary>A screen whose prefab holds buttons of these names; its own Awake wires them.</summary>
-	static T ScreenWith<T>(params string[] buttons) where T : UIBase
-	{
-		GameObject prefab = Resources.Load<GameObject>(typeof(T).Name);
-		foreach (string name in buttons)
-			new GameObject(name, typeof(UIButton)).transform.SetParent(prefab.transform, false);
-		return Screen<T>();
-	}
-
-	static void Click(Component screen, string button)
-	{
-		screen.transform.Find(button).GetComponent<UIButton>().OnClick();
+		GameTest.Click(screen, button);
 		Frames();
 	}
 }
