@@ -23,8 +23,6 @@ public class EventDelegate
 		object mValue;
 
 		public Parameter() { }
-		public Parameter(UnityEngine.Object obj, string field) { this.obj = obj; this.field = field; }
-		public Parameter(object val) { mValue = val; }
 
 		/// <summary>The argument: the set value, else obj's named field/property, else obj itself.</summary>
 		public object value
@@ -57,8 +55,6 @@ public class EventDelegate
 	public EventDelegate(Callback call) { Set(call); }
 	public EventDelegate(MonoBehaviour target, string methodName) { Set(target, methodName); }
 
-	public MonoBehaviour target { get { return mTarget; } set { mTarget = value; mCallback = null; mCached = false; } }
-	public string methodName { get { return mMethodName; } set { mMethodName = value; mCallback = null; mCached = false; } }
 	public Parameter[] parameters { get { if (!mCached) Cache(); return mParameters; } }
 	public bool isValid { get { return mCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); } }
 
@@ -269,7 +265,7 @@ public class BetterList<T>
 	}
 }
 
-/// <summary>Per-object event delegates, added on demand by Get(go). UICamera.Notify calls its OnX methods.</summary>
+/// <summary>Per-object event delegates, added on demand by Get(go). Its OnX methods take the input messages.</summary>
 public class UIEventListener : MonoBehaviour
 {
 	public delegate void VoidDelegate(GameObject go);
@@ -317,8 +313,8 @@ public class UIEventTrigger : MonoBehaviour
 
 /// <summary>
 /// The event source. Nothing is drawn or ray cast here; hosts and tests deliver input with
-/// Notify(go, "OnClick", null) or Notify(go, "OnPress", true), which sends that message to every
-/// component of an active go as NGUI does (UIButton, UIToggle, UIEventListener, UIEventTrigger...).
+/// go.SendMessage("OnClick") or go.SendMessage("OnPress", true), which sends that message to every
+/// component of go as NGUI does (UIButton, UIToggle, UIEventListener, UIEventTrigger...).
 /// </summary>
 public class UICamera : MonoBehaviour
 {
@@ -335,11 +331,6 @@ public class UICamera : MonoBehaviour
 	{
 		rayHitObject = null;
 		return false;
-	}
-
-	public static void Notify(GameObject go, string funcName, object obj)
-	{
-		if (go != null && go.activeInHierarchy) go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 	}
 }
 

@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// A button. OnClick() (what UICamera sends on a click; hosts and tests call it directly or via
-/// UICamera.Notify(go, "OnClick", null)) runs onClick with UIButton.current naming this button.
+/// go.SendMessage("OnClick")) runs onClick with UIButton.current naming this button.
 /// Its colours tint the UIWidget on the same object.
 /// </summary>
 public class UIButton : MonoBehaviour
@@ -142,14 +142,13 @@ public class UIToggle : MonoBehaviour
 	}
 }
 
-/// <summary>A text field. Setting value shows it on label and runs onChange; Submit() runs onSubmit.</summary>
+/// <summary>A text field. Setting value shows it on label and runs onChange.</summary>
 public class UIInput : MonoBehaviour
 {
 	public static UIInput current;
 
 	public UILabel label;
 	public bool isSelected;
-	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	string mValue = "";
@@ -166,8 +165,6 @@ public class UIInput : MonoBehaviour
 			Run(onChange);
 		}
 	}
-
-	public void Submit() { Run(onSubmit); }
 
 	void Run(List<EventDelegate> list)
 	{

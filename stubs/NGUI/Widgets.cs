@@ -18,7 +18,6 @@ public class UIWidget : UIRect
 	protected Color mColor = Color.white;
 	protected int mWidth = 100;
 	protected int mHeight = 100;
-	public int depth;
 
 	public Color color { get { return mColor; } set { mColor = value; } }
 	public override float alpha { get { return mColor.a; } set { Color c = mColor; c.a = value; mColor = c; } }
@@ -124,7 +123,6 @@ public class UISpriteAnimation : MonoBehaviour
 	bool mActive = true;
 
 	public bool isPlaying { get { return mActive; } }
-	public int frames { get { return mFrames.Count; } }
 
 	void Start() { RebuildSpriteList(); }
 
@@ -162,7 +160,6 @@ public class UISpriteAnimation : MonoBehaviour
 		mFrames.Sort(System.StringComparer.Ordinal);
 	}
 
-	public void Play() { mActive = true; }
 	public void Pause() { mActive = false; }
 
 	public void ResetToBeginning()

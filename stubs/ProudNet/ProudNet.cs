@@ -75,8 +75,8 @@ namespace Nettention.Proud
 
 	public class BeforeRmiSummary { public RmiID rmiID; public string rmiName; public HostID hostID; public object hostTag; }
 	public class AfterRmiSummary { public RmiID rmiID; public string rmiName; public HostID hostID; public object hostTag; public long elapsedTime; }
-	public class RemoteOnlineEventArgs { public HostID remoteHostID; }
-	public class RemoteOfflineEventArgs { public HostID remoteHostID; public ErrorInfo errorInfo; }
+	public class RemoteOnlineEventArgs { }
+	public class RemoteOfflineEventArgs { }
 
 	public static class PreciseCurrentTime
 	{
@@ -118,14 +118,11 @@ namespace Nettention.Proud
 
 		public void Write(bool v) { Put(1)[0] = (byte)(v ? 1 : 0); }
 		public void Write(byte v) { Put(1)[0] = v; }
-		public void Write(short v) { BinaryPrimitives.WriteInt16LittleEndian(Put(2), v); }
 		public void Write(ushort v) { BinaryPrimitives.WriteUInt16LittleEndian(Put(2), v); }
 		public void Write(int v) { BinaryPrimitives.WriteInt32LittleEndian(Put(4), v); }
-		public void Write(uint v) { BinaryPrimitives.WriteUInt32LittleEndian(Put(4), v); }
 		public void Write(long v) { BinaryPrimitives.WriteInt64LittleEndian(Put(8), v); }
 		public void Write(ulong v) { BinaryPrimitives.WriteUInt64LittleEndian(Put(8), v); }
 		public void Write(float v) { BinaryPrimitives.WriteSingleLittleEndian(Put(4), v); }
-		public void Write(double v) { BinaryPrimitives.WriteDoubleLittleEndian(Put(8), v); }
 		public void Write(RmiID v) { Write((ushort)v); }
 		public void Write(HostID v) { Write((int)v); }
 		public void Write(string v)
@@ -137,14 +134,11 @@ namespace Nettention.Proud
 
 		public bool Read(out bool v) { ReadOnlySpan<byte> s; bool ok = Take(1, out s); v = ok && s[0] != 0; return ok; }
 		public bool Read(out byte v) { ReadOnlySpan<byte> s; bool ok = Take(1, out s); v = ok ? s[0] : (byte)0; return ok; }
-		public bool Read(out short v) { ReadOnlySpan<byte> s; bool ok = Take(2, out s); v = ok ? BinaryPrimitives.ReadInt16LittleEndian(s) : (short)0; return ok; }
 		public bool Read(out ushort v) { ReadOnlySpan<byte> s; bool ok = Take(2, out s); v = ok ? BinaryPrimitives.ReadUInt16LittleEndian(s) : (ushort)0; return ok; }
 		public bool Read(out int v) { ReadOnlySpan<byte> s; bool ok = Take(4, out s); v = ok ? BinaryPrimitives.ReadInt32LittleEndian(s) : 0; return ok; }
-		public bool Read(out uint v) { ReadOnlySpan<byte> s; bool ok = Take(4, out s); v = ok ? BinaryPrimitives.ReadUInt32LittleEndian(s) : 0; return ok; }
 		public bool Read(out long v) { ReadOnlySpan<byte> s; bool ok = Take(8, out s); v = ok ? BinaryPrimitives.ReadInt64LittleEndian(s) : 0; return ok; }
 		public bool Read(out ulong v) { ReadOnlySpan<byte> s; bool ok = Take(8, out s); v = ok ? BinaryPrimitives.ReadUInt64LittleEndian(s) : 0; return ok; }
 		public bool Read(out float v) { ReadOnlySpan<byte> s; bool ok = Take(4, out s); v = ok ? BinaryPrimitives.ReadSingleLittleEndian(s) : 0; return ok; }
-		public bool Read(out double v) { ReadOnlySpan<byte> s; bool ok = Take(8, out s); v = ok ? BinaryPrimitives.ReadDoubleLittleEndian(s) : 0; return ok; }
 		public bool Read(out RmiID v) { ushort u; bool ok = Read(out u); v = (RmiID)u; return ok; }
 		public bool Read(out HostID v) { int i; bool ok = Read(out i); v = (HostID)i; return ok; }
 		public bool Read(out string v)
@@ -165,26 +159,18 @@ namespace Nettention.Proud
 	{
 		public static void Write(Message m, bool v) { m.Write(v); }
 		public static void Write(Message m, byte v) { m.Write(v); }
-		public static void Write(Message m, short v) { m.Write(v); }
-		public static void Write(Message m, ushort v) { m.Write(v); }
 		public static void Write(Message m, int v) { m.Write(v); }
-		public static void Write(Message m, uint v) { m.Write(v); }
 		public static void Write(Message m, long v) { m.Write(v); }
 		public static void Write(Message m, ulong v) { m.Write(v); }
 		public static void Write(Message m, float v) { m.Write(v); }
-		public static void Write(Message m, double v) { m.Write(v); }
 		public static void Write(Message m, string v) { m.Write(v); }
 		public static void Write(Message m, HostID v) { m.Write(v); }
 		public static bool Read(Message m, out bool v) { return m.Read(out v); }
 		public static bool Read(Message m, out byte v) { return m.Read(out v); }
-		public static bool Read(Message m, out short v) { return m.Read(out v); }
-		public static bool Read(Message m, out ushort v) { return m.Read(out v); }
 		public static bool Read(Message m, out int v) { return m.Read(out v); }
-		public static bool Read(Message m, out uint v) { return m.Read(out v); }
 		public static bool Read(Message m, out long v) { return m.Read(out v); }
 		public static bool Read(Message m, out ulong v) { return m.Read(out v); }
 		public static bool Read(Message m, out float v) { return m.Read(out v); }
-		public static bool Read(Message m, out double v) { return m.Read(out v); }
 		public static bool Read(Message m, out string v) { return m.Read(out v); }
 		public static bool Read(Message m, out HostID v) { return m.Read(out v); }
 	}

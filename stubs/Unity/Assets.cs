@@ -29,26 +29,15 @@ namespace UnityEngine
 	{
 		public int width { get; set; } = 2;
 		public int height { get; set; } = 2;
-		public FilterMode filterMode { get; set; }
-		public TextureWrapMode wrapMode { get; set; }
 	}
-	public enum FilterMode { Point, Bilinear, Trilinear }
-	public enum TextureWrapMode { Repeat, Clamp }
-	public enum TextureFormat { Alpha8 = 1, RGB24 = 3, RGBA32 = 4, ARGB32 = 5 }
 	public class Texture2D : Texture
 	{
-		public Texture2D(int width, int height) { this.width = width; this.height = height; }
-		public Texture2D(int width, int height, TextureFormat format, bool mipChain) : this(width, height) { }
 		internal Texture2D() { }
-		public bool LoadImage(byte[] data) { return data != null && data.Length > 0; }
-		public void Apply() { }
 	}
 	public class RenderTexture : Texture
 	{
 		public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; }
 		internal RenderTexture() { }
-		public bool Create() { return true; }
-		public void Release() { }
 	}
 	public sealed class Shader : Object
 	{
@@ -57,23 +46,12 @@ namespace UnityEngine
 	public class Material : Object
 	{
 		readonly Dictionary<string, object> m_Props = new Dictionary<string, object>();
-		public Material(Shader shader) { this.shader = shader; }
 		public Material(Material source) { shader = source.shader; color = source.color; mainTexture = source.mainTexture; m_Props = new Dictionary<string, object>(source.m_Props); }
 		internal Material() { }
 		public Shader shader { get; set; }
 		public Color color { get; set; } = Color.white;
 		public Texture mainTexture { get; set; }
-		public int renderQueue { get; set; } = -1;
-		public void SetColor(string n, Color v) { m_Props[n] = v; }
-		public Color GetColor(string n) { return m_Props.TryGetValue(n, out object v) ? (Color)v : Color.white; }
-		public void SetFloat(string n, float v) { m_Props[n] = v; }
-		public float GetFloat(string n) { return m_Props.TryGetValue(n, out object v) ? (float)v : 0f; }
-		public void SetTexture(string n, Texture v) { m_Props[n] = v; }
-		public Texture GetTexture(string n) { return m_Props.TryGetValue(n, out object v) ? (Texture)v : null; }
-		public bool HasProperty(string n) { return m_Props.ContainsKey(n); }
 	}
-	public sealed class Sprite : Object { }
-	public sealed class Mesh : Object { }
 	public sealed class AudioClip : Object
 	{
 		/// <summary>Seconds; placeholders are silent and 0 long.</summary>
@@ -172,8 +150,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static T[] LoadAll<T>(string path) where T : Object { T one = Load<T>(path); return one != null ? new[] { one } : new T[0]; }
-		public static ResourceRequest LoadAsync(string path) { return LoadAsync(path, typeof(Object)); }
 		public static ResourceRequest LoadAsync<T>(string path) where T : Object { return LoadAsync(path, typeof(T)); }
 		public static ResourceRequest LoadAsync(string path, Type type)
 		{
@@ -182,7 +158,6 @@ namespace UnityEngine
 			return r;
 		}
 		public static AsyncOperation UnloadUnusedAssets() { AsyncOperation op = new AsyncOperation(); op.Finish(); return op; }
-		public static void UnloadAsset(Object assetToUnload) { }
 	}
 }
 
@@ -194,8 +169,6 @@ namespace UnityEngine.SceneManagement
 	{
 		public string name { get; internal set; }
 		public int buildIndex { get; internal set; }
-		public bool isLoaded { get { return name != null; } }
-		public bool IsValid() { return name != null; }
 		public GameObject[] GetRootGameObjects() { return EngineCore.s_Objects.Where(g => g.transform.parent == null).ToArray(); }
 	}
 
@@ -207,7 +180,7 @@ namespace UnityEngine.SceneManagement
 	{
 		/// <summary>Host hook that creates the objects of a scene, given its name.</summary>
 		public static Action<string> sceneBuilder;
-		/// <summary>Scene names by build index (for LoadScene(int) and Scene.buildIndex).</summary>
+		/// <summary>Scene names by build index (for Scene.buildIndex).</summary>
 		public static readonly List<string> scenesInBuild = new List<string>();
 		public static event Action<Scene, LoadSceneMode> sceneLoaded;
 
@@ -215,18 +188,13 @@ namespace UnityEngine.SceneManagement
 		static readonly List<KeyValuePair<string, AsyncOperation>> s_Pending = new List<KeyValuePair<string, AsyncOperation>>();
 
 		public static Scene GetActiveScene() { return s_Active; }
-		public static int sceneCountInBuildSettings { get { return scenesInBuild.Count; } }
 		public static void LoadScene(string sceneName) { LoadSceneAsync(sceneName); }
-		public static void LoadScene(int sceneBuildIndex) { LoadScene(scenesInBuild[sceneBuildIndex]); }
-		public static void LoadScene(string sceneName, LoadSceneMode mode) { LoadScene(sceneName); }
 		public static AsyncOperation LoadSceneAsync(string sceneName)
 		{
 			AsyncOperation op = new AsyncOperation { m_Progress = 0.9f };
 			s_Pending.Add(new KeyValuePair<string, AsyncOperation>(sceneName, op));
 			return op;
 		}
-		public static AsyncOperation LoadSceneAsync(int sceneBuildIndex) { return LoadSceneAsync(scenesInBuild[sceneBuildIndex]); }
-		public static AsyncOperation LoadSceneAsync(string sceneName, LoadSceneMode mode) { return LoadSceneAsync(sceneName); }
 
 		internal static void ProcessPending()
 		{

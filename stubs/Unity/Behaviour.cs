@@ -46,26 +46,11 @@ namespace UnityEngine
 			EngineCore.Step(c);
 			return c;
 		}
-		public Coroutine StartCoroutine(string methodName) { return StartCoroutine(methodName, null); }
-		public Coroutine StartCoroutine(string methodName, object value)
-		{
-			MethodInfo m = EngineCore.FindMethod(GetType(), methodName, value == null ? 0 : 1) ?? EngineCore.FindMethod(GetType(), methodName, 1);
-			if (m == null) { Debug.LogError("Coroutine '" + methodName + "' couldn't be started!"); return null; }
-			Coroutine c = StartCoroutine((IEnumerator)m.Invoke(this, m.GetParameters().Length == 0 ? null : new[] { value }));
-			if (c != null) c.m_Method = methodName;
-			return c;
-		}
-		public void StopCoroutine(IEnumerator routine) { foreach (Coroutine c in EngineCore.s_Coroutines) if (c.m_Owner == (object)this && c.m_Root == routine) c.m_Done = true; }
 		public void StopCoroutine(Coroutine routine) { if (routine != null && routine.m_Owner == (object)this) routine.m_Done = true; }
-		public void StopCoroutine(string methodName) { foreach (Coroutine c in EngineCore.s_Coroutines) if (c.m_Owner == (object)this && c.m_Method == methodName) c.m_Done = true; }
-		public void StopAllCoroutines() { EngineCore.StopAll(this); }
-
-		public static void print(object message) { Debug.Log(message); }
 	}
 
 	public class ScriptableObject : Object
 	{
-		public static T CreateInstance<T>() where T : ScriptableObject { return (T)Activator.CreateInstance(typeof(T), true); }
 	}
 
 	public class YieldInstruction { }
@@ -74,7 +59,6 @@ namespace UnityEngine
 	{
 		internal MonoBehaviour m_Owner;
 		internal IEnumerator m_Root;
-		internal string m_Method;
 		internal readonly Stack<IEnumerator> m_Stack = new Stack<IEnumerator>();
 		internal bool m_Done, m_EndOfFrame;
 		internal int m_ResumeFrame;
@@ -88,7 +72,6 @@ namespace UnityEngine
 		public WaitForSeconds(float seconds) { m_Seconds = seconds; }
 	}
 	public sealed class WaitForEndOfFrame : YieldInstruction { }
-	public sealed class WaitForFixedUpdate : YieldInstruction { }
 
 	public abstract class CustomYieldInstruction : IEnumerator
 	{
@@ -97,24 +80,6 @@ namespace UnityEngine
 		public bool MoveNext() { return keepWaiting; }
 		public virtual void Reset() { }
 	}
-	public class WaitForSecondsRealtime : CustomYieldInstruction
-	{
-		readonly float m_Until;
-		public WaitForSecondsRealtime(float time) { m_Until = Time.realtimeSinceStartup + time; }
-		public override bool keepWaiting { get { return Time.realtimeSinceStartup < m_Until; } }
-	}
-	public sealed class WaitUntil : CustomYieldInstruction
-	{
-		readonly Func<bool> m_P;
-		public WaitUntil(Func<bool> predicate) { m_P = predicate; }
-		public override bool keepWaiting { get { return !m_P(); } }
-	}
-	public sealed class WaitWhile : CustomYieldInstruction
-	{
-		readonly Func<bool> m_P;
-		public WaitWhile(Func<bool> predicate) { m_P = predicate; }
-		public override bool keepWaiting { get { return m_P(); } }
-	}
 
 	public class AsyncOperation : YieldInstruction
 	{
@@ -122,8 +87,6 @@ namespace UnityEngine
 		internal float m_Progress;
 		public bool isDone { get { return m_Done; } }
 		public virtual float progress { get { return m_Done ? 1f : m_Progress; } }
-		public bool allowSceneActivation { get; set; } = true;
-		public int priority { get; set; }
 		public event Action<AsyncOperation> completed;
 		internal void Finish() { m_Done = true; completed?.Invoke(this); }
 	}

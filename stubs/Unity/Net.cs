@@ -106,8 +106,6 @@ namespace UnityEngine
 
 		public void AddField(string fieldName, string value) { m_Fields.Add(new KeyValuePair<string, string>(fieldName, value ?? "")); }
 		public void AddField(string fieldName, int i) { AddField(fieldName, i.ToString()); }
-		public void AddBinaryData(string fieldName, byte[] contents) { AddBinaryData(fieldName, contents, "file.dat", "application/octet-stream"); }
-		public void AddBinaryData(string fieldName, byte[] contents, string fileName) { AddBinaryData(fieldName, contents, fileName, "application/octet-stream"); }
 		public void AddBinaryData(string fieldName, byte[] contents, string fileName, string mimeType) { m_Files.Add(Tuple.Create(fieldName, contents ?? new byte[0], fileName ?? "file.dat", mimeType ?? "application/octet-stream")); }
 
 		/// <summary>As in the engine, a fresh copy each time: writing into it changes nothing.</summary>
@@ -141,23 +139,12 @@ namespace UnityEngine
 		public string url { get; private set; }
 		public WWW(string url) { this.url = url; m_Job = WebJob.Start(url, null, null, null, 0); }
 		public WWW(string url, WWWForm form) { this.url = url; m_Job = WebJob.Start(url, form.data, form.contentType, null, 0); }
-		public WWW(string url, byte[] postData) : this(url, postData, null) { }
-		public WWW(string url, byte[] postData, Dictionary<string, string> headers)
-		{
-			this.url = url;
-			m_Job = WebJob.Start(url, postData, headers != null && headers.TryGetValue("Content-Type", out string ct) ? ct : "application/x-www-form-urlencoded", headers?.Where(h => h.Key != "Content-Type").ToDictionary(h => h.Key, h => h.Value), 0);
-		}
 		public override bool keepWaiting { get { return !m_Job.done; } }
 		public bool isDone { get { return m_Job.done; } }
-		public float progress { get { return m_Job.progress; } }
 		public string error { get { return m_Job.done ? m_Job.error : null; } }
 		public byte[] bytes { get { return m_Job.done && m_Job.data != null ? m_Job.data : new byte[0]; } }
 		public string text { get { return Encoding.UTF8.GetString(bytes); } }
-		public Dictionary<string, string> responseHeaders { get { return m_Job.done ? m_Job.headers : new Dictionary<string, string>(); } }
-		public Texture2D texture { get { return new Texture2D(2, 2); } }
-		public AssetBundle assetBundle { get { return m_Job.done && m_Job.error == null ? new AssetBundle(m_Job.data) : null; } }
 		public void Dispose() { }
-		public static string EscapeURL(string s) { return Uri.EscapeDataString(s); }
 	}
 
 	/// <summary>Keeps the bundle's bytes; the engine's asset format is not read, so it lists no assets.</summary>
@@ -165,14 +152,7 @@ namespace UnityEngine
 	{
 		internal readonly byte[] m_Bytes;
 		internal AssetBundle(byte[] bytes) { m_Bytes = bytes ?? new byte[0]; }
-		public static AssetBundle LoadFromFile(string path) { return File.Exists(path) ? new AssetBundle(File.ReadAllBytes(path)) { name = Path.GetFileName(path) } : null; }
-		public static AssetBundle LoadFromMemory(byte[] binary) { return binary != null ? new AssetBundle(binary) : null; }
 		public Object[] LoadAllAssets() { return new Object[0]; }
-		public T[] LoadAllAssets<T>() where T : Object { return new T[0]; }
-		public Object LoadAsset(string name) { return null; }
-		public T LoadAsset<T>(string name) where T : Object { return null; }
-		public bool Contains(string name) { return false; }
-		public string[] GetAllAssetNames() { return new string[0]; }
 		public void Unload(bool unloadAllLoadedObjects) { m_Destroyed = true; }
 	}
 }
@@ -183,11 +163,8 @@ namespace UnityEngine.Networking
 	{
 		internal UnityWebRequest m_Request;
 		public byte[] data { get { return m_Request?.m_Job != null && m_Request.m_Job.done ? m_Request.m_Job.data : null; } }
-		public string text { get { byte[] d = data; return d != null ? Encoding.UTF8.GetString(d) : null; } }
-		public bool isDone { get { return m_Request?.m_Job != null && m_Request.m_Job.done; } }
 		public void Dispose() { }
 	}
-	public sealed class DownloadHandlerBuffer : DownloadHandler { }
 	public sealed class DownloadHandlerAssetBundle : DownloadHandler
 	{
 		public AssetBundle assetBundle { get { byte[] d = data; return d != null && m_Request.error == null ? new AssetBundle(d) : null; } }
@@ -215,23 +192,9 @@ namespace UnityEngine.Networking
 		public DownloadHandler downloadHandler { get { return m_Handler; } set { m_Handler = value; if (value != null) value.m_Request = this; } }
 		public bool isDone { get { return m_Job != null && m_Job.done; } }
 		public bool isNetworkError { get { return isDone && m_Job.network; } }
-		public bool isHttpError { get { return isDone && m_Job.http; } }
 		public string error { get { return isDone ? m_Job.error : null; } }
-		public long responseCode { get { return isDone ? m_Job.code : -1; } }
-		public float downloadProgress { get { return m_Job != null ? m_Job.progress : 0f; } }
-		public ulong downloadedBytes { get { return isDone && m_Job.data != null ? (ulong)m_Job.data.Length : 0; } }
-		public void SetRequestHeader(string name, string value) { m_Headers[name] = value; }
-		public string GetResponseHeader(string name) { return isDone && m_Job.headers.TryGetValue(name.ToUpperInvariant(), out string v) ? v : null; }
 
-		public static UnityWebRequest Get(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerBuffer() }; }
-		public static UnityWebRequest Post(string uri, WWWForm formData) { return new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer(), m_Body = formData.data, m_ContentType = formData.contentType }; }
-		public static UnityWebRequest Post(string uri, string postData)
-		{
-			return new UnityWebRequest(uri, "POST") { downloadHandler = new DownloadHandlerBuffer(), m_Body = Encoding.UTF8.GetBytes(postData ?? ""), m_ContentType = "application/x-www-form-urlencoded" };
-		}
 		public static UnityWebRequest GetAssetBundle(string uri) { return new UnityWebRequest(uri, "GET") { downloadHandler = new DownloadHandlerAssetBundle() }; }
-		public static UnityWebRequest GetAssetBundle(string uri, uint crc) { return GetAssetBundle(uri); }
-		public static UnityWebRequest GetAssetBundle(string uri, uint version, uint crc) { return GetAssetBundle(uri); }
 
 		public UnityWebRequestAsyncOperation SendWebRequest()
 		{
@@ -241,8 +204,6 @@ namespace UnityEngine.Networking
 			if (m_Job.done) op.m_Done = true;
 			return op;
 		}
-		public UnityWebRequestAsyncOperation Send() { return SendWebRequest(); }
-		public void Abort() { }
 		public void Dispose() { }
 	}
 }

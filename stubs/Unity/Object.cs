@@ -22,7 +22,6 @@ namespace UnityEngine
 			set { if (this is Component c && (object)c.m_GameObject != null) c.m_GameObject.m_Name = value ?? ""; else m_Name = value ?? ""; }
 		}
 
-		public int GetInstanceID() { return m_Id; }
 		public override string ToString() { return name + " (" + GetType().FullName + ")"; }
 		public override bool Equals(object o) { return o is Object u ? this == u : (o == null && m_Destroyed); }
 		public override int GetHashCode() { return m_Id; }
@@ -40,19 +39,13 @@ namespace UnityEngine
 		internal Object ShallowCopy() { Object o = (Object)MemberwiseClone(); o.m_Id = ++s_NextId; return o; }
 
 		public static Object Instantiate(Object original) { return EngineCore.Clone(original, null, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent) { return EngineCore.Clone(original, parent, false, null, null); }
-		public static Object Instantiate(Object original, Transform parent, bool worldPositionStays) { return EngineCore.Clone(original, parent, worldPositionStays, null, null); }
 		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return EngineCore.Clone(original, null, false, position, rotation); }
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation, Transform parent) { return EngineCore.Clone(original, parent, false, position, rotation); }
 		public static T Instantiate<T>(T original) where T : Object { return (T)Instantiate((Object)original); }
-		public static T Instantiate<T>(T original, Transform parent) where T : Object { return (T)Instantiate((Object)original, parent); }
 		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object { return (T)Instantiate((Object)original, position, rotation); }
-		public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation, Transform parent) where T : Object { return (T)Instantiate((Object)original, position, rotation, parent); }
 
 		public static void Destroy(Object obj) { Destroy(obj, 0f); }
 		public static void Destroy(Object obj, float t) { if (obj) EngineCore.s_PendingDestroy.Add(new KeyValuePair<Object, float>(obj, Time.time + t)); }
 		public static void DestroyImmediate(Object obj) { EngineCore.DestroyNow(obj); }
-		public static void DestroyImmediate(Object obj, bool allowDestroyingAssets) { EngineCore.DestroyNow(obj); }
 		public static void DontDestroyOnLoad(Object target)
 		{
 			GameObject go = target as GameObject ?? (target as Component)?.gameObject;
@@ -74,7 +67,6 @@ namespace UnityEngine
 		public int layer;
 		public string tag = "Untagged";
 
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) : this(name, false) { }
 		public GameObject(string name, params Type[] components) : this(name, false) { foreach (Type t in components) AddComponent(t); }
 		internal GameObject(string name, bool asset)
@@ -99,7 +91,6 @@ namespace UnityEngine
 				return true;
 			}
 		}
-		public bool CompareTag(string t) { return tag == t; }
 
 		public void SetActive(bool value)
 		{
@@ -127,16 +118,13 @@ namespace UnityEngine
 
 		public T GetComponent<T>() { foreach (Component c in m_Comps) if (c is T t) return t; return default(T); }
 		public Component GetComponent(Type type) { foreach (Component c in m_Comps) if (type.IsInstanceOfType(c)) return c; return null; }
-		public Component GetComponent(string type) { foreach (Component c in m_Comps) if (c.GetType().Name == type) return c; return null; }
 		public T[] GetComponents<T>() { return m_Comps.OfType<T>().ToArray(); }
-		public Component[] GetComponents(Type type) { return m_Comps.Where(type.IsInstanceOfType).ToArray(); }
 		public T GetComponentInChildren<T>() { return GetComponentInChildren<T>(false); }
 		public T GetComponentInChildren<T>(bool includeInactive)
 		{
 			T[] all = GetComponentsInChildren<T>(includeInactive);
 			return all.Length > 0 ? all[0] : default(T);
 		}
-		public Component GetComponentInChildren(Type type) { return GetComponentsInChildren<Component>(false).FirstOrDefault(type.IsInstanceOfType); }
 		public T[] GetComponentsInChildren<T>() { return GetComponentsInChildren<T>(false); }
 		public T[] GetComponentsInChildren<T>(bool includeInactive)
 		{
@@ -157,13 +145,6 @@ namespace UnityEngine
 				if (t.m_GameObject.activeInHierarchy) { T c = t.m_GameObject.GetComponent<T>(); if (c != null) return c; }
 			return default(T);
 		}
-		public T[] GetComponentsInParent<T>(bool includeInactive = false)
-		{
-			List<T> list = new List<T>();
-			for (Transform t = transform; t != null; t = t.m_Parent)
-				if (includeInactive || t.m_GameObject.activeInHierarchy) list.AddRange(t.m_GameObject.GetComponents<T>());
-			return list.ToArray();
-		}
 
 		public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
 		public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
@@ -175,10 +156,6 @@ namespace UnityEngine
 				if (c is MonoBehaviour mb && EngineCore.CallWithArg(mb, methodName, value)) found = true;
 			if (!found && options == SendMessageOptions.RequireReceiver)
 				Debug.LogError("SendMessage " + methodName + " has no receiver!");
-		}
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver)
-		{
-			foreach (MonoBehaviour mb in GetComponentsInChildren<MonoBehaviour>()) EngineCore.CallWithArg(mb, methodName, value);
 		}
 
 		public static GameObject Find(string name)
@@ -199,9 +176,6 @@ namespace UnityEngine
 			}
 			return null;
 		}
-		public static GameObject FindWithTag(string tag) { return EngineCore.s_Objects.FirstOrDefault(g => g.activeInHierarchy && g.tag == tag); }
-		public static GameObject FindGameObjectWithTag(string tag) { return FindWithTag(tag); }
-		public static GameObject[] FindGameObjectsWithTag(string tag) { return EngineCore.s_Objects.Where(g => g.activeInHierarchy && g.tag == tag).ToArray(); }
 	}
 
 	public class Component : Object
@@ -210,11 +184,7 @@ namespace UnityEngine
 		public GameObject gameObject { get { return m_GameObject; } }
 		internal virtual void OnCloned() { }
 		public Transform transform { get { return m_GameObject?.transform; } }
-		public string tag { get { return m_GameObject.tag; } set { m_GameObject.tag = value; } }
-		public bool CompareTag(string t) { return m_GameObject.tag == t; }
 		public T GetComponent<T>() { return m_GameObject.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return m_GameObject.GetComponent(type); }
-		public Component GetComponent(string type) { return m_GameObject.GetComponent(type); }
 		public T[] GetComponents<T>() { return m_GameObject.GetComponents<T>(); }
 		public T GetComponentInChildren<T>() { return m_GameObject.GetComponentInChildren<T>(); }
 		public T GetComponentInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentInChildren<T>(includeInactive); }
@@ -222,11 +192,7 @@ namespace UnityEngine
 		public T[] GetComponentsInChildren<T>(bool includeInactive) { return m_GameObject.GetComponentsInChildren<T>(includeInactive); }
 		public void GetComponentsInChildren<T>(bool includeInactive, List<T> result) { m_GameObject.GetComponentsInChildren<T>(includeInactive, result); }
 		public T GetComponentInParent<T>() { return m_GameObject.GetComponentInParent<T>(); }
-		public T[] GetComponentsInParent<T>(bool includeInactive = false) { return m_GameObject.GetComponentsInParent<T>(includeInactive); }
 		public void SendMessage(string methodName) { m_GameObject.SendMessage(methodName); }
-		public void SendMessage(string methodName, object value) { m_GameObject.SendMessage(methodName, value); }
-		public void SendMessage(string methodName, object value, SendMessageOptions options) { m_GameObject.SendMessage(methodName, value, options); }
-		public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { m_GameObject.BroadcastMessage(methodName, value, options); }
 	}
 
 	public class Transform : Component, IEnumerable
@@ -244,12 +210,7 @@ namespace UnityEngine
 		public int childCount { get { return m_Children.Count; } }
 		public Transform GetChild(int index) { return m_Children[index]; }
 		public IEnumerator GetEnumerator() { return m_Children.ToArray().GetEnumerator(); }
-		public int GetSiblingIndex() { return m_Parent == null ? 0 : m_Parent.m_Children.IndexOf(this); }
-		public void SetSiblingIndex(int i) { if (m_Parent != null) { m_Parent.m_Children.Remove(this); m_Parent.m_Children.Insert(Mathf.Clamp(i, 0, m_Parent.m_Children.Count), this); } }
-		public void SetAsLastSibling() { SetSiblingIndex(int.MaxValue); }
-		public void SetAsFirstSibling() { SetSiblingIndex(0); }
 		public bool IsChildOf(Transform p) { for (Transform t = this; t != null; t = t.m_Parent) if (t == p) return true; return false; }
-		public void DetachChildren() { foreach (Transform c in m_Children.ToArray()) c.SetParent(null); }
 
 		public void SetParent(Transform p) { SetParent(p, true); }
 		public void SetParent(Transform p, bool worldPositionStays)
@@ -284,7 +245,6 @@ namespace UnityEngine
 			}
 			return t;
 		}
-		public Transform FindChild(string n) { return Find(n); }
 
 		public Vector3 TransformPoint(Vector3 p)
 		{
@@ -297,8 +257,6 @@ namespace UnityEngine
 			v = Quaternion.Inverse(localRotation) * v;
 			return new Vector3(Div(v.x, localScale.x), Div(v.y, localScale.y), Div(v.z, localScale.z));
 		}
-		public Vector3 TransformDirection(Vector3 d) { return rotation * d; }
-		public Vector3 InverseTransformDirection(Vector3 d) { return Quaternion.Inverse(rotation) * d; }
 
 		public Vector3 position
 		{
@@ -311,17 +269,9 @@ namespace UnityEngine
 			set { localRotation = m_Parent == null ? value : Quaternion.Inverse(m_Parent.rotation) * value; }
 		}
 		public Vector3 lossyScale { get { return m_Parent == null ? localScale : Vector3.Scale(m_Parent.lossyScale, localScale); } }
-		public Vector3 eulerAngles { get { return rotation.eulerAngles; } set { rotation = Quaternion.Euler(value); } }
-		public Vector3 localEulerAngles { get { return localRotation.eulerAngles; } set { localRotation = Quaternion.Euler(value); } }
 		public Vector3 forward { get { return rotation * Vector3.forward; } set { rotation = Quaternion.LookRotation(value); } }
 		public Vector3 right { get { return rotation * Vector3.right; } }
 		public Vector3 up { get { return rotation * Vector3.up; } }
-
-		public void Translate(Vector3 t) { localPosition += localRotation * t; }
-		public void Rotate(Vector3 euler) { localRotation = localRotation * Quaternion.Euler(euler); }
-		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
-		public void LookAt(Vector3 worldPosition) { Vector3 d = worldPosition - position; if (d != Vector3.zero) rotation = Quaternion.LookRotation(d); }
-		public void LookAt(Transform target) { LookAt(target.position); }
 	}
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
@@ -329,19 +279,9 @@ namespace UnityEngine
 	{
 		internal Type m_Type0, m_Type1, m_Type2;
 		public RequireComponent(Type t) { m_Type0 = t; }
-		public RequireComponent(Type t, Type t2) { m_Type0 = t; m_Type1 = t2; }
-		public RequireComponent(Type t, Type t2, Type t3) { m_Type0 = t; m_Type1 = t2; m_Type2 = t3; }
 	}
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class DisallowMultipleComponent : Attribute { }
-	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } public AddComponentMenu(string menuName, int order) { } }
-	[AttributeUsage(AttributeTargets.Field)] public class PropertyAttribute : Attribute { }
-	public sealed class HeaderAttribute : PropertyAttribute { public HeaderAttribute(string header) { } }
-	public sealed class RangeAttribute : PropertyAttribute { public RangeAttribute(float min, float max) { } }
-	public sealed class TooltipAttribute : PropertyAttribute { public TooltipAttribute(string tooltip) { } }
-	public sealed class SpaceAttribute : PropertyAttribute { public SpaceAttribute() { } public SpaceAttribute(float height) { } }
-	public sealed class TextAreaAttribute : PropertyAttribute { public TextAreaAttribute() { } public TextAreaAttribute(int minLines, int maxLines) { } }
-	public sealed class MultilineAttribute : PropertyAttribute { public MultilineAttribute() { } public MultilineAttribute(int lines) { } }
+	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
 }

@@ -19,7 +19,6 @@ namespace UnityEngine
 		public static float fixedDeltaTime { get; set; } = 0.02f;
 		public static float time { get; private set; }
 		public static float unscaledTime { get; private set; }
-		public static float timeSinceLevelLoad { get { return time - s_LevelLoad; } }
 		public static int frameCount { get; private set; }
 		public static float realtimeSinceStartup { get { return (float)s_Watch.Elapsed.TotalSeconds; } }
 
@@ -38,18 +37,10 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static bool isDebugBuild { get { return true; } }
 		public static void Log(object message) { Write(LogType.Log, message); }
-		public static void Log(object message, Object context) { Write(LogType.Log, message); }
-		public static void LogFormat(string format, params object[] args) { Write(LogType.Log, string.Format(format, args)); }
 		public static void LogWarning(object message) { Write(LogType.Warning, message); }
-		public static void LogWarning(object message, Object context) { Write(LogType.Warning, message); }
 		public static void LogError(object message) { Write(LogType.Error, message); }
-		public static void LogError(object message, Object context) { Write(LogType.Error, message); }
-		public static void LogErrorFormat(string format, params object[] args) { Write(LogType.Error, string.Format(format, args)); }
 		public static void LogException(Exception exception) { Write(LogType.Exception, exception); }
-		public static void DrawLine(Vector3 start, Vector3 end, Color color = default(Color), float duration = 0f) { }
-		public static void DrawRay(Vector3 start, Vector3 dir, Color color = default(Color), float duration = 0f) { }
 		static void Write(LogType type, object message)
 		{
 			string text = message == null ? "Null" : message.ToString();
@@ -69,14 +60,10 @@ namespace UnityEngine
 		public static float GetFloat(string key, float defaultValue = 0f) { return s_Values.TryGetValue(key, out object v) && v is float f ? f : defaultValue; }
 		public static string GetString(string key, string defaultValue = "") { return s_Values.TryGetValue(key, out object v) && v is string s ? s : defaultValue; }
 		public static bool HasKey(string key) { return s_Values.ContainsKey(key); }
-		public static void DeleteKey(string key) { s_Values.Remove(key); }
 		public static void DeleteAll() { s_Values.Clear(); }
-		public static void Save() { }
 	}
 
-	public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16 }
 	public enum SystemLanguage { Afrikaans, Arabic, Basque, Belarusian, Bulgarian, Catalan, Chinese, Czech, Danish, Dutch, English, Estonian, Faroese, Finnish, French, German, Greek, Hebrew, Hugarian, Icelandic, Indonesian, Italian, Japanese, Korean, Latvian, Lithuanian, Norwegian, Polish, Portuguese, Romanian, Russian, SerboCroatian, Slovak, Slovenian, Spanish, Swedish, Thai, Turkish, Ukrainian, Vietnamese, ChineseSimplified, ChineseTraditional, Unknown }
-	public enum NetworkReachability { NotReachable, ReachableViaCarrierDataNetwork, ReachableViaLocalAreaNetwork }
 
 	/// <summary>Host-settable device facts; Quit and OpenURL are recorded, not acted on.</summary>
 	public static class Application
@@ -85,17 +72,11 @@ namespace UnityEngine
 		public static event LogCallback logMessageReceived;
 		internal static void Report(string text, string stack, LogType type) { logMessageReceived?.Invoke(text, stack, type); }
 
-		public static RuntimePlatform platform { get; set; } = RuntimePlatform.Android;
-		public static bool isEditor { get { return false; } }
-		public static bool isMobilePlatform { get { return platform == RuntimePlatform.Android || platform == RuntimePlatform.IPhonePlayer; } }
 		public static string version { get; set; } = "1.0.0";
 		public static string unityVersion { get; set; } = "2018.4.0f1";
-		public static string identifier { get; set; } = "com.example.game";
 		public static SystemLanguage systemLanguage { get; set; } = SystemLanguage.Korean;
-		public static NetworkReachability internetReachability { get; set; } = NetworkReachability.ReachableViaLocalAreaNetwork;
 		public static bool runInBackground { get; set; }
 		public static int targetFrameRate { get; set; } = -1;
-		public static bool isPlaying { get { return true; } }
 		static string s_Persistent;
 		public static string persistentDataPath
 		{
@@ -107,9 +88,6 @@ namespace UnityEngine
 			}
 			set { s_Persistent = value; }
 		}
-		public static string temporaryCachePath { get { return Path.GetTempPath(); } }
-		public static string dataPath { get { return AppContext.BaseDirectory; } }
-		public static string streamingAssetsPath { get { return Path.Combine(AppContext.BaseDirectory, "StreamingAssets"); } }
 
 		/// <summary>True once the game called Quit.</summary>
 		public static bool quitRequested { get; private set; }
@@ -130,7 +108,6 @@ namespace UnityEngine
 		public int width, height, refreshRate;
 		public override string ToString() { return width + " x " + height + " @ " + refreshRate + "Hz"; }
 	}
-	public enum ScreenOrientation { Unknown, Portrait, PortraitUpsideDown, LandscapeLeft, LandscapeRight, AutoRotation, Landscape = 3 }
 	public static class SleepTimeout { public const int NeverSleep = -1; public const int SystemSetting = -2; }
 
 	public static class Screen
@@ -140,9 +117,7 @@ namespace UnityEngine
 		public static float dpi { get; set; } = 320f;
 		public static bool fullScreen { get; set; } = true;
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-		public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
 		public static Resolution currentResolution { get { return new Resolution { width = width, height = height, refreshRate = 60 }; } }
-		public static void SetResolution(int w, int h, bool full) { width = w; height = h; fullScreen = full; }
 	}
 
 	public enum DeviceType { Unknown, Handheld, Console, Desktop }
@@ -152,7 +127,6 @@ namespace UnityEngine
 		public static string deviceModel { get; set; } = "Stand-in Device";
 		public static DeviceType deviceType { get; set; } = DeviceType.Handheld;
 		public static string deviceUniqueIdentifier { get; set; } = "00000000000000000000000000000001";
-		public static string deviceName { get; set; } = "stand-in";
 		public static string operatingSystem { get; set; } = "Android OS 9 / API-28";
 		public static string graphicsDeviceName { get; set; } = "Stand-in GPU";
 		public static string graphicsDeviceVendor { get; set; } = "Stand-in";
@@ -180,19 +154,14 @@ namespace UnityEngine
 		Mouse0 = 323, Mouse1, Mouse2, Mouse3, Mouse4, Mouse5, Mouse6
 	}
 
-	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
-
 	public struct Touch
 	{
 		public int fingerId { get; set; }
 		public Vector2 position { get; set; }
 		public Vector2 deltaPosition { get; set; }
-		public float deltaTime { get; set; }
-		public int tapCount { get; set; }
-		public TouchPhase phase { get; set; }
 	}
 
-	/// <summary>No keys, buttons or touches unless the host sets them: SetKey holds a key (down/up events last one frame), touches and axes are plain settable state.</summary>
+	/// <summary>No key or button is ever pressed; touches and axes are plain state that the host may set.</summary>
 	public static class Input
 	{
 		static readonly HashSet<KeyCode> s_Held = new HashSet<KeyCode>(), s_Down = new HashSet<KeyCode>(), s_Up = new HashSet<KeyCode>();
@@ -200,24 +169,12 @@ namespace UnityEngine
 		public static readonly Dictionary<string, float> axes = new Dictionary<string, float>();
 		public static Vector3 mousePosition { get; set; }
 		public static Vector3 acceleration { get; set; }
-		public static bool multiTouchEnabled { get; set; } = true;
 
-		/// <summary>Host: press (true) or release (false) a key or mouse button (Mouse0..Mouse6).</summary>
-		public static void SetKey(KeyCode key, bool pressed)
-		{
-			if (pressed && s_Held.Add(key)) s_Down.Add(key);
-			else if (!pressed && s_Held.Remove(key)) s_Up.Add(key);
-		}
 		public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
 		public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
 		public static bool GetKeyUp(KeyCode key) { return s_Up.Contains(key); }
-		public static bool GetMouseButton(int button) { return GetKey(KeyCode.Mouse0 + button); }
 		public static bool GetMouseButtonDown(int button) { return GetKeyDown(KeyCode.Mouse0 + button); }
-		public static bool GetMouseButtonUp(int button) { return GetKeyUp(KeyCode.Mouse0 + button); }
-		public static bool anyKey { get { return s_Held.Count > 0; } }
-		public static bool anyKeyDown { get { return s_Down.Count > 0; } }
 		public static float GetAxis(string axisName) { return axes.TryGetValue(axisName, out float v) ? v : 0f; }
-		public static float GetAxisRaw(string axisName) { return GetAxis(axisName); }
 		public static int touchCount { get { return touches.Count; } }
 		public static Touch GetTouch(int index) { return touches[index]; }
 
@@ -229,16 +186,11 @@ namespace UnityEngine
 	public static class Cursor
 	{
 		public static CursorLockMode lockState { get; set; }
-		public static bool visible { get; set; } = true;
 	}
 
 	public static class QualitySettings
 	{
 		public static int vSyncCount { get; set; } = 1;
-		public static int antiAliasing { get; set; }
-		public static int GetQualityLevel() { return s_Level; }
-		public static void SetQualityLevel(int index, bool applyExpensiveChanges = true) { s_Level = index; }
-		static int s_Level;
 	}
 
 	public static class RenderSettings
@@ -248,18 +200,14 @@ namespace UnityEngine
 		public static Color ambientSkyColor { get; set; }
 		public static Color ambientEquatorColor { get; set; }
 		public static Color ambientGroundColor { get; set; }
-		public static Color ambientLight { get; set; }
 		public static float reflectionIntensity { get; set; } = 1f;
 		public static int reflectionBounces { get; set; } = 1;
-		public static bool fog { get; set; }
-		public static Color fogColor { get; set; }
 	}
 
 	public enum LightmapsMode { NonDirectional = 0, CombinedDirectional = 1 }
 	public sealed class LightmapData
 	{
 		public Texture2D lightmapColor { get; set; }
-		public Texture2D lightmapDir { get; set; }
 	}
 	public static class LightmapSettings
 	{
@@ -272,23 +220,17 @@ namespace UnityEngine
 		public static Color color { get; set; }
 		public static void DrawCube(Vector3 center, Vector3 size) { }
 		public static void DrawRay(Vector3 from, Vector3 direction) { }
-		public static void DrawLine(Vector3 from, Vector3 to) { }
-		public static void DrawWireSphere(Vector3 center, float radius) { }
 	}
 
 	public static class JsonUtility
 	{
 		static readonly System.Text.Json.JsonSerializerOptions s_Options = new System.Text.Json.JsonSerializerOptions { IncludeFields = true };
 		public static T FromJson<T>(string json) { return System.Text.Json.JsonSerializer.Deserialize<T>(json, s_Options); }
-		public static string ToJson(object obj) { return System.Text.Json.JsonSerializer.Serialize(obj, obj.GetType(), s_Options); }
 	}
 
 	public interface ILocalUser
 	{
 		bool authenticated { get; }
-		string userName { get; }
-		string id { get; }
-		void Authenticate(Action<bool> callback);
 		void Authenticate(Action<bool, string> callback);
 	}
 	/// <summary>The platform sign-in is not rebuilt: the local user never authenticates.</summary>
@@ -297,9 +239,6 @@ namespace UnityEngine
 		sealed class NoUser : ILocalUser
 		{
 			public bool authenticated { get { return false; } }
-			public string userName { get { return ""; } }
-			public string id { get { return ""; } }
-			public void Authenticate(Action<bool> callback) { callback?.Invoke(false); }
 			public void Authenticate(Action<bool, string> callback) { callback?.Invoke(false, "not signed in"); }
 		}
 		public static ILocalUser localUser { get; } = new NoUser();
@@ -309,12 +248,7 @@ namespace UnityEngine
 	public class AndroidJavaObject : IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
-		public void Call(string methodName, params object[] args) { }
-		public T Call<T>(string methodName, params object[] args) { return default(T); }
 		public void CallStatic(string methodName, params object[] args) { }
-		public T CallStatic<T>(string methodName, params object[] args) { return default(T); }
-		public T GetStatic<T>(string fieldName) { return default(T); }
-		public T Get<T>(string fieldName) { return default(T); }
 		public void Dispose() { }
 	}
 	public class AndroidJavaClass : AndroidJavaObject
