@@ -104,6 +104,8 @@ namespace UnityEngine
 		{
 			string n = Path.GetFileName(path);
 			Object o;
+			if ((type == typeof(Object) || type == typeof(GameObject)) && File.Exists(Path.Combine(root, path + ".prefab")))
+				return PrefabFile.Build(n, File.ReadAllLines(Path.Combine(root, path + ".prefab")));
 			if (type == typeof(Object) || type == typeof(GameObject))
 			{
 				// A blank prefab carries only the game's script named like it (Messagebox, WaitProgress...), nothing under it.
@@ -124,7 +126,7 @@ namespace UnityEngine
 			return o;
 		}
 		/// <summary>What a prefab's script references (labels, sprites, buttons, child objects) is a blank object of the field's type under it.</summary>
-		static void Blank(Component c, int depth)
+		internal static void Blank(Component c, int depth)
 		{
 			for (Type t = c.GetType(); t != typeof(MonoBehaviour) && t != null; t = t.BaseType)
 				foreach (System.Reflection.FieldInfo f in t.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.DeclaredOnly))
@@ -141,7 +143,7 @@ namespace UnityEngine
 					if (0 < depth && value is MonoBehaviour) Blank(value, depth - 1);
 				}
 		}
-		static Type ScriptNamed(string name)
+		internal static Type ScriptNamed(string name)
 		{
 			foreach (System.Reflection.Assembly a in AppDomain.CurrentDomain.GetAssemblies())
 			{
