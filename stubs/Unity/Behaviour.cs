@@ -436,7 +436,13 @@ namespace UnityEngine
 				return n;
 			}
 			if (v != null && !(v is string) && v.GetType().IsClass && v.GetType().IsDefined(typeof(SerializableAttribute), false))
-				return s_MemberwiseClone.Invoke(v, null);
+			{
+				// Its references to objects of the cloned tree point into the clone (an event's target, a slot panel's widgets).
+				object c = s_MemberwiseClone.Invoke(v, null);
+				foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (f.GetValue(c) is Object r) f.SetValue(c, CopyValue(r, map));
+				return c;
+			}
 			return v;
 		}
 	}

@@ -13,8 +13,10 @@ namespace UnityEngine
 	/// (a game script, an NGUI widget, an engine component), "field=value" sets a field or property of the last
 	/// component named (of the Transform before any), "inactive" makes the object start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
-	/// prefab (for an array, the objects under it). A game script's serialized field that no value set binds to the object
-	/// of the field's name under the script's object, and otherwise gets a blank object, as a blank prefab does.
+	/// prefab (for an array, the objects under it), or for an event list (onChange...) "@path.Method", the method of the
+	/// script on that object ("@.Method" on the root). A game script's serialized field that no value set binds to the object
+	/// of the field's name under the script's object, and otherwise gets a blank object, as a blank prefab does; an array of
+	/// a serializable class of the game's gets one element per object under its object, each field bound by name there.
 	/// '#' starts a comment line.
 	/// </summary>
 	internal static class PrefabFile
@@ -111,6 +113,15 @@ namespace UnityEngine
 
 		static object Value(GameObject InRoot, Type InType, string InText)
 		{
+			if (InType == typeof(List<global::EventDelegate>))
+			{
+				// "@path.Method": the method of the script on that object ("@.Method" for the root), as a widget's event list holds it.
+				int dot = InText.LastIndexOf('.');
+				string method = InText.Substring(dot + 1);
+				GameObject on = Make(InRoot, 1 < dot ? InText.Substring(1, dot - 1) : ".");
+				MonoBehaviour target = on.GetComponents<MonoBehaviour>().First(c => c.GetType().GetMethod(method, All) != null);
+				return new List<global::EventDelegate> { new global::EventDelegate(target, method) };
+			}
 			if (InText.StartsWith("@"))
 			{
 				GameObject go = Make(InRoot, InText.Substring(1));
@@ -142,12 +153,36 @@ namespace UnityEngine
 			List<object> items = new List<object>();
 			foreach (Transform ch in InObject.transform.m_Children)
 			{
-				object item = InElement == typeof(GameObject) ? ch.m_GameObject : InElement == typeof(Transform) ? ch : (object)ch.m_GameObject.GetComponent(InElement);
+				object item = InElement == typeof(GameObject) ? ch.m_GameObject : InElement == typeof(Transform) ? ch : IsRow(InElement) ? Row(ch, InElement) : (object)ch.m_GameObject.GetComponent(InElement);
 				if (item != null) items.Add(item);
 			}
 			Array a = Array.CreateInstance(InElement, items.Count);
 			for (int i = 0; i < items.Count; ++i) a.SetValue(items[i], i);
 			return a;
+		}
+
+		/// <summary>A serializable class of the game's (not an engine object), as an array field's element: one per object under the array's object.</summary>
+		static bool IsRow(Type InType)
+		{
+			return InType.IsClass && !typeof(Object).IsAssignableFrom(InType) && InType.IsDefined(typeof(SerializableAttribute), false);
+		}
+
+		/// <summary>An element whose object fields bind to the objects of their names under its object, else to a blank object made there.</summary>
+		static object Row(Transform InObject, Type InType)
+		{
+			object row = Activator.CreateInstance(InType);
+			foreach (FieldInfo f in InType.GetFields(BindingFlags.Instance | BindingFlags.Public))
+			{
+				if (f.IsNotSerialized || (f.FieldType != typeof(GameObject) && !f.FieldType.IsSubclassOf(typeof(Component)))) continue;
+				Transform found = Named(InObject, f.Name);
+				if (found == null)
+				{
+					found = new GameObject(f.Name, true).transform;
+					found.SetParent(InObject, false);
+				}
+				f.SetValue(row, Of(found.m_GameObject, f.FieldType));
+			}
+			return row;
 		}
 
 		static void BindByName(MonoBehaviour InScript)
@@ -157,7 +192,7 @@ namespace UnityEngine
 				{
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(InScript) != null) continue;
 					Type ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-					if (ft != typeof(GameObject) && !ft.IsSubclassOf(typeof(Component))) continue;
+					if (ft != typeof(GameObject) && !ft.IsSubclassOf(typeof(Component)) && !(f.FieldType.IsArray && IsRow(ft))) continue;
 					Transform found = Named(InScript.transform, f.Name);
 					if (found != null) f.SetValue(InScript, f.FieldType.IsArray ? Under(found.m_GameObject, ft) : Of(found.m_GameObject, ft));
 				}
