@@ -2,7 +2,6 @@ using System.Linq;
 using System.Reflection;
 using Nettention.Proud;
 using ShareType;
-using UnityEngine;
 using Xunit;
 
 public class RoomTests : GameTest
@@ -16,12 +15,7 @@ public class RoomTests : GameTest
 	public void RoomListFillsAndARoomIsJoinedWithItsPassword()
 	{
 		Lobby();
-		// The prefabs' parts: the list's scroll view carries ScrollView_RoomList, a row is a button.
-		list.transform.Find("m_ScrollView").gameObject.AddComponent<ScrollView_RoomList>();
-		ResourceLoader.Instance.Get<GameObject>("Patch", "/UI/ListItem_RoomList").AddComponent<UIButton>();
-		Part<MenuRoomListPassword>("Input", typeof(UIInput));
-		Part<MenuRoomListPassword>("EnterBtn");
-		MenuRoomListPassword password = Screen<MenuRoomListPassword>(false);
+		MenuRoomListPassword password = UIManager.Instance.GetMenuRoomListPassword();
 		Server(StoC.Common.EnterSelectRoom, 1);
 		Assert.Equal(SceneLobby.LobbyMode.RoomList, lobby.GetLobbyMode());
 		Until(() => list.GetComponentsInChildren<ListItem_RoomList>(true).Length == 8);
@@ -58,10 +52,8 @@ public class RoomTests : GameTest
 	[Fact]
 	public void QuickJoinAsksForAMatchTypeAndJoinFailuresSayWhy()
 	{
-		Part<MenuRoomListRight>("BtnEnterRoom");
-		Part<PopupQuickJoin>("RoundMatch");
 		Lobby();
-		PopupQuickJoin quick = Screen<PopupQuickJoin>(false);
+		PopupQuickJoin quick = UIManager.Instance.GetPopupQuickJoin();
 		Click(list, "BtnEnterRoom");
 		Frames();
 		Click(quick, "RoundMatch");
@@ -81,23 +73,15 @@ public class RoomTests : GameTest
 	[Fact]
 	public void ARoomIsCreatedEnteredAndMadePublicByItsMaster()
 	{
-		Part<MenuRoomListRight>("BtnMakeRoom");
-		Part<CreateRoomPopupCenter>("CreateBtn");
-		Part<ChangeRoomPopupCenter>("ApplyBtn");
 		Lobby();
-		CreateRoomPopupCenter create = Screen<CreateRoomPopupCenter>(false);
-		Toggle(create, "m_Public", "OnChangePublic");
-		UIToggle priv = Toggle(create, "m_Private", "OnChangePrivate");
-		ChangeRoomPopupCenter change = Screen<ChangeRoomPopupCenter>(false);
-		Toggle(change, "m_Private", "OnChangeRoomType").name = "Private";
-		UIToggle pub = Toggle(change, "m_Public", "OnChangeRoomType");
-		pub.name = "Public";
-		RoundMatchMapList maps = Screen<RoundMatchMapList>();
-		Until(() => maps.GetComponentInChildren<ListItem_MapList>() != null);
-		maps.GetComponentInChildren<ListItem_MapList>().ApplyMapData();
+		CreateRoomPopupCenter create = UIManager.Instance.GetCreateRoomPopupCenter();
+		ChangeRoomPopupCenter change = UIManager.Instance.GetChangeRoomPopupCenter();
 
 		Click(list, "BtnMakeRoom");
-		priv.Set(true);
+		RoundMatchMapList maps = create.GetComponentInChildren<RoundMatchMapList>();
+		Until(() => maps.GetComponentInChildren<UIToggle>() != null);
+		maps.GetComponentInChildren<UIToggle>().OnClick();
+		Tap(create, "m_Private");
 		Click(create, "CreateBtn");
 		S_ROOM_OPTION sent = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_CreateRoom).Single());
 		Assert.Equal((E_MATCH_TYPE.E_ROUND_MATCH, 2, (byte)RoomType.Private), (sent.eMatchType, sent.nMapIndex, sent.byType));
@@ -113,7 +97,7 @@ public class RoomTests : GameTest
 		Assert.Equal(("12", sent.strPassword, Text(ETextCode.CN_ROOMLIST_OPEN_PRIVATE)), (right.RoomNumber.text, right.Password.text, right.m_RoomType.text));
 
 		Click(right, "MapSettingBtn");
-		pub.Set(true);
+		Tap(change, "Public");
 		Click(change, "ApplyBtn");
 		S_ROOM_OPTION changed = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_ChangeRoomOption).Single());
 		Assert.Equal((E_MATCH_TYPE.E_ROUND_MATCH, 2, (byte)RoomType.Public, ""), (changed.eMatchType, changed.nMapIndex, changed.byType, changed.strPassword));
@@ -178,26 +162,12 @@ public class RoomTests : GameTest
 	public void TheMasterKicksHandsOverAndStarts()
 	{
 		Lobby();
-		Part<WaitingRoomPopup>("BanBtn");
-		Part<WaitingRoomPopup>("ChangeHostBtn");
-		WaitingRoomPopup popup = Screen<WaitingRoomPopup>(false);
-		GameObject slots = new GameObject("Slots");
-		slots.transform.SetParent(center.transform, false);
-		UIButton[] seats = new UIButton[2];
-		for (int i = 0; i < seats.Length; ++i)
-		{
-			GameObject seat = new GameObject("Blue" + i, typeof(UIButton), typeof(MultiPlayWaitRoomCenterButtons));
-			seat.transform.SetParent(slots.transform, false);
-			seat.GetComponent<MultiPlayWaitRoomCenterButtons>().m_team = 1;
-			seat.GetComponent<MultiPlayWaitRoomCenterButtons>().m_slot = i;
-			seats[i] = seat.GetComponent<UIButton>();
-		}
-		slots.AddComponent<Slot>();
+		WaitingRoomPopup popup = UIManager.Instance.GetWaitingRoomPopup();
 		Server(StoC.Common.EnterRoom);
 		Server(StoC.Common.AddRoomSlot, Slots(false));
 		Server(StoC.Common.AddRoomPlayer, List(Player(7, "Me", 0, 0, true), Player(9, "Other", 1, 0, false), Player(4, "Ready", 1, 1, false, E_ROOM_PLAYER_STATE.E_READY)));
 
-		seats[0].OnClick();
+		Click(center, "Blue0");
 		Assert.True(popup.IsVisible());
 		Click(popup, "BanBtn");
 		Assert.Equal(9, Read<int>(Sent(CtoS.Common.RmiID_KickRoomPlayer).Single()));
@@ -208,7 +178,7 @@ public class RoomTests : GameTest
 		Click(right, "ReadyBtn");
 		Assert.Single(Sent(CtoS.Common.RmiID_Start));
 
-		seats[1].OnClick();
+		Click(center, "Blue1");
 		Click(popup, "ChangeHostBtn");
 		Assert.Equal(4, Read<int>(Sent(CtoS.Common.RmiID_ChangeRoomMaster).Single()));
 		Server(StoC.Common.ChangeRoomMaster, 1);
@@ -239,21 +209,15 @@ public class RoomTests : GameTest
 		Assert.Empty(Exceptions);
 	}
 
-	/// <summary>The lobby with the screens of its room modes; the wait room's slot panels are what its prefab wires.</summary>
+	/// <summary>The lobby as its prefab loads, with the screens of its room modes.</summary>
 	void Lobby()
 	{
 		ClassSingleton<GameDocument>.Instance.GetPlayerDB().SetPlayer(7, "Me");
 		ClassSingleton<PracticeManager>.Instance.DoOldbie();
 		lobby = LoadScene<SceneLobby>();
-		Screen<MenuLobbyLeft>();
-		list = Screen<MenuRoomListRight>(false);
-		foreach (string button in new[] { "ReadyBtn", "MapSettingBtn", "ChangeBtn", "InviteBtn" }) Part<MultiPlayWaitRoomRight>(button);
-		right = Screen<MultiPlayWaitRoomRight>();
-		center = Screen<MultiPlayWaitRoomCenter>();
-		foreach (string team in new[] { "m_RedSlotData", "m_BlueSlotData" })
-			typeof(MultiPlayWaitRoomCenter).GetField(team, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(center, Enumerable.Range(0, 8).Select(i => Slot(center)).ToArray());
-		right.SetVisible(false);
-		center.SetVisible(false);
+		list = UIManager.Instance.GetMenuRoomListRight();
+		right = UIManager.Instance.GetMultiPlayWaitRoomRight();
+		center = UIManager.Instance.GetMultiPlayWaitRoomCenter();
 	}
 
 	string ReadyButton()
@@ -264,16 +228,6 @@ public class RoomTests : GameTest
 	SlotData Seat(int team, int slot)
 	{
 		return ((SlotData[])typeof(MultiPlayWaitRoomCenter).GetField(team == 0 ? "m_RedSlotData" : "m_BlueSlotData", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(center))[slot];
-	}
-
-	static SlotData Slot(Component under)
-	{
-		GameObject slot = new GameObject("Slot", typeof(UILabel), typeof(UILabel), typeof(UILabel), typeof(UISprite), typeof(UISprite), typeof(UISprite));
-		slot.transform.SetParent(under.transform, false);
-		UILabel[] labels = slot.GetComponents<UILabel>();
-		UISprite[] sprites = slot.GetComponents<UISprite>();
-		return new SlotData { inuser = new GameObject("InUser"), lockslot = new GameObject("Lock"), Nickname = labels[0], platform = labels[1], slotstatus = labels[2],
-			slotstatussprite = sprites[0], LeaderMark = sprites[1], m_SpriteGrade = sprites[2] };
 	}
 
 	/// <summary>Eight slots a team, the last of each locked if asked.</summary>
@@ -292,11 +246,9 @@ public class RoomTests : GameTest
 		return new S_ROOM_INFO { nRoomNo = no, byType = (byte)type, eMatchType = E_MATCH_TYPE.E_DEATH_MATCH, nMaxPlayerCount = max };
 	}
 
-	/// <summary>A blank toggle of a screen joined to the handler its prefab names.</summary>
-	static UIToggle Toggle(UIBase screen, string field, string handler)
+	/// <summary>A tap on a screen's toggle of this name.</summary>
+	static void Tap(UIBase screen, string name)
 	{
-		UIToggle toggle = screen.transform.Find(field).GetComponent<UIToggle>();
-		EventDelegate.Add(toggle.onChange, new EventDelegate(screen, handler));
-		return toggle;
+		screen.GetComponentsInChildren<UIToggle>(true).First(t => t.name == name).OnClick();
 	}
 }
