@@ -65,7 +65,8 @@ namespace UnityEngine
 
 	/// <summary>
 	/// Reads TextAssets from files under <see cref="root"/> (the path plus .xml/.txt/.bytes/.json); any other asset asked for is a
-	/// blank placeholder named after the path's last part. A host may answer first through <see cref="provider"/>.
+	/// blank placeholder named after the path's last part (none for a GameObject whose .prefab file is under another path). A host
+	/// may answer first through <see cref="provider"/>.
 	/// </summary>
 	public static class Resources
 	{
