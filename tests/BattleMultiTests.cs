@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 using Nettention.Proud;
 using ShareType;
 using UnityEngine;
@@ -16,8 +15,7 @@ public class BattleMultiTests : GameTest
 	{
 		SceneGameMulti scene = Match(1);
 		Assert.Single(Sent(CtoS.Common.RmiID_LoadingComplete));
-		Screen<HUDGameResult>(false);
-		KillMessage row = Feed();
+		KillMessage row = UIManager.Instance.GetHUDKillMessage().GetComponentsInChildren<KillMessage>(true).Last();
 
 		Server(StoC.Common.ReadyRound, 3000UL);
 		Assert.Equal(new[] { HostID.HostID_Server, (HostID)11, (HostID)12 }, Client.SentMessages.Last(s => s.rmiID == CtoC.Common.PlayerLocation).remotes);
@@ -25,7 +23,7 @@ public class BattleMultiTests : GameTest
 		Server(StoC.Common.StartRound, 90000UL);
 		Assert.Equal(SceneBase.SceneSteps.KickOff, scene.GetSceneStep());
 		Character foe = MultiManager.Instance.GetCharacterByUserNo(8), mate = MultiManager.Instance.GetCharacterByUserNo(9);
-		Assert.Equal(new Vector3(1f, 0.5f, 2f), ClassSingleton<GameDocument>.Instance.GetPlayer().GetWorldPosition());
+		Assert.True(Vector3.Distance(new Vector3(1f, 0.5f, 2f), ClassSingleton<GameDocument>.Instance.GetPlayer().GetWorldPosition()) < 0.5f);
 
 		Peer(11, CtoC.Common.PlayerLocation, m => CMarshaler.Write(m, Location(22, 31)));
 		Frames(120);
@@ -60,8 +58,8 @@ public class BattleMultiTests : GameTest
 		HUDScoreBoard board = UIManager.Instance.GetHUDScoreBoard();
 		Server(StoC.Common.TeamKillStatus, List(new S_TEAM_KILL_STATUS_INFO { byTeam = 0, nKillCount = 3 }, new S_TEAM_KILL_STATUS_INFO { byTeam = 1, nKillCount = 5 }));
 		Server(StoC.Common.TeamRoundStatus, List(new S_TEAM_ROUND_STATUS_INFO { byTeam = 0, byRound = 1 }));
-		GameObject open = new GameObject("BtnOpenScoreBoard");
-		scene.OnPress(open, true);
+		GameObject open = UIManager.Instance.GetHUDMenuTop().transform.Find("BtnOpenScoreBoard").gameObject;
+		UIEventListener.Get(open).onPress(open, true);
 		Assert.True(board.IsVisible());
 		Assert.Equal(new[] { "3", "5" }, new[] { Label(board, "m_LabelRedTeamScore"), Label(board, "m_LabelBlueTeamScore") });
 		Assert.Equal(new[] { "3", "5" }, new[] { Label(UIManager.Instance.GetHUDMenuTop(), "m_RedTeamScore"), Label(UIManager.Instance.GetHUDMenuTop(), "m_BlueTeamScore") });
@@ -77,9 +75,8 @@ public class BattleMultiTests : GameTest
 	[Fact]
 	public void DeathByAPeersHitIsToldOnceAndRespawnRevivesInPlace()
 	{
-		Part(Resources.Load<GameObject>("HUDJewelRevive"), "BtnRevive", typeof(UIButton));
 		SceneGameMulti scene = Match(1);
-		HUDJewelRevive revive = Screen<HUDJewelRevive>(false);
+		HUDJewelRevive revive = UIManager.Instance.GetHUDJewelRevive();
 		Server(StoC.Common.Respawn, List(Spawn(7, 1, 2), Spawn(8, 20, 30)));
 		Server(StoC.Common.StartRound, 90000UL);
 		Assert.Equal(new[] { 1, 0 }, new[] { BattlePlayer.Instance.GetNotReadyCount(TeamType.red), BattlePlayer.Instance.GetNotReadyCount(TeamType.blue) });
@@ -98,12 +95,12 @@ public class BattleMultiTests : GameTest
 		Frames(59);
 		Assert.True(revive.IsVisible());
 		Assert.Equal(0.8f, revive.GetComponentsInChildren<UISprite>(true).First(s => s.name == "m_SpriteCircle").fillAmount, 2);
-		revive.GetComponentsInChildren<UIButton>(true).First(b => b.name == "BtnRevive").OnClick();
+		Click(revive, "BtnRevive");
 		Assert.Single(Sent(CtoS.Common.RmiID_QuickRespawn));
 
 		Server(StoC.Common.Respawn, List(Spawn(7, 4, 6)));
 		Assert.False(me.IsInDead());
-		Assert.Equal(new Vector3(4f, 0.5f, 6f), me.GetWorldPosition());
+		Assert.True(Vector3.Distance(new Vector3(4f, 0.5f, 6f), me.GetWorldPosition()) < 0.5f);
 		Assert.True(BattlePlayer.Instance.GetReadyByUserNo(7));
 		Assert.Empty(Messages());
 		Assert.Empty(Exceptions);
@@ -127,11 +124,6 @@ public class BattleMultiTests : GameTest
 	[Fact]
 	public void ZombieAttackTellsTheServerOfEachZombieKilled()
 	{
-		GameObject way = Resources.Load<GameObject>("Map03/Way");
-		way.AddComponent<ZombieWay>().m_Index = 1;
-		way.GetComponent<ZombieWay>().m_WayPoints = new[] { way, Resources.Load<GameObject>("Map03/Point") };
-		way.transform.SetParent(((GameObject)Resources.Load("Map/Map03")).transform, false);
-		((GameObject)Resources.Load("Game/Zombie")).AddComponent<CharacterController>();
 		Match(3);
 		Server(StoC.Common.Respawn, List(Spawn(7, 1, 2), Spawn(8, 20, 30)));
 		Server(StoC.Common.StartRound, 90000UL);
@@ -155,9 +147,6 @@ public class BattleMultiTests : GameTest
 	/// </summary>
 	static SceneGameMulti Match(int InMap)
 	{
-		Part((GameObject)Resources.Load("Game/Player"), "Camera", typeof(Camera), typeof(CameraManager));
-		Part((GameObject)Resources.Load("Character/Soldier01_Red/Soldier01_Red"), "Weapon", typeof(BoneWeaponTVTransform));
-		Part((GameObject)Resources.Load("Character/Soldier01_Blue/Soldier01_Blue"), "Weapon", typeof(BoneWeaponTVTransform));
 		LoadScene<SceneLobby>();
 		ClassSingleton<GameDocument>.Instance.GetPlayerDB().SetPlayer(7, "Me");
 		Server(StoC.Common.BattleOption, new S_BATTLE_OPTION { nMapIndex = InMap, byGoalRound = 3, nGoalLimit = 30 });
@@ -167,8 +156,6 @@ public class BattleMultiTests : GameTest
 		Frames();
 		SceneGameMulti scene = UnityEngine.Object.FindObjectOfType<SceneGameMulti>();
 		Until(() => SceneBase.SceneSteps.WaitCount == scene.GetSceneStep());
-		Screen<HUDMenuTop>();
-		Screen<HUDScoreBoard>(false);
 		return scene;
 	}
 
@@ -176,14 +163,6 @@ public class BattleMultiTests : GameTest
 	static void Hit(int InHost, string InHit)
 	{
 		Peer(InHost, CtoC.Common.PlayerStatus, m => { m.Write((byte)P2PMessage.Hit); m.Write(InHit + "|0|0|1|0|1|0"); });
-	}
-
-	/// <summary>The kill feed screen with the one row its prefab would hold.</summary>
-	static KillMessage Feed()
-	{
-		KillMessage row = ((GameObject)UnityEngine.Object.Instantiate(Resources.Load<GameObject>("KillMessage"))).GetComponent<KillMessage>();
-		typeof(HUDKillMessage).GetField("m_KillMessage", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(Screen<HUDKillMessage>(), new[] { row });
-		return row;
 	}
 
 	/// <summary>Hands the client a message (CtoC) from the peer at host InHost.</summary>

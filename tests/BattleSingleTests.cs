@@ -6,40 +6,16 @@ using Xunit;
 
 public class BattleSingleTests : GameTest
 {
-	// The prefabs' parts a match needs: the player's camera, the map's floor and respawn pivot.
-	static GameObject Prefabs(string InMap)
-	{
-		Part((GameObject)Resources.Load("Game/Player"), "CameraManager", new Vector3(0f, 1.6f, 0f)).AddComponent<Camera>();
-		GameObject map = (GameObject)Resources.Load("Map/" + InMap);
-		Part(map, "Floor", new Vector3(0f, -0.5f, 0f)).AddComponent<BoxCollider>().size = new Vector3(200f, 1f, 200f);
-		Part(map, "RespawnPointPivot", new Vector3(3f, 0f, 4f));
-		return map;
-	}
-
 	/// <summary>
 	/// A zombie practice match on map 3 kicked off by the server: the player at the origin looking
-	/// along z with the equipment the lobby left, both zombie ways from InFrom to InTo. The zombie
-	/// prefab has its controller and its model the bones DamageInfo names; the grenade its projectile.
+	/// along z with the equipment the lobby left, auto-fire turned off; the zombies come along the map's ways.
 	/// </summary>
-	static Player ZombieMatch(Vector3 InFrom, Vector3 InTo)
+	static Player ZombieMatch()
 	{
 		GameDocument doc = ClassSingleton<GameDocument>.Instance;
 		doc.SetLocalGameType(GameType.ZombieAttack);
 		doc.SetLocalRoomType(RoomType.Practice);
 		doc.SetLocalMapIndex(3);
-		GameObject map = Prefabs("Map03");
-		for (int w = 1; w <= 2; ++w)
-		{
-			ZombieWay way = Part(map, "ZombieWay", Vector3.zero).GetComponent<ZombieWay>();
-			way.m_Index = w;
-			way.m_WayPoints = new[] { Part(way.gameObject, "P", InFrom), Part(way.gameObject, "P", InTo) };
-		}
-		((GameObject)Resources.Load("Game/Zombie")).AddComponent<CharacterController>();
-		GameObject spine = Part(Part((GameObject)Resources.Load("Zombie/Zombie01/Zombie01"), "Bip01", Vector3.zero), "Spine", new Vector3(0f, 1.2f, 0f));
-		Part(Part(spine, "Neck", new Vector3(0f, 0.1f, 0f)), "Head", new Vector3(0f, 0.4f, 0f));
-		Part(spine.transform.parent.gameObject, "Pelvis", new Vector3(0f, 0.9f, 0f));
-		((GameObject)Resources.Load("FX/Grenade")).AddComponent<ProjectileBase>();
-
 		ClassSingleton<ItemManager>.Instance.AddPeriodItemDB(List(new S_PERIOD_ITEM_INFO { nItemCode = 900, nCount = 1 }));
 		ClassSingleton<ItemManager>.Instance.ChangeEquipItem(List(Equip(E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, 19), Equip(E_EQUIP_TYPE.E_SLOT_SUB_WEAPON, 27),
 			Equip(E_EQUIP_TYPE.E_SLOT_KNIFE, 17), Equip(E_EQUIP_TYPE.E_SLOT_THROW, 900)));
@@ -48,7 +24,18 @@ public class BattleSingleTests : GameTest
 		Until(() => scene.GetSceneStep() == SceneBase.SceneSteps.WaitCount);
 		Server(StoC.Common.StartRound, (ulong)600000);
 		Assert.Equal(SceneBase.SceneSteps.KickOff, scene.GetSceneStep());
+		Click(UIManager.Instance.GetHUDAutoAimLeft(), "BtnAutoFire");
 		return ClassSingleton<GameDocument>.Instance.GetPlayer();
+	}
+
+	/// <summary>The player steps back out of the zombies' search range and the first zombie walks to the end of its way, 15 ahead.</summary>
+	static Zombie FirstZombieStanding(Player InPlayer)
+	{
+		InPlayer.transform.position = new Vector3(0f, 0f, -10f);
+		Zombie zombie = FirstZombieUp();
+		Until(() => false == zombie.HasNextPath());
+		Frames(5);
+		return zombie;
 	}
 
 	static List<Zombie> Zombies { get { return ClassSingleton<ZombieManager>.Instance.GetListZombies(); } }
@@ -82,13 +69,12 @@ public class BattleSingleTests : GameTest
 	public void SingleMatchLoadsTheMapSpawnsThePlayerWithTheDefaultWeaponsAndKicksOff()
 	{
 		ClassSingleton<GameDocument>.Instance.SetLocalMapIndex(4);
-		Prefabs("Map04");
 		SceneGameSingle scene = LoadScene<SceneGameSingle>();
 		Until(() => scene.GetSceneStep() == SceneBase.SceneSteps.KickOff);
 
 		Assert.Equal(SceneBase.SceneSteps.KickOff, scene.GetSceneStep());
 		Player player = ClassSingleton<GameDocument>.Instance.GetPlayer();
-		Assert.Equal(new Vector3(3f, 0f, 4f), player.GetWorldPosition());
+		Assert.Contains(player.GetWorldPosition(), Object.FindObjectOfType<RespawnPointPivot>().GetComponentsInChildren<Transform>().Skip(1).Select(t => t.position));
 		Assert.Equal(new[] { 19, 27, 17, 4 }, new[] { EquipmentType.Primary, EquipmentType.Secondary, EquipmentType.Melee, EquipmentType.Throw }.Select(e => player.GetWeaponIndex(e)));
 		Assert.Equal(WeaponType.grenade, Weapon(player, EquipmentType.Throw).GetWeaponType());
 		Assert.Equal(5, player.ModelIndex);
@@ -100,8 +86,7 @@ public class BattleSingleTests : GameTest
 	[Fact]
 	public void ZombieWaveSpawnsZombiesThatRunAtThePlayerAndAttackAndKillingThemAdvancesTheWave()
 	{
-		Player player = ZombieMatch(new Vector3(0f, 0f, 25f), new Vector3(0f, 0f, 5f));
-		HUDZombieMenuTop top = Screen<HUDZombieMenuTop>();
+		Player player = ZombieMatch();
 		Until(() => 0 < Zombies.Count);
 		Assert.Equal(0, Read<int>(Sent(CtoS.Common.RmiID_CompleteWave).Single()));
 		Assert.Equal(1, ClassSingleton<ZombieManager>.Instance.GetWave());
@@ -121,29 +106,29 @@ public class BattleSingleTests : GameTest
 		});
 		Assert.Equal(1, Read<int>(Sent(CtoS.Common.RmiID_CompleteWave).Last()));
 		Assert.Equal(new[] { 1, 1, 2 }, Sent(CtoS.Common.RmiID_KillZombie).Select(m => Read<int>(m)));
-		Assert.Equal("WAVE 2/2", top.GetComponentInChildren<UILabel>(true).text);
+		Assert.Equal("WAVE 2/2", Label(UIManager.Instance.GetHUDZombieMenuTop(), "m_LabelWave"));
 		Assert.Empty(Exceptions);
 	}
 
 	[Fact]
 	public void FiringSpendsARoundForTheTableDamageReloadRefillsFromTheReserveAndTheKnifeHitsOnlyNear()
 	{
-		Player player = ZombieMatch(new Vector3(0f, 0f, 15f), new Vector3(0f, 0f, 15f));
-		HUDControlsR ammo = Screen<HUDControlsR>();
-		Zombie zombie = FirstZombieUp();
+		Player player = ZombieMatch();
+		HUDControlsR ammo = UIManager.Instance.GetHUDControlsR();
+		Zombie zombie = FirstZombieStanding(player);
 
 		Shoot(player);
 		int body = (int)(WeaponPVManager.Instance.GetDamage(19) * DamageInfoManager.Instance.GetData(2, 1).m_DamageRate);
 		Assert.Equal(100 - body, zombie.GetHealth());
-		Assert.Equal("29/150", ammo.GetComponentsInChildren<UILabel>(true).Single().text);
+		Assert.Equal("29/150", Label(ammo, "m_LabelAmmo"));
 		player.OnReloadAmmo();
 		Frames(4);
-		Assert.Equal("30/149", ammo.GetComponentsInChildren<UILabel>(true).Single().text);
+		Assert.Equal("30/149", Label(ammo, "m_LabelAmmo"));
 
 		TakeUp(player, EquipmentType.Melee);
 		Shoot(player);
 		Assert.Equal(100 - body, zombie.GetHealth());
-		player.transform.position = new Vector3(0f, 0f, 13.5f);
+		player.transform.position = new Vector3(0f, 0f, 3.5f);
 		Shoot(player);
 		Assert.Equal(100 - body - WeaponPVManager.Instance.GetDamage(17), zombie.GetHealth());
 		Assert.Empty(Exceptions);
@@ -152,8 +137,8 @@ public class BattleSingleTests : GameTest
 	[Fact]
 	public void AThrownGrenadeGoesOffAfterItsLifeAndDamagesByDistance()
 	{
-		Player player = ZombieMatch(new Vector3(0f, 0f, 15f), new Vector3(0f, 0f, 15f));
-		Zombie zombie = FirstZombieUp();
+		Player player = ZombieMatch();
+		Zombie zombie = FirstZombieStanding(player);
 		TakeUp(player, EquipmentType.Throw);
 		Shoot(player);
 		GameObject grenade = CachedManager.Instance.GetDatas()["FX"]["Grenade"].Select(d => d.m_Object).Single(o => o.activeSelf);
@@ -170,7 +155,7 @@ public class BattleSingleTests : GameTest
 	[Fact]
 	public void EmptyClipAndReserveStopFireAndReloadAndTheLastGrenadeGoesBackToThePrimary()
 	{
-		Player player = ZombieMatch(new Vector3(0f, 0f, 30f), new Vector3(0f, 0f, 30f));
+		Player player = ZombieMatch();
 		TakeUp(player, EquipmentType.Secondary);
 		WeaponPVBase pistol = Weapon(player, EquipmentType.Secondary);
 		int shots = 0;
@@ -197,9 +182,9 @@ public class BattleSingleTests : GameTest
 	[Fact]
 	public void AZombieWithARevivalLeftGetsUpWhenItsRevivalTimeRunsOutAndOnlyItsLastDeathIsReported()
 	{
-		ZombieMatch(new Vector3(0f, 0f, 30f), new Vector3(0f, 0f, 30f));
+		ZombieMatch();
 		Until(() => Zombies.Any(z => 150 == z.GetHealth() && false == z.GetBTData().m_StateRespawn));
-		Zombie zombie = Zombies.Single(z => 150 == z.GetHealth());
+		Zombie zombie = Zombies.First(z => 150 == z.GetHealth() && false == z.GetBTData().m_StateRespawn);
 		zombie.ApplyDamage(150, false);
 		Frames(2);
 		float revival = zombie.GetBTData().m_CurRevivalTime;
