@@ -13,7 +13,8 @@ namespace UnityEngine
 	/// (a game script, an NGUI widget, an engine component), "field=value" sets a field or property of the last
 	/// component named (of the Transform before any), "inactive" makes the object start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
-	/// prefab (for an array, the objects under it). A game script's serialized field that no value set binds to the object
+	/// prefab (for an array, the objects under it; an item of a [Serializable] class gets its widget fields from the
+	/// objects of their names under its object, else blank ones). A game script's serialized field that no value set binds to the object
 	/// of the field's name under the script's object, and otherwise gets a blank object, as a blank prefab does.
 	/// '#' starts a comment line.
 	/// </summary>
@@ -142,12 +143,25 @@ namespace UnityEngine
 			List<object> items = new List<object>();
 			foreach (Transform ch in InObject.transform.m_Children)
 			{
-				object item = InElement == typeof(GameObject) ? ch.m_GameObject : InElement == typeof(Transform) ? ch : (object)ch.m_GameObject.GetComponent(InElement);
+				object item = InElement == typeof(GameObject) ? ch.m_GameObject : InElement == typeof(Transform) ? ch : InElement.IsSubclassOf(typeof(Component)) ? ch.m_GameObject.GetComponent(InElement) : Plain(ch, InElement);
 				if (item != null) items.Add(item);
 			}
 			Array a = Array.CreateInstance(InElement, items.Count);
 			for (int i = 0; i < items.Count; ++i) a.SetValue(items[i], i);
 			return a;
+		}
+
+		/// <summary>An item of a [Serializable] class (not a component) made from an object: its widget fields bind by name under it, else to a blank child.</summary>
+		static object Plain(Transform InObject, Type InType)
+		{
+			object item = Activator.CreateInstance(InType);
+			foreach (FieldInfo f in InType.GetFields(All))
+			{
+				if (f.FieldType != typeof(GameObject) && !f.FieldType.IsSubclassOf(typeof(Component))) continue;
+				Transform found = Named(InObject, f.Name) ?? Make(InObject.m_GameObject, f.Name).transform;
+				f.SetValue(item, Of(found.m_GameObject, f.FieldType));
+			}
+			return item;
 		}
 
 		static void BindByName(MonoBehaviour InScript)
@@ -157,7 +171,7 @@ namespace UnityEngine
 				{
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(InScript) != null) continue;
 					Type ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-					if (ft != typeof(GameObject) && !ft.IsSubclassOf(typeof(Component))) continue;
+					if (ft != typeof(GameObject) && !ft.IsSubclassOf(typeof(Component)) && !(f.FieldType.IsArray && ft.IsDefined(typeof(SerializableAttribute), false))) continue;
 					Transform found = Named(InScript.transform, f.Name);
 					if (found != null) f.SetValue(InScript, f.FieldType.IsArray ? Under(found.m_GameObject, ft) : Of(found.m_GameObject, ft));
 				}
