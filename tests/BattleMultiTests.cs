@@ -113,6 +113,7 @@ public class BattleMultiTests : GameTest
 		ClassSingleton<GameDocument>.Instance.GetPlayerDB().SetPlayer(7, "Me");
 		Server(StoC.Common.StartFail, 166);
 		Server(StoC.Common.StartFail, 170);
+		Server(StoC.Common.EnterRoom);
 		Server(StoC.Common.AddRoomPlayer, List(new S_ROOM_PLAYER { nUserNo = 7, bMaster = true, strNickName = "Me" }));
 		Server(StoC.Common.StartFail, 170);
 		Assert.Equal(new[] { Text(ETextCode.CN_WAITROOM_NOT_ENOUGH_PLAYER_COUNT), Text(ETextCode.CN_WAITROOM_FAILED_INSTRUSION), string.Format(Text(ETextCode.CF1_WAITROOM_FAILED_START), 170) }, Messages());
