@@ -8,15 +8,15 @@ using Xunit;
 public class LoginTests : GameTest
 {
 	/// <summary>
-	/// SceneLogin2 with its login screen (the prefab's part, there before the UI load ends) and the
-	/// region the logo scene chose; a platform type kept from an earlier start signs in at once.
+	/// SceneLogin2 with the region the logo scene chose; a platform type kept from an earlier start
+	/// signs in at once.
 	/// </summary>
 	static SceneLogin2 Login2(E_PLATFORM_TYPE? InKept, string InRegion = "Asia")
 	{
 		if (null != InKept) PlayerPrefs.SetInt(PlayerPrefsProp.PlatformType, (int)InKept);
 		PlayerPrefs.SetString(PlayerPrefsProp.Region, InRegion);
 		RegionManager.Instance.Add("Asia", "10.0.0.1", 9000);
-		return LoadScene<SceneLogin2>(() => Screen<MenuLoginCenter>());
+		return LoadScene<SceneLogin2>();
 	}
 
 	/// <summary>A guest past the first-login warning, joined to the entry server.</summary>
@@ -58,7 +58,7 @@ public class LoginTests : GameTest
 		Assert.True(Visible("m_PopupNickName"));
 
 		UIManager.Instance.GetMenuLoginCenter().SetNickName("Zed");
-		Click(Object.FindObjectOfType<SceneLogin2>(), "OnClick", "Button(NickName)");
+		Click(UIManager.Instance.GetMenuLoginCenter(), "Button(NickName)");
 		Assert.Equal("Zed", Read<string>(Sent(CtoS.Common.RmiID_CreateNickName).Single()));
 		Assert.False(Visible("m_PopupNickName"));
 
@@ -125,10 +125,10 @@ public class LoginTests : GameTest
 	[Fact]
 	public void ARefusedGoogleSignInShowsTheLoginButtonsAgain()
 	{
-		SceneLogin2 scene = Login2(null);
+		Login2(null);
 		Assert.True(Visible("m_LoginButtons"));
 
-		Click(scene, "OnClick", "GoogleButton");
+		Click(UIManager.Instance.GetMenuLoginCenter(), "GoogleButton");
 		Frames();
 
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CM_OPTION_ACCOUNTLINK_ERROR), 1101), Shown());
@@ -147,9 +147,10 @@ public class LoginTests : GameTest
 		Server(StoC.Common.RemoveGameServer, List("g1"));
 		Assert.Equal(new[] { "g2:99", "g3:30" }, ServerListManager.Instance.GetData().Select(d => d.strID + ":" + d.nCurSessionCount));
 
-		ListItem_Server row = Object.Instantiate(Resources.Load<GameObject>("ListItem_Server")).GetComponent<ListItem_Server>();
-		row.Set(ServerListManager.Instance.GetData()[1], null);
-		new GameObject("ScrollView").AddComponent<ScrollView_Server>().OnSelectedItem(row);
+		Popup_ServerDropList servers = UIManager.Instance.GetPopup_ServerDropList();
+		servers.Regist(false, false);
+		Frames(2);
+		Click(servers, "ListItem_Server(Clone)_1");
 		Assert.Equal("g3", Read<string>(Sent(CtoS.Common.RmiID_EnterGameServer).Single()));
 
 		Server(StoC.Common.EnterGameServer, new S_NETWORK_ADDRESS { strIP = "10.0.0.3", sPort = 9200 }, "cache-3", "key-3");
@@ -209,7 +210,7 @@ public class LoginTests : GameTest
 	[Fact]
 	public void AShutdownNoticeShowsTheMinutesLeft()
 	{
-		LoadScene<SceneLobby>(() => Screen<SystemMessage_Notice>());
+		LoadScene<SceneLobby>();
 		Server(StoC.Common.NoticeShutDown, 5);
 		Frames();
 
@@ -218,16 +219,13 @@ public class LoginTests : GameTest
 		Assert.Equal("SceneLobby", SceneManager.GetActiveScene().name);
 	}
 
-	/// <summary>The options screen in the lobby, with the five tabs and pages its prefab holds.</summary>
+	/// <summary>The options screen in the lobby, opened.</summary>
 	static SystemSettingInfo Options()
 	{
 		LoadScene<SceneLobby>();
-		SystemSettingInfo prefab = Resources.Load<GameObject>("SystemSettingInfo").GetComponent<SystemSettingInfo>();
-		prefab.m_Toggles = Enumerable.Range(0, 5).Select(i => new GameObject("Tab" + i).AddComponent<UIToggle>()).ToArray();
-		prefab.m_SystemObjs = Enumerable.Range(0, 5).Select(i => new GameObject("Page" + i)).ToArray();
-		SystemSettingInfo options = Screen<SystemSettingInfo>();
+		UIManager.Instance.GetSystemSettingInfo().SetVisible(true);
 		Frames();
-		return options;
+		return UIManager.Instance.GetSystemSettingInfo();
 	}
 
 	[Fact]
@@ -236,7 +234,7 @@ public class LoginTests : GameTest
 		PlayerPrefs.SetInt(PlayerPrefsProp.PlatformType, (int)E_PLATFORM_TYPE.E_GOOGLE);
 		PlayerPrefs.SetString(PlayerPrefsProp.PlatformID, "g-1");
 		PlayerPrefs.SetString(PlayerPrefsProp.Region, "Asia");
-		Click(Options(), "OnClick", "GuestBtn");
+		Click(Options(), "GuestBtn");
 
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_OPTION_GUEST_LOGIN_WARNING), Shown());
 		Messagebox.Instance.OnOk();

@@ -70,7 +70,6 @@ public class LogoTests : GameTest
 		PlayerPrefs.SetInt(PlayerPrefsProp.AccessTerms, 1);
 		PlayerPrefs.SetString(PlayerPrefsProp.Region, "Europe");
 		LoadScene<SceneLogo>();
-		Screen<MenuLogoCenter>();
 
 		Until(() => 2 == RegionManager.Instance.GetCount());
 		Assert.Equal(9000, RegionManager.Instance.GetData("Asia").m_Port);
@@ -93,7 +92,6 @@ public class LogoTests : GameTest
 		using Web web = new Web(null);
 		PlayerPrefs.SetInt(PlayerPrefsProp.AccessTerms, 1);
 		LoadScene<SceneLogo>();
-		Screen<MenuLogoCenter>();
 
 		Until(() => "" != Shown());
 		string format = Text(ETextCode.CF1_UDW_FAILED_WWW);
@@ -108,14 +106,13 @@ public class LogoTests : GameTest
 		using Web web = new Web(path => Encoding.UTF8.GetBytes("{\"result\":1000,\"market_url\":\"market://details?id=game\"}"));
 		PlayerPrefs.SetInt(PlayerPrefsProp.AccessTerms, 1);
 		LoadScene<SceneLogo>();
-		MenuLogoCenter logo = Screen<MenuLogoCenter>();
 
 		Until(() => "" != Shown());
 		Messagebox.Instance.OnOk();
 		Assert.Equal("market://details?id=game", Application.openedURLs.Single());
 
 		web.Answer = path => Encoding.UTF8.GetBytes("{\"result\":1001,\"maintenance_notice\":\"Closed\\\\nuntil 10:00\"}");
-		logo.DoLogo();
+		UIManager.Instance.GetMenuLogoCenter().DoLogo();
 		Until(() => "" != Shown());
 		Assert.Equal("Closed\nuntil 10:00", Shown());
 		Assert.Equal(0, RegionManager.Instance.GetCount());
@@ -127,8 +124,7 @@ public class LogoTests : GameTest
 	{
 		using Web web = new Web(path => Encoding.UTF8.GetBytes(c_Regions));
 		LoadScene<SceneLogo>();
-		PopupAccessTerms terms = WithButtons<PopupAccessTerms>(false, "OkayBtn", "CancelBtn");
-		Screen<MenuLogoCenter>();
+		PopupAccessTerms terms = UIManager.Instance.GetPopupAccessTerms();
 		Frames(10);
 		Thread.Sleep(100);
 		Frames();
@@ -139,16 +135,21 @@ public class LogoTests : GameTest
 		Assert.False(terms.IsVisible());
 		Assert.Equal(1, PlayerPrefs.GetInt(PlayerPrefsProp.AccessTerms));
 		Until(() => 2 == RegionManager.Instance.GetCount());
+
+		// A region row chosen starts at once with that region.
+		Frames();
+		Click(UIManager.Instance.GetRegionListPanel(), "ListItem_Region(Clone)_1");
+		Frames();
+		Assert.Equal("Europe", PlayerPrefs.GetString(PlayerPrefsProp.Region));
+		Assert.Equal("SceneDownload", SceneManager.GetActiveScene().name);
 	}
 
 	[Fact]
 	public void RefusingTheTermsQuits()
 	{
 		LoadScene<SceneLogo>();
-		PopupAccessTerms terms = WithButtons<PopupAccessTerms>(false, "OkayBtn", "CancelBtn");
-		Screen<MenuLogoCenter>();
 		Frames();
-		Click(terms, "CancelBtn");
+		Click(UIManager.Instance.GetPopupAccessTerms(), "CancelBtn");
 		Assert.True(Application.quitRequested);
 		Assert.True(ClassSingleton<AccessTermsManager>.Instance.IsNewbie());
 	}
@@ -169,11 +170,8 @@ public class LogoTests : GameTest
 			string list = "UI/Changed.sol\n" + Crc(changed) + "\nUI/Kept.sol\n" + Crc(kept) + "\n../Outside.sol\n00000000\n";
 			using Web web = new Web(path => path.EndsWith("PatchList.txt") ? Encoding.UTF8.GetBytes(list) : changed);
 
-			SceneDownload scene = LoadScene<SceneDownload>();
-			MenuDownloadCenter menu = Screen<MenuDownloadCenter>();
-			scene.LoadCompletedUI();
-			Assert.Equal("download patchList", menu.transform.Find("m_LabelFilename").GetComponent<UILabel>().text);
-			UILabel percent = menu.transform.Find("m_LabelPercent").GetComponent<UILabel>();
+			LoadScene<SceneDownload>();
+			UILabel percent = UIManager.Instance.GetMenuDownloadCenter().transform.Find("m_LabelPercent").GetComponent<UILabel>();
 			Until(() => Text(ETextCode.CN_DOWNLOAD_COMPLETED) == percent.text);
 			Until(() => "SceneLogin2" == SceneManager.GetActiveScene().name);
 
@@ -194,9 +192,7 @@ public class LogoTests : GameTest
 	public void UnreachablePatchListSendsBackToTheLogo()
 	{
 		using Web web = new Web(null);
-		SceneDownload scene = LoadScene<SceneDownload>();
-		Screen<MenuDownloadCenter>();
-		scene.LoadCompletedUI();
+		LoadScene<SceneDownload>();
 
 		Until(() => "" != Shown());
 		Assert.Equal(Text(ETextCode.CM_DISABLE_DOWNLOAD_PATCHLIST), Shown());

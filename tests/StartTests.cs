@@ -15,7 +15,7 @@ public class StartTests : GameTest
 		Assert.NotNull(PermissionPlugin.Instance.callbackEvent.delegatePermissionCheckComplete);
 		Assert.Empty(Exceptions);
 
-		Screen<MenuLogoCenter>().DoStart();
+		UIManager.Instance.GetMenuLogoCenter().DoStart();
 		Frames();
 		Assert.Equal("SceneDownload", SceneManager.GetActiveScene().name);
 	}
