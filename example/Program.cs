@@ -1,11 +1,15 @@
 using System;
+using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Starts the game the way the engine does: loads the first scene (or the one named on the command
 /// line) and runs the player loop frame by frame until the game quits or the frame count is reached.
+/// Each line typed on standard input names a button: between frames the host touches the first active
+/// UIButton of that name, as the engine hands a touch to NGUI.
 /// Usage: dotnet run --project example [SceneName] [frames]
 /// </summary>
 public static class Program
@@ -20,8 +24,17 @@ public static class Program
 		HashSet<GameObject> seen = new HashSet<GameObject>();
 		SceneBase loaded = null;
 		SceneManager.LoadScene(sceneName);
+		// Standard input is read on its own thread, so the player loop never waits for it.
+		ConcurrentQueue<string> typed = new ConcurrentQueue<string>();
+		Thread reader = new Thread(() => { for (string line; null != (line = Console.In.ReadLine());) typed.Enqueue(line.Trim()); });
+		reader.IsBackground = true;
+		reader.Start();
 		for (int i = 0; i < frames && !Application.quitRequested; ++i)
 		{
+			for (string button; typed.TryDequeue(out button);)
+			{
+				Touch(button, i);
+			}
 			PlayerLoop.RunFrame();
 			if (scene != SceneManager.GetActiveScene().name)
 			{
@@ -45,6 +58,24 @@ public static class Program
 		}
 		Console.WriteLine("[Host] stopped at scene " + SceneManager.GetActiveScene().name + (Application.quitRequested ? " (quit)" : ""));
 		return 0;
+	}
+
+	/// <summary>A touch on the first active button of this name: NGUI sets UIButton.current and fires its onClick.</summary>
+	static void Touch(string InName, int InFrame)
+	{
+		foreach (GameObject go in SceneManager.GetActiveScene().GetRootGameObjects())
+		{
+			foreach (UIButton button in go.GetComponentsInChildren<UIButton>())
+			{
+				if (button.name == InName && button.isActiveAndEnabled)
+				{
+					try { button.OnClick(); }
+					catch (Exception e) { Debug.LogException(e); }
+					return;
+				}
+			}
+		}
+		Console.WriteLine("[Host] frame " + InFrame + ": no active button " + InName);
 	}
 
 	static string Children(GameObject InObject)
