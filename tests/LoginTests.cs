@@ -24,7 +24,7 @@ public class LoginTests : GameTest
 	{
 		Login2(E_PLATFORM_TYPE.E_GUEST);
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_GUEST_LOGIN_WARNING), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Frames(2);
 	}
 
@@ -91,7 +91,7 @@ public class LoginTests : GameTest
 
 		Assert.False(Client.HasServerConnection());
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_LOGIN_ALREADY), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.True(Application.quitRequested);
 	}
 
@@ -116,7 +116,7 @@ public class LoginTests : GameTest
 
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_UDW_NO_REGION), Shown());
 		Assert.Null(Client.ConnectParam);
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Frames();
 		Assert.Equal("", PlayerPrefs.GetString(PlayerPrefsProp.Region));
 		Assert.Equal("SceneLogo", SceneManager.GetActiveScene().name);
@@ -186,7 +186,7 @@ public class LoginTests : GameTest
 		Server(StoC.Common.ReturnLogin, (int)E_S2C_RESULT_TYPE.FAIL_INVALID_CACHE_KEY);
 
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_GAMESERVER_RETURN_LOGIN_FAILED), (int)E_S2C_RESULT_TYPE.FAIL_INVALID_CACHE_KEY), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Frames();
 		Assert.Equal("", PlayerPrefs.GetString(PlayerPrefsProp.Region));
 		Assert.Equal("SceneLogo", SceneManager.GetActiveScene().name);
@@ -202,7 +202,7 @@ public class LoginTests : GameTest
 
 		Assert.False(Client.HasServerConnection());
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_KICK_ALREADY_LOGIN), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Frames();
 		Assert.Equal("SceneLogo", SceneManager.GetActiveScene().name);
 	}
@@ -237,7 +237,7 @@ public class LoginTests : GameTest
 		Click(Options(), "GuestBtn");
 
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_OPTION_GUEST_LOGIN_WARNING), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Frames();
 		Assert.Equal((int)E_PLATFORM_TYPE.E_GUEST, PlayerPrefs.GetInt(PlayerPrefsProp.PlatformType, -1));
 		Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsProp.FirstLogin, 1));
@@ -254,7 +254,7 @@ public class LoginTests : GameTest
 		Server(StoC.Common.AccountLinkNotice, "Old", (byte)12);
 
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF2_OPTION_ACCOUNTLINK_NOTI), "Old", 12), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Frames();
 		Assert.Equal((int)E_PLATFORM_TYPE.E_GOOGLE, PlayerPrefs.GetInt(PlayerPrefsProp.PlatformType, -1));
 		Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsProp.FirstLogin, 1));

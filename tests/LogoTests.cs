@@ -108,7 +108,7 @@ public class LogoTests : GameTest
 		LoadScene<SceneLogo>();
 
 		Until(() => "" != Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal("market://details?id=game", Application.openedURLs.Single());
 
 		web.Answer = path => Encoding.UTF8.GetBytes("{\"result\":1001,\"maintenance_notice\":\"Closed\\\\nuntil 10:00\"}");
@@ -196,7 +196,7 @@ public class LogoTests : GameTest
 
 		Until(() => "" != Shown());
 		Assert.Equal(Text(ETextCode.CM_DISABLE_DOWNLOAD_PATCHLIST), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Frames();
 		Assert.Equal("SceneLogo", SceneManager.GetActiveScene().name);
 	}

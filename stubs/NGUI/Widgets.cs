@@ -30,7 +30,7 @@ public class UIWidget : UIRect
 /// <summary>A text label. Text is measured with a fixed advance per character: fontSize/2 wide, fontSize high per line.</summary>
 public class UILabel : UIWidget
 {
-	string mText = "";
+	[SerializeField] string mText = "";
 	public int fontSize = 20;
 
 	public string text { get { return mText; } set { mText = value ?? ""; } }

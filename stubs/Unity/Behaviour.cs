@@ -436,7 +436,13 @@ namespace UnityEngine
 				return n;
 			}
 			if (v != null && !(v is string) && v.GetType().IsClass && v.GetType().IsDefined(typeof(SerializableAttribute), false))
-				return s_MemberwiseClone.Invoke(v, null);
+			{
+				// A serializable class's references to objects of the cloned tree point into the clone (an onClick's target).
+				object c = s_MemberwiseClone.Invoke(v, null);
+				foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (f.GetValue(c) is Object r && map.TryGetValue(r, out Object m)) f.SetValue(c, m);
+				return c;
+			}
 			return v;
 		}
 	}

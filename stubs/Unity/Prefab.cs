@@ -13,7 +13,8 @@ namespace UnityEngine
 	/// (a game script, an NGUI widget, an engine component), "field=value" sets a field or property of the last
 	/// component named (of the Transform before any), "inactive" makes the object start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
-	/// prefab (for an array, the objects under it). A game script's serialized field that no value set binds to the object
+	/// prefab (for an array, the objects under it), or for a list of calls (a button's onClick) "Method@path", that
+	/// method of the script at path. A game script's serialized field that no value set binds to the object
 	/// of the field's name under the script's object, and otherwise gets a blank object, as a blank prefab does.
 	/// '#' starts a comment line.
 	/// </summary>
@@ -115,6 +116,16 @@ namespace UnityEngine
 			{
 				GameObject go = Make(InRoot, InText.Substring(1));
 				return InType.IsArray ? Under(go, InType.GetElementType()) : Of(go, InType);
+			}
+			if (0 < InText.IndexOf('@') && typeof(System.Collections.IList).IsAssignableFrom(InType))
+			{
+				// A list of calls (a button's onClick): "Method@path", that method of the script at path that has it.
+				string method = InText.Substring(0, InText.IndexOf('@'));
+				GameObject go = Make(InRoot, InText.Substring(method.Length + 1));
+				MonoBehaviour target = go.GetComponents<MonoBehaviour>().First(c => c.GetType().GetMethod(method, All) != null);
+				System.Collections.IList calls = (System.Collections.IList)Activator.CreateInstance(InType);
+				calls.Add(Activator.CreateInstance(InType.GetGenericArguments()[0], target, method));
+				return calls;
 			}
 			if (InText.StartsWith("\"")) InText = InText.Trim('"');
 			if (InType == typeof(string)) return InText;
