@@ -137,7 +137,6 @@ public class LogoTests : GameTest
 		Until(() => 2 == RegionManager.Instance.GetCount());
 
 		// A region row chosen starts at once with that region.
-		Frames();
 		Click(UIManager.Instance.GetRegionListPanel(), "ListItem_Region(Clone)_1");
 		Frames();
 		Assert.Equal("Europe", PlayerPrefs.GetString(PlayerPrefsProp.Region));
