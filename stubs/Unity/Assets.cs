@@ -106,6 +106,9 @@ namespace UnityEngine
 			Object o;
 			if ((type == typeof(Object) || type == typeof(GameObject)) && File.Exists(Path.Combine(root, path + ".prefab")))
 				return PrefabFile.Build(n, File.ReadAllLines(Path.Combine(root, path + ".prefab")));
+			// A prefab written under another path is missing here, as in the engine (ResourceLoader tries "/UI/MenuLobby" before "Patch/UI/MenuLobby").
+			if ((type == typeof(Object) || type == typeof(GameObject)) && Directory.Exists(root) && 0 < Directory.GetFiles(root, n + ".prefab", SearchOption.AllDirectories).Length)
+				return null;
 			if (type == typeof(Object) || type == typeof(GameObject))
 			{
 				// A blank prefab carries only the game's script named like it (Messagebox, WaitProgress...), nothing under it.

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// Builds a prefab from a "path.prefab" file under Resources. One line per object: its path from the prefab's root
-	/// ("." is the root, parents are made as needed), then after a colon the tokens: a type name adds that component
+	/// ("." is the root, parents are made as needed), then after a colon and a space (a colon within a name stays in it) the tokens: a type name adds that component
 	/// (a game script, an NGUI widget, an engine component), "field=value" sets a field or property of the last
 	/// component named (of the Transform before any), "inactive" makes the object start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
@@ -29,7 +29,8 @@ namespace UnityEngine
 			{
 				string line = raw.Trim();
 				if (line.Length == 0 || line[0] == '#') continue;
-				int colon = line.IndexOf(':');
+				int colon = line.IndexOf(": ");
+				if (colon < 0 && line.EndsWith(":")) colon = line.Length - 1;
 				GameObject go = Make(root, (colon < 0 ? line : line.Substring(0, colon)).Trim());
 				object target = go.transform;
 				foreach (string token in colon < 0 ? new string[0] : Tokens(line.Substring(colon + 1)))
