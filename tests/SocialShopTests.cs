@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.Advertisements;
 using Xunit;
@@ -7,12 +8,12 @@ using S = StoC.Common;
 
 public class SocialShopTests : GameTest
 {
+	static UIManager UI { get { return UIManager.Instance; } }
+
 	[Fact]
 	public void ChatFromTheServerFillsTheChatListsAndAWhisperOpensARoom()
 	{
 		LoadScene<SceneLobby>();
-		Screen<ChattingRight>();
-
 		Server(S.ServerChat, 7, "Zed", "hello all");
 		Server(S.RoomChat, (byte)1, 8, "Amy", "ready?");
 		Server(S.Whisper, 9, "Bob", "psst");
@@ -21,80 +22,76 @@ public class SocialShopTests : GameTest
 		ChatData channel = ChatManager.Instance.GetData(ChatTab.Channel)[0];
 		Assert.Equal(new object[] { 7, "Zed", "hello all" }, new object[] { channel.m_UserNo, channel.m_Nickname, channel.m_Message });
 		Assert.Equal("[Amy] ready?", ChatManager.Instance.GetData(ChatTab.Room)[0].m_Message);
-		WhisperRoomData room = WhisperRoomManager.Instance.GetData()["Bob"];
-		Assert.Equal(9, room.m_UserNo);
-		Assert.Contains("again", room.m_Message);
-		Assert.Single(WhisperRoomManager.Instance.GetData());
+		Assert.Contains("again", WhisperRoomManager.Instance.GetData()["Bob"].m_Message);
+
+		// The whisper tab lists Bob's room; a tap on it opens the conversation.
+		OpenChat("1:1ChatTab");
+		ListItem_WhisperRoom row = UI.GetWhisperRoomListPanel().GetComponentsInChildren<ListItem_WhisperRoom>().Single();
+		Assert.Equal("Bob", row.GetLabelMainText());
+		Click(row, row.name);
+		Assert.True(UI.GetWhisperCover().IsNickname("Bob"));
 		Assert.Empty(Exceptions);
 	}
 
 	[Fact]
-	public void ChatGoesOutWithItsBadWordsMasked()
+	public void ChatGoesOutWithItsBadWordsMaskedAndABanStopsItUntilLifted()
 	{
 		LoadScene<SceneLobby>();
-		ChattingRight chat = Screen<ChattingRight>();
-		TabOn("AllChatTab");
-		Input(chat).value = "You SHIT head";
-		chat.Submit();
-		ChattingInput battle = Screen<ChattingInput>();
-		battle.m_Input.value = "nice shot, bitch";
-		battle.Submit();
-
+		OpenChat("WorldChatTab");
+		Say("You SHIT head");
 		Assert.Equal("you **** head", Read<string>(Sent(C.RmiID_ServerChat)[0]));
-		Assert.Equal("nice shot, *****", Read<string>(Sent(C.RmiID_BattleChat)[0]));
-	}
-
-	[Fact]
-	public void AChatBanStopsChatUntilItIsLifted()
-	{
-		LoadScene<SceneLobby>();
-		ChattingRight chat = Screen<ChattingRight>();
-		TabOn("RoomChatTab");
 
 		Server(S.ChatBanOn, 60);
-		Input(chat).value = "hello";
-		chat.Submit();
-		Assert.Empty(Sent(C.RmiID_RoomChat));
-		string banned = string.Format(LanguageManager.Instance.Get(ETextCode.CF1_CHAT_BANNED), 60);
-		Assert.Contains(banned, ChatManager.Instance.GetData(ChatTab.Room)[0].m_Message);
-
+		Say("hello");
+		Assert.Single(Sent(C.RmiID_ServerChat));
+		Assert.Contains(string.Format(Text(ETextCode.CF1_CHAT_BANNED), 60), ChatManager.Instance.GetData(ChatTab.Room)[0].m_Message);
 		Server(S.ChatBanOff);
-		Input(chat).value = "hello";
-		chat.Submit();
-		Assert.Equal("hello", Read<string>(Sent(C.RmiID_RoomChat)[0]));
+		Say("hello");
+		Assert.Equal("hello", Read<string>(Sent(C.RmiID_ServerChat)[1]));
+
+		LoadScene<SceneGameMulti>();
+		Click(UnityEngine.Object.FindObjectOfType<RoomChatBtn>(), "RoomChatBtn");
+		ChattingInput battle = UI.GetChattingInput();
+		battle.m_Input.value = "nice shot, bitch";
+		battle.Submit();
+		Assert.Equal("nice shot, *****", Read<string>(Sent(C.RmiID_BattleChat)[0]));
 	}
 
 	[Fact]
 	public void BlockingFollowsTheServerAndABlockedSendersWhisperIsRefused()
 	{
 		LoadScene<SceneLobby>();
-		ChattingRight chat = WithButtons<ChattingRight>(true, "BlockBtn");
-		Screen<ChattingPopup>().SetTargetUserNo(9);	// as a tap on the sender's chat line does
+		Server(S.ServerChat, 9, "Bob", "hi");
+		OpenChat("WorldChatTab");
+		ChattingRight chat = UI.GetChattingRight();
+		ListItem_ChatMessage line = chat.GetComponentsInChildren<ListItem_ChatMessage>().First(l => l.GetStringData() == "Bob");
+		Click(line, line.name);	// a tap on Bob's line opens the popup
 		Click(chat, "BlockBtn");
 		Assert.Equal(9, Read<int>(Sent(C.RmiID_BlockUser)[0]));
-
 		Server(S.BlockUser, 1);
 		Server(S.AddBlock, List(new ShareType.S_BLOCK_INFO { nUserNo = 9, strNickName = "Bob" }, new ShareType.S_BLOCK_INFO { nUserNo = 4, strNickName = "Eve" }));
 		Server(S.RemoveBlock, List(4));
-		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_SUCCESS_BLOCK_USER), Shown());
+		Assert.Equal(Text(ETextCode.CN_SUCCESS_BLOCK_USER), Shown());
 		Assert.Equal(new[] { 9 }, BlockUserManager.Instance.GetData().Keys);
-
 		Messagebox.Instance.OnOk();
 		Server(S.WhisperFail, 198);
-		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_WHISPER_FAIL_SENDER_BLOCK_LIST), Shown());
+		Assert.Equal(Text(ETextCode.CN_WHISPER_FAIL_SENDER_BLOCK_LIST), Shown());
 	}
 
 	[Fact]
 	public void FriendsAreStillInProgressAndFacebookSignInEndsNotLoggedIn()
 	{
 		LoadScene<SceneLobby>();
-		Click(WithButtons<MenuLobbyBottomLeft>(true, "Friend"), "Friend");
-		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_IN_PROGRESS), Shown());
+		Click(UI.GetMenuLobbyBottomLeft(), "Friend");
+		Assert.Equal(Text(ETextCode.CN_IN_PROGRESS), Shown());
 		Messagebox.Instance.OnOk();
-
-		Click(WithButtons<SystemSettingInfo>(true, "FacebookBtn"), "FacebookBtn");
+		Click(UI.GetCommonTop(), "Option");
+		OptionPopUpCenter option = UI.GetOptionPopupCenter();
+		Click(option, "SystemSettingTab");
+		Click(option, "AccountMangeTab");
+		Click(option, "FacebookBtn");
 		Messagebox.Instance.OnOk();
-		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CM_OPTION_ACCOUNTLINK_ERROR), 1003), Shown());
+		Assert.Equal(string.Format(Text(ETextCode.CM_OPTION_ACCOUNTLINK_ERROR), 1003), Shown());
 		Assert.Empty(Sent(C.RmiID_AccountLink));
 	}
 
@@ -105,21 +102,19 @@ public class SocialShopTests : GameTest
 			Shop(3, ShopDBCategory.Weapon, 500, 200), Shop(4, ShopDBCategory.Weapon, 500, 20), Shop(5, ShopDBCategory.Dia, 28, 1100, "sftf_cash_001"));
 		Assert.Equal(new[] { 3, 4 }, ItemManager.Instance.GetShopItemDBList(ShopDBCategory.Weapon, 500).ConvertAll(db => db.m_ShopNo));
 		Assert.Equal(5, ItemManager.Instance.GetAndroidShopDB("sftf_cash_001").m_ShopNo);
-
 		LoadScene<SceneLobby>();
 		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 20 });
-		Shop_CoinCenter coins = Screen<Shop_CoinCenter>();
-		Frames();
-		Assert.Equal("10", coins.transform.Find("m_CoinCostLabel").GetComponent<UILabel>().text);
-		Assert.Equal("50", coins.transform.Find("m_JackpotCostLabel").GetComponent<UILabel>().text);
-		coins.OnBuyCoin();
+		EnterShop();
+		Assert.Equal(6, Read<byte>(Sent(C.RmiID_EnterShop)[0]));
+		Shop_CoinCenter coins = UI.GetShopCoinCenter();
+		Assert.Equal(new[] { "10", "50" }, new[] { Label(coins, "m_CoinCostLabel"), Label(coins, "m_JackpotCostLabel") });
+		coins.OnBuyCoin();	// as its buy button does
 		Messagebox.Instance.OnOk();
 		Assert.Equal(1, Read<int>(Sent(C.RmiID_BuyCoin)[0]));
 		Server(S.BuyCoin, 1000, false, false);
 		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
-
 		coins.OnBuyJackpotCoin();
-		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_POPUP_SHOP_NEED_DIA), Shown());
+		Assert.Equal(Text(ETextCode.CM_POPUP_SHOP_NEED_DIA), Shown());
 		Assert.Single(Sent(C.RmiID_BuyCoin));
 		Assert.Empty(Exceptions);
 	}
@@ -129,15 +124,15 @@ public class SocialShopTests : GameTest
 	{
 		LoadScene<SceneLobby>();
 		Server(S.BuyItem, (int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_ENOUGH_DIA);
-		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_POPUP_SHOP_NEED_DIA), Shown());
+		Assert.Equal(Text(ETextCode.CM_POPUP_SHOP_NEED_DIA), Shown());
 		Messagebox.Instance.OnOk();
 		Assert.Equal(5, Read<byte>(Sent(C.RmiID_EnterShop)[0]));
 
 		Server(S.BuyCoinFail, (int)ShareType.E_S2C_RESULT_TYPE.FAIL_MAX_COIN_COUNT);
-		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_POPUP_SHOP_MAX_CASH), Shown());
+		Assert.Equal(Text(ETextCode.CM_POPUP_SHOP_MAX_CASH), Shown());
 		Messagebox.Instance.OnOk();
 		Server(S.BuyItem, 100);
-		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_SHOP_BUY_ITEM_ERROR), 100), Shown());
+		Assert.Equal(string.Format(Text(ETextCode.CF1_SHOP_BUY_ITEM_ERROR), 100), Shown());
 	}
 
 	[Fact]
@@ -146,18 +141,16 @@ public class SocialShopTests : GameTest
 		ShopTable(Shop(7, ShopDBCategory.Gacha, 1, 30));
 		LoadScene<SceneLobby>();
 		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 100 });
-		Shop_GachaBottomRight gacha = Screen<Shop_GachaBottomRight>();
-		Popup_GachaEffect effect = Screen<Popup_GachaEffect>(false);
-		Frames();
-		gacha.OnBuyBtn();
+		EnterShop();
+		Click(UI.GetShopTop(), "GachaTab");
+		UI.GetShopGachaBottomRight().OnBuyBtn();
 		Messagebox.Instance.OnOk();
 		Assert.Equal(7, Read<int>(Sent(C.RmiID_BuyItem)[0]));
-
 		Server(S.AddPeriodItem, List(new ShareType.S_PERIOD_ITEM_INFO { nItemCode = 500, byPeriod = 7, nCount = 1 }));
 		Assert.Same(ItemManager.Instance.GetPeriodDB(500, 7), ItemManager.Instance.GetGachaResultItem());
-		// The draw's effect opens on the item; its animation clips are art and not written, so it goes no further.
+		// The draw's effect opens on the item; its animation clips are art, not written, so it stops there.
 		Server(S.BuyItem, 1);
-		Assert.True(effect.gameObject.activeSelf);
+		Assert.True(UI.GetShopGachaEffect().IsVisible());
 		Assert.True(ItemManager.Instance.GetInvenDB(500).m_bNew);
 	}
 
@@ -166,13 +159,13 @@ public class SocialShopTests : GameTest
 	{
 		ShopTable(Shop(5, ShopDBCategory.Dia, 28, 1100, "sftf_cash_001"));
 		LoadScene<SceneLobby>();
-		// As the dia pack's buy button (a row of the list prefab) does.
-		Screen<Shop_DiaCenter>().OnBuyDia(ItemManager.Instance.GetMainShopItemDB(ShopDBCategory.Dia, 28));
+		EnterShop();
+		Click(UI.GetShopTop(), "DiaTab");
+		UI.GetShopDiaCenter().GetComponentsInChildren<ShopListItem_Dia>().Single().OnBuy();	// the dia pack's buy button
 		Messagebox.Instance.OnOk();
 		Assert.Equal(5, Read<int>(Sent(C.RmiID_CreateItemTID)[0]));
-
 		Server(S.CreateItemTID, 777L);
-		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_SHOP_CASH_ERROR), UnityEngine.Purchasing.PurchaseFailureReason.PaymentDeclined), Shown());
+		Assert.Equal(string.Format(Text(ETextCode.CF1_SHOP_CASH_ERROR), UnityEngine.Purchasing.PurchaseFailureReason.PaymentDeclined), Shown());
 		Assert.Empty(Sent(C.RmiID_BuyCashItem));
 	}
 
@@ -180,30 +173,29 @@ public class SocialShopTests : GameTest
 	public void ARewardedAdIsSkippedUnlessWatchedToTheEnd()
 	{
 		LoadScene<SceneLobby>();
-		MenuLobbyBottomRight menu = WithButtons<MenuLobbyBottomRight>(true, "AdBtn");
-		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 1, bActivate = true, nItemCode = 10, nItemCount = 1 }));
+		MenuLobbyBottomRight menu = UI.GetMenuLobbyBottomRight();
+		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 1, bActivate = true }));
 		Click(menu, "AdBtn");
-		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_ADVERTISE_FAILED), 101), Shown());
+		Assert.Equal(string.Format(Text(ETextCode.CF1_ADVERTISE_FAILED), 101), Shown());
 		Assert.Empty(Sent(C.RmiID_WatchAD));
 		Messagebox.Instance.OnOk();
-
 		WatchedToTheEnd(() => Click(menu, "AdBtn"));
 		Assert.Equal(1, Read<byte>(Sent(C.RmiID_WatchAD)[0]));
 		Server(S.WatchAD, 1);
-		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_AD_SUCCESS_MSG), Shown());
+		Assert.Equal(Text(ETextCode.CM_AD_SUCCESS_MSG), Shown());
 	}
 
 	[Fact]
 	public void TheMatchResultAdAsksForItsRewardAndShowsARefusal()
 	{
 		LoadScene<SceneGameMulti>();
-		HUDResultReward result = WithButtons<HUDResultReward>(true, "AdBtn");
-		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 2, bActivate = true, nItemCode = 10, nItemCount = 1 }));
+		HUDResultReward result = UI.GetHUDResultReward();
+		result.SetVisible(true);	// as the match's result screen shows it
+		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 2, bActivate = true }));
 		WatchedToTheEnd(() => Click(result, "AdBtn"));
 		Assert.Single(Sent(C.RmiID_WatchResultAD));
-
 		Server(S.WatchResultAD, 100);
-		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_ADVERTISE_FAILED), 100), Shown());
+		Assert.Equal(string.Format(Text(ETextCode.CF1_ADVERTISE_FAILED), 100), Shown());
 	}
 
 	/// <summary>The ad stand-in answers skipped; this plays an ad to its end.</summary>
@@ -224,7 +216,7 @@ public class SocialShopTests : GameTest
 	void ShopTable(params ShareType.S_SHOP_TABLE_INFO[] rows)
 	{
 		LoadScene<SceneLogin2>();
-		// The log-in scene's own screen (MenuLoginCenter) is not made here; what it throws is not this job's.
+		// What the log-in scene's own screen throws is not this job's.
 		Exceptions.Clear();
 		Server(S.ShopTable, List(rows));
 	}
@@ -235,17 +227,24 @@ public class SocialShopTests : GameTest
 			byCostItemType = (byte)(ShopDBCategory.Dia == category ? ShopCostType.Won : ShopCostType.Dia), fCost = cost, strBillingCode = billingCode };
 	}
 
-	/// <summary>The chat tab toggle of the chat screens (NGUI toggle group 11), turned on.</summary>
-	static void TabOn(string name)
+	static void OpenChat(string tab)
 	{
-		UIToggle tab = new GameObject(name).AddComponent<UIToggle>();
-		tab.group = 11;
-		tab.value = true;
+		Click(UI.GetCommonTop(), "Chatting");
+		Click(UI.GetChattingTopRight(), tab);
 	}
 
-	static UIInput Input(ChattingRight chat)
+	static void Say(string text)
 	{
-		return chat.transform.Find("m_Input").GetComponent<UIInput>();
+		UI.GetChattingRight().transform.Find("m_Input").GetComponent<UIInput>().value = text;
+		UI.GetChattingRight().Submit();
+	}
+
+	static void EnterShop()
+	{
+		Click(UI.GetCommonTop(), "CoinUi");
+		Server(S.EnterShop, 1);
+		Until(() => UI.GetMenuShop() && !WaitProgress.Instance.gameObject.activeSelf);
+		Frames();
 	}
 
 	/// <summary>GameTest's click and the frame after it.</summary>
