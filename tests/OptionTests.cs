@@ -5,32 +5,20 @@ using Xunit;
 
 public class OptionTests : GameTest
 {
-	/// <summary>The option screen with the toggles (on/off pairs share a group), tabs, pages and close button its prefab holds.</summary>
-	static OptionPopUpCenter OptionScreen()
+	/// <summary>The options, as the lobby's option button opens them.</summary>
+	static OptionPopUpCenter Options()
 	{
-		GameObject prefab = Resources.Load<GameObject>("OptionPopUpCenter");
-		OptionPopUpCenter option = prefab.GetComponent<OptionPopUpCenter>();
-		int[] groups = { 1, 1, 2, 2, 3, 3, 4, 4, 5, 5, 6, 6, 7, 7, 7, 8, 8, 8 };
-		UIToggle[] toggles = groups.Select(g => Child(prefab, "Toggle").AddComponent<UIToggle>()).ToArray();
-		for (int i = 0; i < toggles.Length; ++i) toggles[i].group = 9000 + groups[i];
-		option.OptionPopupToggle = toggles.Take(15).ToArray();
-		option.m_Toggles = toggles.Skip(15).ToArray();
-		option.m_OptionInfos = new[] { Child(prefab, "Base"), Child(prefab, "Control"), Child(prefab, "System") };
-		return WithButtons<OptionPopUpCenter>(false, "CloseBtn");
-	}
-
-	static GameObject Child(GameObject InParent, string InName)
-	{
-		GameObject go = new GameObject(InName);
-		go.transform.SetParent(InParent.transform, false);
-		return go;
+		LoadScene<SceneLobby>();
+		Click(UIManager.Instance.GetCommonTop(), "Option");
+		Frames();
+		return UIManager.Instance.GetOptionPopupCenter();
 	}
 
 	static PopUp_Nickname NicknamePopup(string InName)
 	{
 		LoadScene<SceneLobby>();
-		PopUp_Nickname popup = WithButtons<PopUp_Nickname>(false, "Button(Ok)");
-		popup.SetUsedItemCode(7001);
+		PopUp_Nickname popup = UIManager.Instance.GetPopUp_Nickname();
+		popup.SetUsedItemCode(7001);	// as the use of a nickname item opens it
 		popup.Regist();
 		popup.transform.Find("m_Input").GetComponent<UIInput>().value = InName;
 		Click(popup, "Button(Ok)");
@@ -40,12 +28,7 @@ public class OptionTests : GameTest
 	[Fact]
 	public void OptionsChosenInTheLobbyAreKeptAndScaledByTheControlTable()
 	{
-		SceneLobby lobby = LoadScene<SceneLobby>();
-		OptionPopUpCenter option = OptionScreen();
-		UIButton button = new GameObject("Option").AddComponent<UIButton>();
-		EventDelegate.Add(button.onClick, new EventDelegate(lobby, "OnClick"));
-		button.OnClick();
-		Frames();
+		OptionPopUpCenter option = Options();
 		Assert.True(option.IsVisible());
 		Assert.True(option.OptionPopupToggle[0].value);
 
@@ -68,14 +51,11 @@ public class OptionTests : GameTest
 	[Fact]
 	public void LanguageSwitchRewritesTheTextsAndIsKept()
 	{
-		SceneLobby lobby = LoadScene<SceneLobby>();
-		GameObject title = Child(lobby.Get2DUI(), "Title");
-		title.AddComponent<UILabel>();
-		title.AddComponent<LabelControl>().SetText((int)ETextCode.CN_DOWNLOAD_COMPLETED);
-		Assert.Equal("다운로드 완료", title.GetComponent<UILabel>().text);
-
-		ClassSingleton<LanguageManager>.Instance.SetLanguageType(LanguageType.en);
-		Assert.Equal("Download complete", title.GetComponent<UILabel>().text);
+		OptionPopUpCenter option = Options();
+		Click(option, "SystemSettingTab");
+		Assert.Equal("Google 연동 안 됨", Label(option, "m_GoogleLabel"));
+		Click(option, "EnglishBtn");
+		Assert.Equal("Google not linked", Label(option, "m_GoogleLabel"));
 
 		// The next start keeps English although the device is Korean.
 		Object.DestroyImmediate(ClassSingleton<LanguageManager>.Instance.gameObject);
