@@ -32,8 +32,8 @@ public class OptionTests : GameTest
 		Assert.True(option.IsVisible());
 		Assert.True(option.OptionPopupToggle[0].value);
 
-		option.OptionPopupToggle[1].value = true;
-		option.OptionPopupToggle[14].value = true;
+		option.OptionPopupToggle[1].OnClick();
+		option.OptionPopupToggle[14].OnClick();
 		option.Slider_CameraSensivity.value = 0.7f;
 		Click(option, "CloseBtn");
 		Assert.False(option.IsVisible());
