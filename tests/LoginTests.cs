@@ -223,7 +223,8 @@ public class LoginTests : GameTest
 	static SystemSettingInfo Options()
 	{
 		LoadScene<SceneLobby>();
-		UIManager.Instance.GetSystemSettingInfo().SetVisible(true);
+		Click(UIManager.Instance.GetCommonTop(), "Option");
+		Click(UIManager.Instance.GetOptionPopupCenter(), "SystemSettingTab");
 		Frames();
 		return UIManager.Instance.GetSystemSettingInfo();
 	}
