@@ -36,14 +36,14 @@ public class ResourceLoader
 	{
 		string key = InRoot + InPath;
 		T asset = Find<T>( key );
-		if ( null == asset && "Static" != InRoot )
-		{
-			asset = AssetBundleManager.Instance.Get( InPath ) as T;
-		}
-
 		if ( null == asset )
 		{
 			asset = AssetBundleManager.Instance.Get( key ) as T;
+		}
+
+		if ( null == asset && "Static" != InRoot )
+		{
+			asset = AssetBundleManager.Instance.Get( InPath ) as T;
 		}
 
 		return KeepOrLoad( key, asset );

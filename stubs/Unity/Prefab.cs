@@ -13,7 +13,8 @@ namespace UnityEngine
 	/// (a game script, an NGUI widget, an engine component), "field=value" sets a field or property of the last
 	/// component named (of the Transform before any), "inactive" makes the object start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
-	/// prefab (for an array, the objects under it). A game script's serialized field that no value set binds to the object
+	/// prefab (for an array, the objects under it); for an event list (onClick, onChange), "@path:Method" calls that
+	/// method of the script at path that has it. A game script's serialized field that no value set binds to the object
 	/// of the field's name under the script's object, and otherwise gets a blank object, as a blank prefab does.
 	/// '#' starts a comment line.
 	/// </summary>
@@ -111,6 +112,14 @@ namespace UnityEngine
 
 		static object Value(GameObject InRoot, Type InType, string InText)
 		{
+			if (InType == typeof(List<EventDelegate>))
+			{
+				// "@path:Method": the handler a button's or toggle's event list names, on the script of that object which has it.
+				int c = InText.LastIndexOf(':');
+				string method = InText.Substring(c + 1);
+				MonoBehaviour target = Make(InRoot, InText.Substring(1, c - 1)).GetComponents<MonoBehaviour>().First(m => m.GetType().GetMethod(method, All) != null);
+				return new List<EventDelegate> { new EventDelegate(target, method) };
+			}
 			if (InText.StartsWith("@"))
 			{
 				GameObject go = Make(InRoot, InText.Substring(1));
