@@ -1,4 +1,3 @@
-using System.Reflection;
 using Nettention.Proud;
 using ShareType;
 using UnityEngine;
@@ -52,9 +51,7 @@ public class AccountTests : GameTest
 	{
 		LoadScene<SceneLobby>();
 		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 3600 }));
-		ListItem_Weapon row = Screen<ListItem_Weapon>();
-		row.Set(ItemManager.Instance.GetInvenDB(500));
-		row.OnEquipBtn();
+		Click(WeaponRow("MainTab"), "m_EquipBtnObj");
 
 		S_EQUIPMENT_INFO sent = Read<FastArray<S_EQUIPMENT_INFO>>(Sent(C.RmiID_ChangeEquipment)[0])[0];
 		Assert.Equal(E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, sent.eSlot);
@@ -73,13 +70,11 @@ public class AccountTests : GameTest
 	public void ExpiredItemsAreListedAndLeaveTheInventory()
 	{
 		LoadScene<SceneLobby>();
-		Popup_ExpirationFull popup = Screen<Popup_ExpirationFull>(false);
+		Popup_ExpirationFull popup = UIManager.Instance.GetPopup_ExpirationFull();
 		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 0 },
 			new S_ACTIVATE_ITEM_INFO { nItemCode = 600, bActivate = true, nRemainSecond = 0 }));
 		Server(S.AddPeriodItem, List(new S_PERIOD_ITEM_INFO { nItemCode = 600, byPeriod = 7, nCount = 1 }));
-		ListItem_Weapon row = Screen<ListItem_Weapon>();
-		row.Set(ItemManager.Instance.GetInvenDB(500));
-		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_REMAINTIME_EXPIRE), Label(row, "m_RemainTime"));
+		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_REMAINTIME_EXPIRE), Label(WeaponRow("MainTab"), "m_RemainTime"));
 
 		Server(S.PopupItemExpire, List(500, 600));
 		Server(S.RemoveActivateItem, List(500, 600));
@@ -91,7 +86,7 @@ public class AccountTests : GameTest
 
 		Server(S.RemovePeriodItem, List(new S_PERIOD_ITEM_BASE_INFO { nItemCode = 600, byPeriod = 7 }));
 		Assert.Null(ItemManager.Instance.GetInvenDB(600));
-		popup.OnClose();
+		Click(popup, "CloseBtn");
 		Assert.Empty(ExpirationManager.Instance.GetData());
 		Assert.Empty(Exceptions);
 	}
@@ -101,11 +96,10 @@ public class AccountTests : GameTest
 	{
 		LoadScene<SceneLobby>();
 		Server(S.AddPeriodItem, List(new S_PERIOD_ITEM_INFO { nItemCode = 600, byPeriod = 7, nCount = 1 }));
-		ListItem_Weapon row = Screen<ListItem_Weapon>();
-		row.Set(ItemManager.Instance.GetInvenDB(600));
+		ListItem_Weapon row = WeaponRow("SubTab");
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_LISTITEM_UNUSE_ONE), 7), Label(row, "m_RemainTime"));
-		Assert.True(row.transform.Find("m_UseBtnObj").gameObject.activeSelf);
-		row.OnUseBtn();
+		Assert.True(row.transform.Find("m_Content/m_UseBtnObj").gameObject.activeSelf);
+		Click(row, "m_UseBtnObj");
 		Messagebox.Instance.OnOk();
 
 		S_PERIOD_ITEM_BASE_INFO sent = Read<S_PERIOD_ITEM_BASE_INFO>(Sent(C.RmiID_ActivatePeriodItem)[0]);
@@ -121,8 +115,7 @@ public class AccountTests : GameTest
 	public void MailArrivesIsReceivedAndRemoved()
 	{
 		LoadScene<SceneLobby>();
-		MailBoxCenter center = Mailbox();
-		PopUp_MailReceive popup = Screen<PopUp_MailReceive>(false);
+		PopUp_MailReceive popup = UIManager.Instance.GetPopUp_MailReceive();
 		Server(S.AddActivateItem, List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 3600 }));
 		Server(S.AddMail, List(new S_MAIL_INFO { byMailGroupType = 1, llMailNo = 11, byItemType = 1, nItemCount = 100 },
 			new S_MAIL_INFO { byMailGroupType = 1, llMailNo = 12, byItemType = 5, nItemCode = 500, byItemPeriod = 7 },
@@ -130,11 +123,10 @@ public class AccountTests : GameTest
 		Assert.Equal(2, MailBoxManager.Instance.GetMailCount(1));
 		Assert.Equal(1, MailBoxManager.Instance.GetMailCount(2));
 
-		ListItem_MailBoxItem row = WithButtons<ListItem_MailBoxItem>(true, "ReceiveBtn");
-		UIScrollView list = new GameObject("ScrollView").AddComponent<UIScrollView>();
-		list.gameObject.AddComponent<ScrollView_MailBox>();
-		row.Set(MailBoxManager.Instance.GetMailDatas(1)[12], list);
-		Click(row, "ReceiveBtn");
+		Click(UIManager.Instance.GetCommonTop(), "Mail");
+		Frames();
+		MailBoxCenter center = UIManager.Instance.GetMailBoxCenter();
+		Click(center.GetComponentsInChildren<ListItem_MailBoxItem>()[1], "ReceiveBtn");
 		Message recv = Sent(C.RmiID_RecvMail)[0];
 		Assert.Equal((byte)1, Read<byte>(recv));
 		Assert.Equal(12L, Read<long>(recv));
@@ -178,7 +170,7 @@ public class AccountTests : GameTest
 	public void MissionsAreKeptInStepOrderAndTheirCompletionPops()
 	{
 		LoadScene<SceneLobby>();
-		Popup_MissionReward popup = Screen<Popup_MissionReward>(false);
+		Popup_MissionReward popup = UIManager.Instance.GetPopup_MissionReward();
 		Server(S.AddMission, List(new S_MISSION_INFO { byStep = 2, nGoal = 10, byItemType = 2, nItemCount = 5 },
 			new S_MISSION_INFO { byStep = 1, nGoal = 3, byItemType = 1, nItemCount = 100 }));
 		Server(S.UpdateMission, List(new S_MISSION_UPDATE_INFO { byStep = 2, nNow = 4, nRemainSecond = 60 }));
@@ -202,12 +194,12 @@ public class AccountTests : GameTest
 	[Fact]
 	public void AttendanceTableAndDayComeInAndTheRewardIsClaimed()
 	{
-		LoadScene<SceneLogin2>(() => Screen<MenuLoginCenter>());
+		LoadScene<SceneLogin2>();
 		Server(S.AttendRewardTable, List(new S_ATTEND_REWARD_TABLE { byAttendDay = 1, byItemType = 1, nItemCount = 100 },
 			new S_ATTEND_REWARD_TABLE { byAttendDay = 2, byItemType = 5, nItemCode = 500, byItemPeriod = 3 }));
 		LoadScene<SceneLobby>();
-		ToastMessage toast = Screen<ToastMessage>();
-		Popup_DailyAttendent popup = Screen<Popup_DailyAttendent>(false);
+		ToastMessage toast = UIManager.Instance.GetToastMessage();
+		Popup_DailyAttendent popup = UIManager.Instance.GetPopup_DailyAttendent();
 		Server(S.UserRecord, new S_USER_RECORD { llExp = 500 });
 		Server(S.AttendEvent, new S_ATTEND_EVENT_INFO { byAttendDay = 1, byAttendRewardDay = 2 });
 		Server(S.PopupAttendEvent);
@@ -217,7 +209,7 @@ public class AccountTests : GameTest
 		Assert.Equal(500, DailyAttendManager.Instance.GetReward(2).nItemCode);
 		Assert.Equal(2, DailyAttendManager.Instance.GetAttendRewardDay());
 
-		Click(WithButtons<ListItem_DailyAttendent>(true, "Day"), "Day");
+		Click(popup, "Day2");
 		Assert.Single(Sent(C.RmiID_RecvAttendReward));
 		Server(S.RecvAttendReward, 1);
 		Frames();
@@ -229,17 +221,19 @@ public class AccountTests : GameTest
 	public void AttendanceRefusalsAndAFailedClaimAreShown()
 	{
 		LoadScene<SceneLobby>();
-		ToastMessage toast = Screen<ToastMessage>();
-		Popup_DailyAttendent popup = Screen<Popup_DailyAttendent>(false);
+		ToastMessage toast = UIManager.Instance.GetToastMessage();
+		Popup_DailyAttendent popup = UIManager.Instance.GetPopup_DailyAttendent();
 		Server(S.AttendEvent, new S_ATTEND_EVENT_INFO { byAttendDay = 2, byAttendRewardDay = 0 });
 		Server(S.PopupAttendEvent);
 		Server(S.PopupShow);
 		Assert.False(popup.IsVisible());
-		Click(WithButtons<ListItem_DailyAttendent>(true, "Day"), "Day");
+		Click(UIManager.Instance.GetCommonTop(), "Daily");
+		Click(popup, "Day2");
 		Frames();
 		Assert.Empty(Sent(C.RmiID_RecvAttendReward));
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_DAILY_EVENT_NOT_GAIN), Label(toast, "m_LabelMessage"));
 
+		Click(popup, "CloseBtn");
 		Server(S.RecvAttendReward, 139);
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_DAILY_EVENT_RECV_FAIL), Shown());
 	}
@@ -247,10 +241,10 @@ public class AccountTests : GameTest
 	[Fact]
 	public void RankingButtonAsksAndTheRanksFillTheManager()
 	{
-		SceneLobby lobby = LoadScene<SceneLobby>();
-		PopUp_Ranking popup = Screen<PopUp_Ranking>(false);
+		LoadScene<SceneLobby>();
+		PopUp_Ranking popup = UIManager.Instance.GetPopup_Ranking();
 		RankingManager.Instance.Add(new S_USER_RANK_INFO { strNickName = "stale" });
-		Click(lobby, "OnClick", "Ranking");
+		Click(UIManager.Instance.GetCommonTop(), "Ranking");
 		Assert.Single(Sent(C.RmiID_InquiryUserRank));
 		Assert.Empty(RankingManager.Instance.GetData());
 
@@ -268,19 +262,19 @@ public class AccountTests : GameTest
 	public void FailedRankInquiryIsShown()
 	{
 		LoadScene<SceneLobby>();
-		PopUp_Ranking popup = Screen<PopUp_Ranking>(false);
+		PopUp_Ranking popup = UIManager.Instance.GetPopup_Ranking();
 		Server(S.InquiryUserRank, -2);
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_RANKING_FAIL), -2), Shown());
 		Assert.False(popup.IsVisible());
 	}
 
-	/// <summary>The mailbox as its prefab holds it: a gift and an item tab and the receive-all button.</summary>
-	static MailBoxCenter Mailbox()
+	/// <summary>The first row of the inventory's weapon list, opened with the lobby's buttons at this weapon tab.</summary>
+	static ListItem_Weapon WeaponRow(string InTab)
 	{
-		GameObject prefab = Resources.Load<GameObject>("MailBoxCenter");
-		UIToggle[] tabs = { new GameObject("GiftTab").AddComponent<UIToggle>(), new GameObject("ItemTab").AddComponent<UIToggle>() };
-		foreach (UIToggle tab in tabs) tab.transform.SetParent(prefab.transform, false);
-		typeof(MailBoxCenter).GetField("m_Toggles", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(prefab.GetComponent<MailBoxCenter>(), tabs);
-		return WithButtons<MailBoxCenter>(true, "ReceiveBtn");
+		Click(UIManager.Instance.GetMenuLobbyLeft(), "Inven");
+		Frames();
+		Click(UIManager.Instance.GetWeaponTopRight(), InTab);
+		Frames(2);
+		return UIManager.Instance.GetWeaponListPanel().GetComponentInChildren<ListItem_Weapon>();
 	}
 }

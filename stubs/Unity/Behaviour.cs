@@ -436,7 +436,13 @@ namespace UnityEngine
 				return n;
 			}
 			if (v != null && !(v is string) && v.GetType().IsClass && v.GetType().IsDefined(typeof(SerializableAttribute), false))
-				return s_MemberwiseClone.Invoke(v, null);
+			{
+				// A serialized class is copied with its references remapped into the copy (an event list's target, say).
+				object c = s_MemberwiseClone.Invoke(v, null);
+				foreach (FieldInfo f in c.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsInitOnly && !typeof(Delegate).IsAssignableFrom(f.FieldType)) f.SetValue(c, CopyValue(f.GetValue(c), map));
+				return c;
+			}
 			return v;
 		}
 	}
