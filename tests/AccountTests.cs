@@ -1,6 +1,5 @@
 using Nettention.Proud;
 using ShareType;
-using UnityEngine;
 using Xunit;
 using S = StoC.Common;
 using C = CtoS.Common;
