@@ -23,6 +23,7 @@ public static class Program
 		string scene = string.Empty;
 		HashSet<GameObject> seen = new HashSet<GameObject>();
 		SceneBase loaded = null;
+		HashSet<UIBase> shown = new HashSet<UIBase>();
 		SceneManager.LoadScene(sceneName);
 		// Standard input is read on its own thread, so the player loop never waits for it.
 		ConcurrentQueue<string> typed = new ConcurrentQueue<string>();
@@ -46,15 +47,30 @@ public static class Program
 			{
 				if (seen.Add(go))
 				{
-					Console.WriteLine("[Host] frame " + i + ": " + go.name + (go.activeSelf ? "" : " (hidden)") + Children(go));
+					Console.WriteLine("[Host] frame " + i + ": " + go.name + (go.activeSelf ? "" : " (hidden)") + Children<MonoBehaviour>(go));
 				}
 			}
 			SceneBase current = GameObject.FindObjectOfType<SceneBase>();
 			if (null != current && current.isLoadedUI && loaded != current)
 			{
 				loaded = current;
-				Console.WriteLine("[Host] frame " + i + ": " + current.name + " UI loaded" + Children(current.Get2DUI()));
+				Console.WriteLine("[Host] frame " + i + ": " + current.name + " UI loaded" + Children<UIBase>(current.Get2DUI()));
 			}
+			// The screens that came into view this frame, as a player would see them (a message with its text).
+			HashSet<UIBase> visible = new HashSet<UIBase>();
+			foreach (GameObject go in SceneManager.GetActiveScene().GetRootGameObjects())
+			{
+				visible.UnionWith(go.GetComponentsInChildren<UIBase>());
+			}
+			foreach (UIBase ui in visible)
+			{
+				if (!shown.Contains(ui) && !(ui is SceneBase))
+				{
+					UILabel message = ui is Messagebox ? ui.transform.Find("m_Message")?.GetComponent<UILabel>() : null;
+					Console.WriteLine("[Host] frame " + i + ": shows " + ui.GetType().Name + (null != message ? ": " + message.text : ""));
+				}
+			}
+			shown = visible;
 		}
 		Console.WriteLine("[Host] stopped at scene " + SceneManager.GetActiveScene().name + (Application.quitRequested ? " (quit)" : ""));
 		return 0;
@@ -78,10 +94,10 @@ public static class Program
 		Console.WriteLine("[Host] frame " + InFrame + ": no active button " + InName);
 	}
 
-	static string Children(GameObject InObject)
+	static string Children<T>(GameObject InObject) where T : Component
 	{
 		List<string> names = new List<string>();
-		foreach (Component c in InObject.GetComponentsInChildren<MonoBehaviour>(true))
+		foreach (Component c in InObject.GetComponentsInChildren<T>(true))
 		{
 			names.Add(c.GetType().Name);
 		}
