@@ -49,12 +49,11 @@ public abstract class GameTest : IDisposable
 		for (int i = 0; i < count; ++i) PlayerLoop.RunFrame();
 	}
 
-	/// <summary>Loads a scene as the game does and runs it until its UI load is over; InScreens, the screens its prefab holds, are made in its first frame.</summary>
-	protected static T LoadScene<T>(params Action[] InScreens) where T : SceneBase
+	/// <summary>Loads a scene as the game does and runs it until its UI load (its prefab's screens) is over.</summary>
+	protected static T LoadScene<T>() where T : SceneBase
 	{
 		SceneManager.LoadScene(typeof(T).Name);
 		Frames();
-		foreach (Action screen in InScreens) screen();
 		T scene = UnityEngine.Object.FindObjectOfType<T>();
 		Assert.True(PlayerLoop.RunUntil(() => scene.isLoadedUI, 60), typeof(T).Name + " did not load its UI");
 		Frames();
@@ -75,62 +74,10 @@ public abstract class GameTest : IDisposable
 		Assert.True(done);
 	}
 
-	/// <summary>A screen as its blank prefab gives it, registered the way SceneBase registers a loaded UI.</summary>
-	protected static T Screen<T>(bool visible = true) where T : UIBase
-	{
-		GameObject prefab = Resources.Load<GameObject>(typeof(T).Name);
-		GameObject clone = (GameObject)UnityEngine.Object.Instantiate(prefab);
-		T ui = clone.GetComponent<T>();
-		UIManager.Instance.AddUI(ui);
-		clone.SetActive(visible);
-		return ui;
-	}
-
-	/// <summary>A screen from its blank prefab with the named buttons the scene's prefab gives it.</summary>
-	protected static T WithButtons<T>(bool InVisible, params string[] InNames) where T : UIBase
-	{
-		GameObject prefab = Resources.Load<GameObject>(typeof(T).Name);
-		foreach (string n in InNames)
-			new GameObject(n).AddComponent<UIButton>().transform.SetParent(prefab.transform, false);
-		return Screen<T>(InVisible);
-	}
-
-	static int s_Parts;
-
-	/// <summary>Adds to a blank prefab a child its real prefab holds, with the components the code looks up; each call adds a new child.</summary>
-	protected static GameObject Part(GameObject InPrefab, string InName, params Type[] InParts)
-	{
-		GameObject child = Resources.Load<GameObject>(InPrefab.name + "/" + ++s_Parts + "/" + InName);
-		foreach (Type p in InParts) child.AddComponent(p);
-		child.transform.SetParent(InPrefab.transform, false);
-		return child;
-	}
-
-	protected static GameObject Part(GameObject InPrefab, string InName, UnityEngine.Vector3 InPos)
-	{
-		GameObject child = Part(InPrefab, InName);
-		child.transform.localPosition = InPos;
-		return child;
-	}
-
-	/// <summary>Adds to a screen's blank prefab a child its real prefab holds (a button unless told).</summary>
-	protected static void Part<T>(string InName, params Type[] InParts) where T : UIBase
-	{
-		Part(Resources.Load<GameObject>(typeof(T).Name), InName, InParts.Length > 0 ? InParts : new[] { typeof(UIButton), typeof(UISprite), typeof(UILabel) });
-	}
-
 	/// <summary>A click on a screen's button of this name, at any depth.</summary>
 	protected static void Click(Component InScreen, string InButton)
 	{
 		InScreen.GetComponentsInChildren<UIButton>(true).First(b => b.name == InButton).OnClick();
-	}
-
-	/// <summary>A button of the scene's prefab, joined to the target's click handler (as InitEventDelegate joins it).</summary>
-	protected static void Click(MonoBehaviour InTarget, string InMethod, string InButton)
-	{
-		UIButton button = new GameObject(InButton).AddComponent<UIButton>();
-		EventDelegate.Add(button.onClick, new EventDelegate(InTarget, InMethod));
-		button.OnClick();
 	}
 
 	protected static string Label(Component InScreen, string InName)
