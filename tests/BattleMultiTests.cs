@@ -58,8 +58,7 @@ public class BattleMultiTests : GameTest
 		HUDScoreBoard board = UIManager.Instance.GetHUDScoreBoard();
 		Server(StoC.Common.TeamKillStatus, List(new S_TEAM_KILL_STATUS_INFO { byTeam = 0, nKillCount = 3 }, new S_TEAM_KILL_STATUS_INFO { byTeam = 1, nKillCount = 5 }));
 		Server(StoC.Common.TeamRoundStatus, List(new S_TEAM_ROUND_STATUS_INFO { byTeam = 0, byRound = 1 }));
-		GameObject open = UIManager.Instance.GetHUDMenuTop().transform.Find("BtnOpenScoreBoard").gameObject;
-		UIEventListener.Get(open).onPress(open, true);
+		UIManager.Instance.GetHUDMenuTop().transform.Find("BtnOpenScoreBoard").gameObject.SendMessage("OnPress", true);
 		Assert.True(board.IsVisible());
 		Assert.Equal(new[] { "3", "5" }, new[] { Label(board, "m_LabelRedTeamScore"), Label(board, "m_LabelBlueTeamScore") });
 		Assert.Equal(new[] { "3", "5" }, new[] { Label(UIManager.Instance.GetHUDMenuTop(), "m_RedTeamScore"), Label(UIManager.Instance.GetHUDMenuTop(), "m_BlueTeamScore") });

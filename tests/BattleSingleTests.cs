@@ -121,7 +121,7 @@ public class BattleSingleTests : GameTest
 		int body = (int)(WeaponPVManager.Instance.GetDamage(19) * DamageInfoManager.Instance.GetData(2, 1).m_DamageRate);
 		Assert.Equal(100 - body, zombie.GetHealth());
 		Assert.Equal("29/150", Label(ammo, "m_LabelAmmo"));
-		player.OnReloadAmmo();
+		ammo.transform.Find("BtnReload").gameObject.SendMessage("OnPress", true);
 		Frames(4);
 		Assert.Equal("30/149", Label(ammo, "m_LabelAmmo"));
 
@@ -163,7 +163,7 @@ public class BattleSingleTests : GameTest
 			Shoot(player);
 		Assert.Equal(WeaponPVManager.Instance.GetMaxAmmo(27), shots);
 		player.OnFire(true);
-		player.OnReloadAmmo();
+		UIManager.Instance.GetHUDControlsR().transform.Find("BtnReload").gameObject.SendMessage("OnPress", true);
 		Assert.False(player.GetBTData().IsStateFireAny() || player.GetBTData().IsStateReloadAny());
 		player.OnFire(false);
 
