@@ -99,7 +99,7 @@ public class AccountTests : GameTest
 		Assert.Equal(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_LISTITEM_UNUSE_ONE), 7), Label(row, "m_RemainTime"));
 		Assert.True(row.transform.Find("m_Content/m_UseBtnObj").gameObject.activeSelf);
 		Click(row, "m_UseBtnObj");
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 
 		S_PERIOD_ITEM_BASE_INFO sent = Read<S_PERIOD_ITEM_BASE_INFO>(Sent(C.RmiID_ActivatePeriodItem)[0]);
 		Assert.Equal(600, sent.nItemCode);

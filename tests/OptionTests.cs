@@ -81,11 +81,11 @@ public class OptionTests : GameTest
 		NicknamePopup("Z");
 		Assert.Empty(Sent(CtoS.Common.RmiID_ChangeNickName));
 		Assert.Equal(Text(ETextCode.CN_LOGIN_NICKNAME_LENGTH), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 
 		Server(StoC.Common.ChangeNickNameFail, 172);
 		Assert.Equal(Text(ETextCode.CN_NICKNAME_CHANGE_SAME), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 
 		Server(StoC.Common.ChangeNickNameFail, -3);
 		Assert.Equal(string.Format(Text(ETextCode.CF1_NICKNAME_CHANGE_FAIL), -3), Shown());

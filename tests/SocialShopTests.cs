@@ -73,7 +73,7 @@ public class SocialShopTests : GameTest
 		Server(S.RemoveBlock, List(4));
 		Assert.Equal(Text(ETextCode.CN_SUCCESS_BLOCK_USER), Shown());
 		Assert.Equal(new[] { 9 }, BlockUserManager.Instance.GetData().Keys);
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Server(S.WhisperFail, 198);
 		Assert.Equal(Text(ETextCode.CN_WHISPER_FAIL_SENDER_BLOCK_LIST), Shown());
 	}
@@ -84,13 +84,13 @@ public class SocialShopTests : GameTest
 		LoadScene<SceneLobby>();
 		Click(UI.GetMenuLobbyBottomLeft(), "Friend");
 		Assert.Equal(Text(ETextCode.CN_IN_PROGRESS), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Click(UI.GetCommonTop(), "Option");
 		OptionPopUpCenter option = UI.GetOptionPopupCenter();
 		Click(option, "SystemSettingTab");
 		Click(option, "AccountMangeTab");
 		Click(option, "FacebookBtn");
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal(string.Format(Text(ETextCode.CM_OPTION_ACCOUNTLINK_ERROR), 1003), Shown());
 		Assert.Empty(Sent(C.RmiID_AccountLink));
 	}
@@ -109,7 +109,7 @@ public class SocialShopTests : GameTest
 		Shop_CoinCenter coins = UI.GetShopCoinCenter();
 		Assert.Equal(new[] { "10", "50" }, new[] { Label(coins, "m_CoinCostLabel"), Label(coins, "m_JackpotCostLabel") });
 		coins.OnBuyCoin();	// as its buy button does
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal(1, Read<int>(Sent(C.RmiID_BuyCoin)[0]));
 		Server(S.BuyCoin, 1000, false, false);
 		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
@@ -125,12 +125,12 @@ public class SocialShopTests : GameTest
 		LoadScene<SceneLobby>();
 		Server(S.BuyItem, (int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_ENOUGH_DIA);
 		Assert.Equal(Text(ETextCode.CM_POPUP_SHOP_NEED_DIA), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal(5, Read<byte>(Sent(C.RmiID_EnterShop)[0]));
 
 		Server(S.BuyCoinFail, (int)ShareType.E_S2C_RESULT_TYPE.FAIL_MAX_COIN_COUNT);
 		Assert.Equal(Text(ETextCode.CM_POPUP_SHOP_MAX_CASH), Shown());
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Server(S.BuyItem, 100);
 		Assert.Equal(string.Format(Text(ETextCode.CF1_SHOP_BUY_ITEM_ERROR), 100), Shown());
 	}
@@ -144,7 +144,7 @@ public class SocialShopTests : GameTest
 		EnterShop();
 		Click(UI.GetShopTop(), "GachaTab");
 		UI.GetShopGachaBottomRight().OnBuyBtn();
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal(7, Read<int>(Sent(C.RmiID_BuyItem)[0]));
 		Server(S.AddPeriodItem, List(new ShareType.S_PERIOD_ITEM_INFO { nItemCode = 500, byPeriod = 7, nCount = 1 }));
 		Assert.Same(ItemManager.Instance.GetPeriodDB(500, 7), ItemManager.Instance.GetGachaResultItem());
@@ -162,7 +162,7 @@ public class SocialShopTests : GameTest
 		EnterShop();
 		Click(UI.GetShopTop(), "DiaTab");
 		UI.GetShopDiaCenter().GetComponentsInChildren<ShopListItem_Dia>().Single().OnBuy();	// the dia pack's buy button
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal(5, Read<int>(Sent(C.RmiID_CreateItemTID)[0]));
 		Server(S.CreateItemTID, 777L);
 		Assert.Equal(string.Format(Text(ETextCode.CF1_SHOP_CASH_ERROR), UnityEngine.Purchasing.PurchaseFailureReason.PaymentDeclined), Shown());
@@ -178,7 +178,7 @@ public class SocialShopTests : GameTest
 		Click(menu, "AdBtn");
 		Assert.Equal(string.Format(Text(ETextCode.CF1_ADVERTISE_FAILED), 101), Shown());
 		Assert.Empty(Sent(C.RmiID_WatchAD));
-		Messagebox.Instance.OnOk();
+		Click(Messagebox.Instance, "m_OKBtn");
 		WatchedToTheEnd(() => Click(menu, "AdBtn"));
 		Assert.Equal(1, Read<byte>(Sent(C.RmiID_WatchAD)[0]));
 		Server(S.WatchAD, 1);
