@@ -108,12 +108,12 @@ public class SocialShopTests : GameTest
 		Assert.Equal(6, Read<byte>(Sent(C.RmiID_EnterShop)[0]));
 		Shop_CoinCenter coins = UI.GetShopCoinCenter();
 		Assert.Equal(new[] { "10", "50" }, new[] { Label(coins, "m_CoinCostLabel"), Label(coins, "m_JackpotCostLabel") });
-		coins.OnBuyCoin();	// as its buy button does
+		Click(coins, "BuyCoinBtn");
 		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal(1, Read<int>(Sent(C.RmiID_BuyCoin)[0]));
 		Server(S.BuyCoin, 1000, false, false);
 		Assert.False(WaitProgress.Instance.gameObject.activeSelf);
-		coins.OnBuyJackpotCoin();
+		Click(coins, "BuyJackpotBtn");
 		Assert.Equal(Text(ETextCode.CM_POPUP_SHOP_NEED_DIA), Shown());
 		Assert.Single(Sent(C.RmiID_BuyCoin));
 		Assert.Empty(Exceptions);
@@ -143,7 +143,7 @@ public class SocialShopTests : GameTest
 		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 100 });
 		EnterShop();
 		Click(UI.GetShopTop(), "GachaTab");
-		UI.GetShopGachaBottomRight().OnBuyBtn();
+		Click(UI.GetShopGachaBottomRight(), "BuyBtn");
 		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal(7, Read<int>(Sent(C.RmiID_BuyItem)[0]));
 		Server(S.AddPeriodItem, List(new ShareType.S_PERIOD_ITEM_INFO { nItemCode = 500, byPeriod = 7, nCount = 1 }));
@@ -161,7 +161,7 @@ public class SocialShopTests : GameTest
 		LoadScene<SceneLobby>();
 		EnterShop();
 		Click(UI.GetShopTop(), "DiaTab");
-		UI.GetShopDiaCenter().GetComponentsInChildren<ShopListItem_Dia>().Single().OnBuy();	// the dia pack's buy button
+		Click(UI.GetShopDiaCenter().GetComponentsInChildren<ShopListItem_Dia>().Single(), "BuyBtn");
 		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal(5, Read<int>(Sent(C.RmiID_CreateItemTID)[0]));
 		Server(S.CreateItemTID, 777L);
