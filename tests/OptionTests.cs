@@ -10,19 +10,19 @@ public class OptionTests : GameTest
 	{
 		LoadScene<SceneLobby>();
 		Click(UIManager.Instance.GetCommonTop(), "Option");
-		Frames();
 		return UIManager.Instance.GetOptionPopupCenter();
 	}
 
-	static PopUp_Nickname NicknamePopup(string InName)
+	static void NicknamePopup(string InName)
 	{
 		LoadScene<SceneLobby>();
+		Click(UIManager.Instance.GetMenuLobbyLeft(), "Inven");
+		Click(UIManager.Instance.GetInvenTopRight(), "ItemTab");
+		Server(StoC.Common.AddItem, List(new ShareType.S_ITEM_INFO { nItemCode = 10, nCount = 1 }));
+		Click(UIManager.Instance.GetItemListPanel().GetComponentInChildren<ListItem_Item>(), "m_UseBtnObj");
 		PopUp_Nickname popup = UIManager.Instance.GetPopUp_Nickname();
-		popup.SetUsedItemCode(7001);	// as the use of a nickname item opens it
-		popup.Regist();
 		popup.transform.Find("m_Input").GetComponent<UIInput>().value = InName;
 		Click(popup, "Button(Ok)");
-		return popup;
 	}
 
 	[Fact]
@@ -65,11 +65,11 @@ public class OptionTests : GameTest
 	[Fact]
 	public void NicknameChangeIsSentAndTheReplyRenamesThePlayer()
 	{
-		PopUp_Nickname popup = NicknamePopup("Zed");
+		NicknamePopup("Zed");
 		Nettention.Proud.Message sent = Sent(CtoS.Common.RmiID_ChangeNickName).Single();
-		Assert.Equal(7001, Read<int>(sent));
+		Assert.Equal(10, Read<int>(sent));
 		Assert.Equal("Zed", Read<string>(sent));
-		Assert.False(popup.IsVisible());
+		Assert.False(UIManager.Instance.GetPopUp_Nickname().IsVisible());
 
 		Server(StoC.Common.ChangeNickName, "Zed");
 		Assert.Equal("Zed", ClassSingleton<GameDocument>.Instance.GetPlayerDB().GetNickname());
