@@ -147,10 +147,10 @@ public class LoginTests : GameTest
 		Server(StoC.Common.RemoveGameServer, List("g1"));
 		Assert.Equal(new[] { "g2:99", "g3:30" }, ServerListManager.Instance.GetData().Select(d => d.strID + ":" + d.nCurSessionCount));
 
-		Popup_ServerDropList servers = UIManager.Instance.GetPopup_ServerDropList();
-		servers.Regist(false, false);
+		Server(StoC.Common.EnterSelectRoom, 1);
+		Click(UIManager.Instance.GetMenuRoomListRight(), "BtnChangeServer");
 		Frames(2);
-		Click(servers, "ListItem_Server(Clone)_1");
+		Click(UIManager.Instance.GetPopup_ServerDropList(), "ListItem_Server(Clone)_1");
 		Assert.Equal("g3", Read<string>(Sent(CtoS.Common.RmiID_EnterGameServer).Single()));
 
 		Server(StoC.Common.EnterGameServer, new S_NETWORK_ADDRESS { strIP = "10.0.0.3", sPort = 9200 }, "cache-3", "key-3");
