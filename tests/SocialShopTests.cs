@@ -53,7 +53,7 @@ public class SocialShopTests : GameTest
 		Click(UnityEngine.Object.FindObjectOfType<RoomChatBtn>(), "RoomChatBtn");
 		ChattingInput battle = UI.GetChattingInput();
 		battle.m_Input.value = "nice shot, bitch";
-		battle.Submit();
+		battle.Submit();	// what the input's submit calls; no button does
 		Assert.Equal("nice shot, *****", Read<string>(Sent(C.RmiID_BattleChat)[0]));
 	}
 
@@ -190,7 +190,7 @@ public class SocialShopTests : GameTest
 	{
 		LoadScene<SceneGameMulti>();
 		HUDResultReward result = UI.GetHUDResultReward();
-		result.SetVisible(true);	// as the match's result screen shows it
+		result.SetVisible(true);	// as the result banner's animation event leads to; animation events never fire here
 		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 2, bActivate = true }));
 		WatchedToTheEnd(() => Click(result, "AdBtn"));
 		Assert.Single(Sent(C.RmiID_WatchResultAD));
@@ -236,7 +236,7 @@ public class SocialShopTests : GameTest
 	static void Say(string text)
 	{
 		UI.GetChattingRight().transform.Find("m_Input").GetComponent<UIInput>().value = text;
-		UI.GetChattingRight().Submit();
+		UI.GetChattingRight().Submit();	// what the input's submit calls; no button does
 	}
 
 	static void EnterShop()
