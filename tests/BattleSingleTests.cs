@@ -51,17 +51,24 @@ public class BattleSingleTests : GameTest
 		return InPlayer.GetCameraManager().GetComponentsInChildren<WeaponPVBase>(true).First(w => InPlayer.GetWeaponIndex(InSlot) == w.GetWeaponIndex());
 	}
 
-	static void Shoot(Player InPlayer)
+	/// <summary>A touch held for some frames on a button that reports its presses (the fire and knife buttons).</summary>
+	static void Hold(Component InScreen, string InButton, int InFrames = 2)
 	{
-		InPlayer.OnFire(true);
-		Frames(2);
-		InPlayer.OnFire(false);
+		GameObject button = InScreen.transform.Find(InButton).gameObject;
+		button.SendMessage("OnPress", true);
+		Frames(InFrames);
+		button.SendMessage("OnPress", false);
 		Frames(2);
 	}
 
-	static void TakeUp(Player InPlayer, EquipmentType InSlot)
+	static void Shoot()
 	{
-		InPlayer.OnSetWeapon((int)InSlot);
+		Hold(UIManager.Instance.GetHUDFireBR(), "BtnFire");
+	}
+
+	static void TakeUp(string InButton)
+	{
+		Click(UIManager.Instance.GetHUDChangeWeapon(), InButton);
 		Frames(3);
 	}
 
@@ -117,7 +124,7 @@ public class BattleSingleTests : GameTest
 		HUDControlsR ammo = UIManager.Instance.GetHUDControlsR();
 		Zombie zombie = FirstZombieStanding(player);
 
-		Shoot(player);
+		Shoot();
 		int body = (int)(WeaponPVManager.Instance.GetDamage(19) * DamageInfoManager.Instance.GetData(2, 1).m_DamageRate);
 		Assert.Equal(100 - body, zombie.GetHealth());
 		Assert.Equal("29/150", Label(ammo, "m_LabelAmmo"));
@@ -125,11 +132,10 @@ public class BattleSingleTests : GameTest
 		Frames(4);
 		Assert.Equal("30/149", Label(ammo, "m_LabelAmmo"));
 
-		TakeUp(player, EquipmentType.Melee);
-		Shoot(player);
+		Hold(UIManager.Instance.GetHUDCutBR(), "BtnCut", 3);
 		Assert.Equal(100 - body, zombie.GetHealth());
 		player.transform.position = new Vector3(0f, 0f, 3.5f);
-		Shoot(player);
+		Hold(UIManager.Instance.GetHUDCutBR(), "BtnCut", 3);
 		Assert.Equal(100 - body - WeaponPVManager.Instance.GetDamage(17), zombie.GetHealth());
 		Assert.Empty(Exceptions);
 	}
@@ -139,8 +145,8 @@ public class BattleSingleTests : GameTest
 	{
 		Player player = ZombieMatch();
 		Zombie zombie = FirstZombieStanding(player);
-		TakeUp(player, EquipmentType.Throw);
-		Shoot(player);
+		TakeUp("BtnThrowWeapon");
+		Shoot();
 		GameObject grenade = CachedManager.Instance.GetDatas()["FX"]["Grenade"].Select(d => d.m_Object).Single(o => o.activeSelf);
 		Frames(60);
 		Assert.Equal(100, zombie.GetHealth());
@@ -156,25 +162,26 @@ public class BattleSingleTests : GameTest
 	public void EmptyClipAndReserveStopFireAndReloadAndTheLastGrenadeGoesBackToThePrimary()
 	{
 		Player player = ZombieMatch();
-		TakeUp(player, EquipmentType.Secondary);
+		TakeUp("BtnSubWeapon");
 		WeaponPVBase pistol = Weapon(player, EquipmentType.Secondary);
 		int shots = 0;
 		for (; shots < 100 && 0 < pistol.GetCurClipAmmo() + pistol.GetMaxAmmo(); ++shots)
-			Shoot(player);
+			Shoot();
 		Assert.Equal(WeaponPVManager.Instance.GetMaxAmmo(27), shots);
-		player.OnFire(true);
+		GameObject fire = UIManager.Instance.GetHUDFireBR().transform.Find("BtnFire").gameObject;
+		fire.SendMessage("OnPress", true);
 		UIManager.Instance.GetHUDControlsR().transform.Find("BtnReload").gameObject.SendMessage("OnPress", true);
 		Assert.False(player.GetBTData().IsStateFireAny() || player.GetBTData().IsStateReloadAny());
-		player.OnFire(false);
+		fire.SendMessage("OnPress", false);
 
-		TakeUp(player, EquipmentType.Throw);
-		Shoot(player);
+		TakeUp("BtnThrowWeapon");
+		Shoot();
 		Frames(3);
 		Assert.Equal((int)EquipmentType.Throw, player.GetCurWeaponOrder());
-		Shoot(player);
+		Shoot();
 		Frames(3);
 		Assert.Equal((int)EquipmentType.Primary, player.GetCurWeaponOrder());
-		TakeUp(player, EquipmentType.Throw);
+		TakeUp("BtnThrowWeapon");
 		Assert.Equal((int)EquipmentType.Primary, player.GetCurWeaponOrder());
 		Assert.Empty(Exceptions);
 	}
