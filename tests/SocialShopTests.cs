@@ -148,10 +148,12 @@ public class SocialShopTests : GameTest
 		Assert.Equal(7, Read<int>(Sent(C.RmiID_BuyItem)[0]));
 		Server(S.AddPeriodItem, List(new ShareType.S_PERIOD_ITEM_INFO { nItemCode = 500, byPeriod = 7, nCount = 1 }));
 		Assert.Same(ItemManager.Instance.GetPeriodDB(500, 7), ItemManager.Instance.GetGachaResultItem());
-		// The draw's effect opens on the item; its animation clips are art, not written, so it stops there.
+		// The draw's effect opens on the item and plays (its clips are blank placeholders).
 		Server(S.BuyItem, 1);
 		Assert.True(UI.GetShopGachaEffect().IsVisible());
 		Assert.True(ItemManager.Instance.GetInvenDB(500).m_bNew);
+		Frames(3);
+		Assert.Empty(Exceptions);
 	}
 
 	[Fact]

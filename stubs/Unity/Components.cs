@@ -138,6 +138,8 @@ namespace UnityEngine
 			m_States.Add(new AnimationState { clip = c, name = newName, wrapMode = c.wrapMode });
 		}
 		public void RemoveClip(string name) { m_States.RemoveAll(s => s.name == name); }
+		/// <summary>The clips the editor lists on the component, by name (a prefab file's "clips=A,B"); art is not written, so each is a blank placeholder.</summary>
+		internal string clips { set { foreach (string n in value.Split(',')) AddClip(new AnimationClip { name = n }, n); } }
 		public AnimationClip GetClip(string name) { return this[name]?.clip; }
 
 		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
