@@ -91,4 +91,26 @@ public class OptionTests : GameTest
 		Assert.Equal(string.Format(Text(ETextCode.CF1_NICKNAME_CHANGE_FAIL), -3), Shown());
 		Assert.Equal("", ClassSingleton<GameDocument>.Instance.GetPlayerDB().GetNickname());
 	}
+
+	[Fact]
+	public void TheMatchPauseMenuOpensTheSettingsAndTheControlLayout()
+	{
+		SceneGameSingle scene = LoadScene<SceneGameSingle>();
+		Until(() => scene.GetSceneStep() == SceneBase.SceneSteps.KickOff);
+		Click(UIManager.Instance.GetHUDMenuTopLeft(), "BtnMenu");
+		PopupMenu menu = UIManager.Instance.GetPopupMenu();
+		Click(menu, "BtnOption");
+		OptionPopUpUserSetting setting = UIManager.Instance.GetOptionPopUpUserSetting();
+		setting.OptionPopupToggle[1].OnClick();
+		Click(setting, "CloseBtn");
+		Assert.False(setting.IsVisible());
+		Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsProp.PlayBGMSound));
+
+		Click(menu, "BtnUserSettingSet");
+		OptionPopUpControlCustom layout = UIManager.Instance.GetOptionControlCustom();
+		Assert.True(layout.IsVisible());
+		Click(layout, "CancelBtn");
+		Assert.False(layout.IsVisible());
+		Assert.Empty(Exceptions);
+	}
 }
