@@ -219,6 +219,17 @@ public class LoginTests : GameTest
 		Assert.Equal("SceneLobby", SceneManager.GetActiveScene().name);
 	}
 
+	[Fact]
+	public void AnItemNoticeRunsInTheLobbysItemBanner()
+	{
+		LoadScene<SceneLobby>();
+		Server(StoC.Common.NoticeItem, List(new ShareType.S_NOTICE_ITEM { strNickName = "P8", strType = "F", nItemCode = 10, byPeriod = 7 }));
+		Frames();
+
+		UILabel label = UIManager.Instance.GetSystemMessage_Item().transform.Find("m_LabelMessage").GetComponent<UILabel>();
+		Assert.Contains("P8", label.text);
+	}
+
 	/// <summary>The options screen in the lobby, opened.</summary>
 	static SystemSettingInfo Options()
 	{
