@@ -145,6 +145,20 @@ public class BattleMultiTests : GameTest
 	/// Runs the lobby's part (battle option, roster of me 7 red, 8 blue, 9 red, StartLoading) and
 	/// the multiplayer scene until it has loaded and told the server so.
 	/// </summary>
+	[Fact]
+	public void TheMatchWeaponListEquipsAnActiveWeapon()
+	{
+		ClassSingleton<ItemManager>.Instance.AddActiveItemDB(List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 9999 }));
+		Match(1);
+		Click(UIManager.Instance.GetHUDMenuLeft(), "Weapon");
+		Frames(5);
+		ListItem_Weapon_InGame row = UIManager.Instance.GetWeaponListPanel_InGame().GetComponentsInChildren<ListItem_Weapon_InGame>().First(r => r.transform.Find("m_Content").gameObject.activeSelf);
+		Click(row, "m_EquipBtnObj");
+		S_EQUIPMENT_INFO sent = Read<FastArray<S_EQUIPMENT_INFO>>(Sent(CtoS.Common.RmiID_ChangeEquipment).Single())[0];
+		Assert.Equal((E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, 500), (sent.eSlot, sent.nItemCode));
+		Assert.Empty(Exceptions);
+	}
+
 	static SceneGameMulti Match(int InMap)
 	{
 		LoadScene<SceneLobby>();
