@@ -93,7 +93,7 @@ public class OptionTests : GameTest
 	}
 
 	[Fact]
-	public void TheMatchPauseMenuOpensTheSettingsAndTheControlLayout()
+	public void TheMatchPauseMenuOpensTheSettingsTheControlLayoutAndSwitchesTheScheme()
 	{
 		SceneGameSingle scene = LoadScene<SceneGameSingle>();
 		Until(() => scene.GetSceneStep() == SceneBase.SceneSteps.KickOff);
@@ -111,6 +111,16 @@ public class OptionTests : GameTest
 		Assert.True(layout.IsVisible());
 		Click(layout, "CancelBtn");
 		Assert.False(layout.IsVisible());
+
+		// The pad scheme shows the move pad and edits its own layout.
+		menu.transform.Find("m_ToggleClassic").GetComponent<UIToggle>().OnClick();
+		Assert.True(OptionData.Instance.IsUsePadControl());
+		Assert.True(UIManager.Instance.GetHUDMovePad().IsVisible() && !UIManager.Instance.GetHUDMoveToggle().IsVisible());
+		Click(menu, "BtnUserSettingSet");
+		OptionPopUpControlCustomPad pad = UIManager.Instance.GetOptionControlCustomPad();
+		Assert.True(pad.IsVisible());
+		Click(pad, "CancelBtn");
+		Assert.False(pad.IsVisible());
 		Assert.Empty(Exceptions);
 	}
 }
