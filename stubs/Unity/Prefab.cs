@@ -9,8 +9,9 @@ namespace UnityEngine
 {
 	/// <summary>
 	/// Builds a prefab from a "path.prefab" file under Resources. One line per object: its path from the prefab's root
-	/// ("." is the root, parents are made as needed), then after a colon and a space (a colon within a name stays in it) the tokens: a type name adds that component
-	/// (a game script, an NGUI widget, an engine component), "field=value" sets a field or property of the last
+	/// ("." is the root, parents are made as needed), then after a colon and a space (a colon within a name stays in it)
+	/// the tokens: a type name adds that component (a game script, an NGUI widget, an engine component), "field=value"
+	/// sets a field or property of the last
 	/// component named (of the Transform before any), "inactive" makes the object start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
 	/// prefab (for an array, the objects under it), or for an event list (onChange...) "@path.Method", the method of the
