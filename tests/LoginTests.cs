@@ -214,8 +214,7 @@ public class LoginTests : GameTest
 		Server(StoC.Common.NoticeShutDown, 5);
 		Frames();
 
-		UILabel label = UIManager.Instance.GetSystemMessage_Notice().transform.Find("m_LabelMessage").GetComponent<UILabel>();
-		Assert.Contains(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_NOTICE_SHUTDOWN), 5), label.text);
+		Assert.Contains(string.Format(LanguageManager.Instance.Get(ETextCode.CF1_NOTICE_SHUTDOWN), 5), Label(UIManager.Instance.GetSystemMessage_Notice(), "m_LabelMessage"));
 		Assert.Equal("SceneLobby", SceneManager.GetActiveScene().name);
 	}
 
@@ -226,8 +225,7 @@ public class LoginTests : GameTest
 		Server(StoC.Common.NoticeItem, List(new ShareType.S_NOTICE_ITEM { strNickName = "P8", strType = "F", nItemCode = 10, byPeriod = 7 }));
 		Frames();
 
-		UILabel label = UIManager.Instance.GetSystemMessage_Item().transform.Find("m_LabelMessage").GetComponent<UILabel>();
-		Assert.Contains("P8", label.text);
+		Assert.Contains("P8", Label(UIManager.Instance.GetSystemMessage_Item(), "m_LabelMessage"));
 	}
 
 	/// <summary>The options screen in the lobby, opened.</summary>

@@ -170,8 +170,7 @@ public class LogoTests : GameTest
 			using Web web = new Web(path => path.EndsWith("PatchList.txt") ? Encoding.UTF8.GetBytes(list) : changed);
 
 			LoadScene<SceneDownload>();
-			UILabel percent = UIManager.Instance.GetMenuDownloadCenter().transform.Find("m_LabelPercent").GetComponent<UILabel>();
-			Until(() => Text(ETextCode.CN_DOWNLOAD_COMPLETED) == percent.text);
+			Until(() => Text(ETextCode.CN_DOWNLOAD_COMPLETED) == Label(UIManager.Instance.GetMenuDownloadCenter(), "m_LabelPercent"));
 			Until(() => "SceneLogin2" == SceneManager.GetActiveScene().name);
 
 			Assert.Equal(new[] { "/android/PatchList.txt", "/android/UI/Changed.sol" }, web.Asked.Select(a => a.Item1));

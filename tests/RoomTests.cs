@@ -218,8 +218,7 @@ public class RoomTests : GameTest
 		Server(StoC.Common.AddRoomSlot, Slots(false));
 		Server(StoC.Common.AddRoomPlayer, List(Player(7, "Me", 0, 0, true), Player(4, "Ready", 1, 1, false, E_ROOM_PLAYER_STATE.E_READY)));
 		Frames(120);
-		UILabel warning = UIManager.Instance.GetMasterWarning().transform.Find("m_LabelWarning").GetComponent<UILabel>();
-		Assert.Equal(string.Format(Text(ETextCode.CF1_MASTER_WARNIG), 5), warning.text);
+		Assert.Equal(string.Format(Text(ETextCode.CF1_MASTER_WARNIG), 5), Label(UIManager.Instance.GetMasterWarning(), "m_LabelWarning"));
 		Frames(300);
 		Assert.Single(Sent(CtoS.Common.RmiID_Start));
 		Assert.Empty(Exceptions);

@@ -105,12 +105,12 @@ namespace UnityEngine
 		{
 			string n = Path.GetFileName(path);
 			Object o;
-			if ((type == typeof(Object) || type == typeof(GameObject)) && File.Exists(Path.Combine(root, path + ".prefab")))
-				return PrefabFile.Build(n, File.ReadAllLines(Path.Combine(root, path + ".prefab")));
-			if ((type == typeof(Object) || type == typeof(GameObject)) && Directory.Exists(root) && Directory.EnumerateFiles(root, n + ".prefab", SearchOption.AllDirectories).Any())
-				return null; // written under another path (Patch/UI/MenuLobby asked as UI/MenuLobby): this path misses, as in Unity
 			if (type == typeof(Object) || type == typeof(GameObject))
 			{
+				string file = Path.Combine(root, path + ".prefab");
+				if (File.Exists(file)) return PrefabFile.Build(n, File.ReadAllLines(file));
+				// Written under another path (Patch/UI/MenuLobby asked as UI/MenuLobby): this path misses, as in Unity.
+				if (Directory.Exists(root) && Directory.EnumerateFiles(root, n + ".prefab", SearchOption.AllDirectories).Any()) return null;
 				// A blank prefab carries only the game's script named like it (Messagebox, WaitProgress...), nothing under it.
 				GameObject prefab = new GameObject(n, true);
 				Type script = ScriptNamed(n);

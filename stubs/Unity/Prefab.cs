@@ -11,8 +11,8 @@ namespace UnityEngine
 	/// Builds a prefab from a "path.prefab" file under Resources. One line per object: its path from the prefab's root
 	/// ("." is the root, parents are made as needed), then after a colon and a space (a colon within a name stays in it)
 	/// the tokens: a type name adds that component (a game script, an NGUI widget, an engine component), "field=value"
-	/// sets a field or property of the last
-	/// component named (of the Transform before any), "inactive" makes the object start inactive. A value is true/false,
+	/// sets a field or property of the last component named (of the Transform before any), "inactive" makes the object
+	/// start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
 	/// prefab (for an array, the objects under it), or for an event list (onChange...) "@path.Method", the method of the
 	/// script on that object ("@.Method" on the root). A game script's serialized field that no value set binds to the object
@@ -176,12 +176,7 @@ namespace UnityEngine
 			foreach (FieldInfo f in InType.GetFields(BindingFlags.Instance | BindingFlags.Public))
 			{
 				if (f.IsNotSerialized || (f.FieldType != typeof(GameObject) && !f.FieldType.IsSubclassOf(typeof(Component)))) continue;
-				Transform found = Named(InObject, f.Name);
-				if (found == null)
-				{
-					found = new GameObject(f.Name, true).transform;
-					found.SetParent(InObject, false);
-				}
+				Transform found = Named(InObject, f.Name) ?? Make(InObject.m_GameObject, f.Name).transform;
 				f.SetValue(row, Of(found.m_GameObject, f.FieldType));
 			}
 			return row;
