@@ -147,6 +147,8 @@ public class RoomTests : GameTest
 		Click(right, "ReadyBtn");
 		Server(StoC.Common.UpdateRoomPlayerState, List(new S_ROOM_PLAYER_STATE { nUserNo = 7, eState = E_ROOM_PLAYER_STATE.E_READY }));
 		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_CANCEL_READY), ReadyButton());
+		Click(right, "ChangeBtn");
+		Assert.Single(Sent(CtoS.Common.RmiID_ChangeRoomPosition));
 		Click(right, "ReadyBtn");
 		Server(StoC.Common.UpdateRoomPlayerState, List(new S_ROOM_PLAYER_STATE { nUserNo = 7, eState = E_ROOM_PLAYER_STATE.E_WAIT }));
 		Assert.Equal((1, 1), (Sent(CtoS.Common.RmiID_Ready).Count, Sent(CtoS.Common.RmiID_UnReady).Count));
@@ -155,6 +157,17 @@ public class RoomTests : GameTest
 		Assert.Equal(new[] { 3, 7, 5 }, Enumerable.Range(0, RoomManager.Instance.GetPlayerListCount()).Select(RoomManager.Instance.GetPlayerListUserNo));
 		Assert.False(Seat(1, 0).inuser.activeSelf);
 		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_READY), ReadyButton());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AGreyedReadySendsNothingWhileTheMasterLoads()
+	{
+		Lobby();
+		Server(StoC.Common.EnterRoom);
+		Server(StoC.Common.AddRoomPlayer, List(Player(3, "Boss", 0, 0, true, E_ROOM_PLAYER_STATE.E_LOADING), Player(7, "Me", 0, 1, false)));
+		Click(right, "ReadyBtn");
+		Assert.Empty(Sent(CtoS.Common.RmiID_Start));
 		Assert.Empty(Exceptions);
 	}
 
