@@ -1,3 +1,4 @@
+using System.Linq;
 using Nettention.Proud;
 using ShareType;
 using Xunit;
@@ -141,6 +142,24 @@ public class AccountTests : GameTest
 		Assert.Equal(new[] { 11L }, MailBoxManager.Instance.GetMailDatas(1).Keys);
 		Click(center, "ReceiveBtn");
 		Assert.Equal((byte)1, Read<byte>(Sent(C.RmiID_RecvAllMail)[0]));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void TheItemTabListsTheItemMailsAndReceivesOne()
+	{
+		LoadScene<SceneLobby>();
+		Server(S.AddMail, List(new S_MAIL_INFO { byMailGroupType = 1, llMailNo = 11, byItemType = 1, nItemCount = 100 },
+			new S_MAIL_INFO { byMailGroupType = 2, llMailNo = 21, byItemType = 5, nItemCode = 600 }));
+		Click(UIManager.Instance.GetCommonTop(), "Mail");
+		Frames();
+		MailBoxCenter center = UIManager.Instance.GetMailBoxCenter();
+		center.transform.Find("m_Toggles/ItemTab").GetComponent<UIToggle>().OnClick();
+		Frames();
+		Assert.False(center.transform.Find("m_Toggles/GiftTab").GetComponent<UIToggle>().value);
+		Click(center.GetComponentsInChildren<ListItem_MailBoxItem>().Single(), "ReceiveBtn");
+		Message recv = Sent(C.RmiID_RecvMail).Single();
+		Assert.Equal(((byte)2, 21L), (Read<byte>(recv), Read<long>(recv)));
 		Assert.Empty(Exceptions);
 	}
 
