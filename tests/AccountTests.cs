@@ -273,6 +273,9 @@ public class AccountTests : GameTest
 		Assert.Equal("me", RankingManager.Instance.GetMyData().strNickName);
 		Assert.Equal(1, RankingManager.Instance.GetData()[1].nRank);
 		Assert.True(popup.IsVisible());
+		Assert.Equal(("3", "me"), (popup.transform.Find("m_LabelRank").GetComponent<UILabel>().text, popup.transform.Find("m_LabelNickname").GetComponent<UILabel>().text));
+		Frames(2);
+		Assert.Equal(new[] { "top" }, popup.GetComponentsInChildren<ListItem_OtherUserRank>().Select(r => Label(r, "m_LabelNickname")));
 		Assert.Empty(Exceptions);
 	}
 

@@ -17,7 +17,8 @@ namespace UnityEngine
 	/// prefab (for an array, the objects under it), or for an event list (onChange...) "@path.Method", the method of the
 	/// script on that object ("@.Method" on the root). A game script's serialized field that no value set binds to the object
 	/// of the field's name under the script's object, and otherwise gets a blank object, as a blank prefab does; an array of
-	/// a serializable class of the game's gets one element per object under its object, each field bound by name there.
+	/// a serializable class of the game's gets one element per object under its object, each field bound by name there; such a
+	/// field not an array is an instance whose fields bind as the script's own.
 	/// '#' starts a comment line.
 	/// </summary>
 	internal static class PrefabFile
@@ -173,9 +174,9 @@ namespace UnityEngine
 		static object Row(Transform InObject, Type InType)
 		{
 			object row = Activator.CreateInstance(InType);
-			foreach (FieldInfo f in InType.GetFields(BindingFlags.Instance | BindingFlags.Public))
+			foreach (FieldInfo f in InType.GetFields(All))
 			{
-				if (f.IsNotSerialized || (f.FieldType != typeof(GameObject) && !f.FieldType.IsSubclassOf(typeof(Component)))) continue;
+				if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || (f.FieldType != typeof(GameObject) && !f.FieldType.IsSubclassOf(typeof(Component)))) continue;
 				Transform found = Named(InObject, f.Name) ?? Make(InObject.m_GameObject, f.Name).transform;
 				f.SetValue(row, Of(found.m_GameObject, f.FieldType));
 			}
@@ -189,7 +190,9 @@ namespace UnityEngine
 				{
 					if ((!f.IsPublic && !f.IsDefined(typeof(SerializeField), false)) || f.IsNotSerialized || f.IsInitOnly || f.GetValue(InScript) != null) continue;
 					Type ft = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType;
-					if (ft != typeof(GameObject) && !ft.IsSubclassOf(typeof(Component)) && !(f.FieldType.IsArray && IsRow(ft))) continue;
+					bool row = IsRow(ft) && ft.Assembly == t.Assembly;
+					if (ft != typeof(GameObject) && !ft.IsSubclassOf(typeof(Component)) && !row) continue;
+					if (row && !f.FieldType.IsArray) { f.SetValue(InScript, Row(InScript.transform, ft)); continue; }
 					Transform found = Named(InScript.transform, f.Name);
 					if (found != null) f.SetValue(InScript, f.FieldType.IsArray ? Under(found.m_GameObject, ft) : Of(found.m_GameObject, ft));
 				}
