@@ -93,7 +93,7 @@ public class OptionTests : GameTest
 	}
 
 	[Fact]
-	public void TheMatchPauseMenuOpensTheSettingsTheControlLayoutAndSwitchesTheScheme()
+	public void TheMatchPauseMenuOpensTheSettingsSavesTheControlLayoutAndSwitchesTheScheme()
 	{
 		SceneGameSingle scene = LoadScene<SceneGameSingle>();
 		Until(() => scene.GetSceneStep() == SceneBase.SceneSteps.KickOff);
@@ -109,6 +109,8 @@ public class OptionTests : GameTest
 		Click(menu, "BtnUserSettingSet");
 		OptionPopUpControlCustom layout = UIManager.Instance.GetOptionControlCustom();
 		Assert.True(layout.IsVisible());
+		Click(layout, "SaveBtn");
+		Assert.True(new[] { InGameUI.Navigation, InGameUI.BtnPointMove, InGameUI.BtnThrowWeapon }.All(PlayerPrefs.HasKey));
 		Click(layout, "CancelBtn");
 		Assert.False(layout.IsVisible());
 
@@ -119,6 +121,8 @@ public class OptionTests : GameTest
 		Click(menu, "BtnUserSettingSet");
 		OptionPopUpControlCustomPad pad = UIManager.Instance.GetOptionControlCustomPad();
 		Assert.True(pad.IsVisible());
+		Click(pad, "SaveBtn");
+		Assert.True(new[] { InGameUI.Pad_Navigation, InGameUI.Pad_MovePad, InGameUI.Pad_BtnThrowWeapon }.All(PlayerPrefs.HasKey));
 		Click(pad, "CancelBtn");
 		Assert.False(pad.IsVisible());
 		Assert.Empty(Exceptions);
