@@ -38,6 +38,8 @@ public class AccountTests : GameTest
 		Assert.Equal(40, player.GetTotalKill());
 		Assert.Equal(150, player.GetDia());
 		Assert.Equal(3000, player.GetCoin());
+		var gain = UIManager.Instance.GetCommonTop().transform.Find("m_UITweenerDiaObj");
+		Assert.Equal((true, "+150"), (gain.gameObject.activeSelf, gain.GetComponent<UILabel>()?.text));
 
 		Server(S.UpdateItem, List(new S_ITEM_INFO { nItemCode = 900, nCount = 1 }));
 		Server(S.RemoveItem, List(10));
