@@ -45,7 +45,9 @@ public class BattleMultiTests : GameTest
 		Server(StoC.Common.FinishBattle, (byte)TeamType.blue);
 		Server(StoC.Common.BattleResult, new S_BATTLE_RESULT { nAddExp = 50, nAddCoin = 20 });
 		Assert.Equal(SceneBase.SceneSteps.GameOver, scene.GetSceneStep());
-		Assert.True(UIManager.Instance.GetHUDGameResult().IsVisible());
+		HUDGameResult result = UIManager.Instance.GetHUDGameResult();
+		Assert.True(result.IsVisible());
+		Assert.Equal(new[] { "m_BlueWin" }, new[] { "m_RedWin", "m_BlueWin", "m_Draw", "m_ZombieWin", "m_ZombieLose" }.Where(n => result.transform.Find(n).gameObject.activeSelf));
 		Assert.Equal((50, 20, (byte)TeamType.blue), (ClassSingleton<GameDocument>.Instance.GetBattleResult().nAddExp, ClassSingleton<GameDocument>.Instance.GetBattleResult().nAddCoin, ClassSingleton<GameDocument>.Instance.GetBattleWinTeam()));
 		Assert.Empty(Messages());
 		Assert.Empty(Exceptions);
