@@ -194,6 +194,7 @@ public class SocialShopTests : GameTest
 		HUDResultReward result = UI.GetHUDResultReward();
 		result.SetVisible(true);	// as the result banner's animation event leads to; animation events never fire here
 		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 2, bActivate = true }));
+		Assert.True(result.transform.Find("AdBtn").gameObject.activeSelf);
 		WatchedToTheEnd(() => Click(result, "AdBtn"));
 		Assert.Single(Sent(C.RmiID_WatchResultAD));
 		Server(S.WatchResultAD, 100);
