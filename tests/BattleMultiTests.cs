@@ -161,6 +161,21 @@ public class BattleMultiTests : GameTest
 		Assert.Empty(Exceptions);
 	}
 
+	[Fact]
+	public void TheNewbiesPracticeRoomLoadsItsMap()
+	{
+		LoadScene<SceneLobby>();
+		ClassSingleton<GameDocument>.Instance.GetPlayerDB().SetPlayer(7, "Me");
+		Server(StoC.Common.EnterSelectRoom, 1);
+		S_ROOM_OPTION room = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_CreateRoom).Single());
+		Server(StoC.Common.BattleOption, new S_BATTLE_OPTION { nMapIndex = room.nMapIndex });
+		Server(StoC.Common.AddBattlePlayer, List(Fighter(7, 10, TeamType.red)));
+		Server(StoC.Common.StartLoading);
+		Until(() => GameObject.Find("Map03(Clone)") != null);
+		Assert.Equal(E_MATCH_TYPE.E_ZOMBIE_ATTACK, room.eMatchType);
+		Assert.Empty(Exceptions);
+	}
+
 	static SceneGameMulti Match(int InMap)
 	{
 		LoadScene<SceneLobby>();

@@ -30,6 +30,7 @@ public class RoomTests : GameTest
 		Assert.Equal(new[] { "3", "5", "8" }, rows.Select(r => r.m_LabelMain.text));
 		Assert.Equal(("2/8", "0/4"), (rows[1].m_PlayerCnt.text, rows[2].m_PlayerCnt.text));
 		Assert.Equal(Text(ETextCode.CN_ROOMLIST_STATUS_PLAYING), rows[0].m_Status.text);
+		Assert.Equal(("창고", "데스매치"), (rows[0].m_MapName.text, rows[0].m_Mode.text));
 
 		rows[2].GetComponent<UIButton>().OnClick();
 		Assert.Equal(new[] { Text(ETextCode.CM_NOT_JOIN_PRACTICE_ROOM) }, Messages());
@@ -95,6 +96,7 @@ public class RoomTests : GameTest
 		Assert.Equal(SceneLobby.LobbyMode.Room, lobby.GetLobbyMode());
 		Assert.True(center.IsVisible() && right.IsVisible() && !list.IsVisible());
 		Assert.Equal(("12", sent.strPassword, Text(ETextCode.CN_ROOMLIST_OPEN_PRIVATE)), (right.RoomNumber.text, right.Password.text, right.m_RoomType.text));
+		Assert.Equal(("항구", "라운드매치", "라운드를 먼저 따내세요."), (right.MapName.text, right.ModeName.text, right.ModeGoal.text));
 
 		Click(right, "MapSettingBtn");
 		Tap(change, "Public");
