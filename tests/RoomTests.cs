@@ -79,7 +79,12 @@ public class RoomTests : GameTest
 		ChangeRoomPopupCenter change = UIManager.Instance.GetChangeRoomPopupCenter();
 
 		Click(list, "BtnMakeRoom");
-		RoundMatchMapList maps = create.GetComponentInChildren<RoundMatchMapList>();
+		Frames();
+		DeathMatchMapList death = create.GetComponentInChildren<DeathMatchMapList>(true);
+		RoundMatchMapList maps = create.GetComponentInChildren<RoundMatchMapList>(true);
+		Assert.Equal((true, false), (death.gameObject.activeSelf, maps.gameObject.activeSelf));
+		Tap(create, "RoundMatch");
+		Assert.Equal((false, true), (death.gameObject.activeSelf, maps.gameObject.activeSelf));
 		Until(() => maps.GetComponentInChildren<UIToggle>() != null);
 		maps.GetComponentInChildren<UIToggle>().OnClick();
 		Tap(create, "m_Private");

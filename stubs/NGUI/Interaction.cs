@@ -1,4 +1,4 @@
-// Stand-in for NGUI (Tasharen Entertainment's UI library): interaction and layout (UIButton, UIToggle, UIInput, UIProgressBar, UISlider, UIScrollView, UIGrid, UIWrapContent) - written from the callers in src/, not the real library.
+// Stand-in for NGUI (Tasharen Entertainment's UI library): interaction and layout (UIButton, UIToggle, UIToggledObjects, UIInput, UIProgressBar, UISlider, UIScrollView, UIGrid, UIWrapContent) - written from the callers in src/, not the real library.
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -80,6 +80,7 @@ public class UIButton : MonoBehaviour
 /// <summary>
 /// A check box or tab. Toggles of the same non-zero group are exclusive: turning one on turns the
 /// others off. A change runs onChange with UIToggle.current naming the toggle. OnClick() flips it.
+/// One that startsActive is turned on at its Start.
 /// </summary>
 public class UIToggle : MonoBehaviour
 {
@@ -87,6 +88,7 @@ public class UIToggle : MonoBehaviour
 	public static UIToggle current;
 
 	public int group;
+	public bool startsActive;
 	public bool optionCanBeNone;
 	public UIWidget activeSprite;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
@@ -95,6 +97,7 @@ public class UIToggle : MonoBehaviour
 
 	void OnEnable() { if (!list.Contains(this)) list.Add(this); }
 	void OnDisable() { list.Remove(this); }
+	void Start() { if (startsActive) Set(true); }
 
 	/// <summary>In a group a toggle cannot be turned off by value unless optionCanBeNone (use Set).</summary>
 	public bool value
@@ -308,5 +311,18 @@ public class UIWrapContent : MonoBehaviour
 			if (onInitializeItem != null && (minIndex == maxIndex || (minIndex <= realIndex && realIndex <= maxIndex)))
 				onInitializeItem(t.gameObject, i, realIndex);
 		}
+	}
+}
+
+/// <summary>Shows the objects of activate while the toggle on its object is on, and hides them while it is off.</summary>
+public class UIToggledObjects : MonoBehaviour
+{
+	public List<GameObject> activate = new List<GameObject>();
+
+	void Awake() { EventDelegate.Add(GetComponent<UIToggle>().onChange, Toggle); }
+
+	public void Toggle()
+	{
+		foreach (GameObject go in activate) go.SetActive(UIToggle.current.value);
 	}
 }

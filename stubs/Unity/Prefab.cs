@@ -14,7 +14,7 @@ namespace UnityEngine
 	/// sets a field or property of the last component named (of the Transform before any), "inactive" makes the object
 	/// start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
-	/// prefab (for an array, the objects under it), or for an event list (onChange...) "@path.Method", the method of the
+	/// prefab (for an array, the objects under it; for a list of objects, that one), or for an event list (onChange...) "@path.Method", the method of the
 	/// script on that object ("@.Method" on the root). A game script's serialized field that no value set binds to the object
 	/// of the field's name under the script's object, and otherwise gets a blank object, as a blank prefab does; an array of
 	/// a serializable class of the game's gets one element per object under its object, each field bound by name there; such a
@@ -128,6 +128,7 @@ namespace UnityEngine
 			if (InText.StartsWith("@"))
 			{
 				GameObject go = Make(InRoot, InText.Substring(1));
+				if (InType == typeof(List<GameObject>)) return new List<GameObject> { go };
 				return InType.IsArray ? Under(go, InType.GetElementType()) : Of(go, InType);
 			}
 			if (InText.StartsWith("\"")) InText = InText.Trim('"');
