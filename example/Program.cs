@@ -1,15 +1,18 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
+using System.Diagnostics;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 
 /// <summary>
 /// Starts the game the way the engine does: loads the first scene (or the one named on the command
-/// line) and runs the player loop frame by frame until the game quits or the frame count is reached.
-/// Each line typed on standard input names a button: between frames the host touches the first active
-/// UIButton of that name, as the engine hands a touch to NGUI.
+/// line) and runs the player loop at 60 frames a second until the game quits or the frame count is reached.
+/// Each line typed on standard input names an object, or the end of its path ("ChattingPopup/DetailBtn"):
+/// between frames the host taps the first active one as NGUI's camera does (press, release, click);
+/// "NAME down" and "NAME up" send the press or the release alone, and "NAME: text" types the text into
+/// that UIInput and presses Enter.
 /// Usage: dotnet run --project example [SceneName] [frames]
 /// </summary>
 public static class Program
@@ -30,11 +33,18 @@ public static class Program
 		Thread reader = new Thread(() => { for (string line; null != (line = Console.In.ReadLine());) typed.Enqueue(line.Trim()); });
 		reader.IsBackground = true;
 		reader.Start();
+		Stopwatch watch = Stopwatch.StartNew();
 		for (int i = 0; i < frames && !Application.quitRequested; ++i)
 		{
-			for (string button; typed.TryDequeue(out button);)
+			// The engine's frame pacing: a frame every 1/60 s of real time.
+			int wait = (int)(i * 1000L / 60 - watch.ElapsedMilliseconds);
+			if (0 < wait)
 			{
-				Touch(button, i);
+				Thread.Sleep(wait);
+			}
+			for (string line; typed.TryDequeue(out line);)
+			{
+				Type(line, i);
 			}
 			PlayerLoop.RunFrame();
 			if (scene != SceneManager.GetActiveScene().name)
@@ -76,22 +86,72 @@ public static class Program
 		return 0;
 	}
 
-	/// <summary>A touch on the first active button of this name: NGUI sets UIButton.current and fires its onClick.</summary>
-	static void Touch(string InName, int InFrame)
+	/// <summary>A typed line: "NAME", "NAME down", "NAME up" or "NAME: text".</summary>
+	static void Type(string InLine, int InFrame)
 	{
-		foreach (GameObject go in SceneManager.GetActiveScene().GetRootGameObjects())
+		int colon = InLine.IndexOf(": ");
+		string path = 0 < colon ? InLine.Substring(0, colon) : InLine.EndsWith(" down") || InLine.EndsWith(" up") ? InLine.Substring(0, InLine.LastIndexOf(' ')) : InLine;
+		GameObject go = Reach(path);
+		UIInput input = null != go && 0 < colon ? go.GetComponent<UIInput>() : null;
+		if (null == go || (0 < colon && null == input))
 		{
-			foreach (UIButton button in go.GetComponentsInChildren<UIButton>())
+			Console.WriteLine("[Host] frame " + InFrame + ": no active " + (0 < colon ? "input " : "object ") + path);
+		}
+		else if (null != input)
+		{
+			Enter(input, InLine.Substring(colon + 2));
+		}
+		else
+		{
+			Tap(go, InLine.EndsWith(" down") ? true : InLine.EndsWith(" up") ? false : (bool?)null);
+		}
+	}
+
+	/// <summary>The first active object of the scene (or under InUnder) whose path ends with this one, that a touch can hit (no collider, or an enabled one).</summary>
+	public static GameObject Reach(string InPath, GameObject InUnder = null)
+	{
+		foreach (GameObject root in null != InUnder ? new[] { InUnder } : SceneManager.GetActiveScene().GetRootGameObjects())
+		{
+			foreach (Transform t in root.GetComponentsInChildren<Transform>())
 			{
-				if (button.name == InName && button.isActiveAndEnabled)
+				Collider collider = t.GetComponent<Collider>();
+				if (("/" + Path(t)).EndsWith("/" + InPath) && (null == collider || collider.enabled))
 				{
-					try { button.OnClick(); }
-					catch (Exception e) { Debug.LogException(e); }
-					return;
+					return t.gameObject;
 				}
 			}
 		}
-		Console.WriteLine("[Host] frame " + InFrame + ": no active button " + InName);
+		return null;
+	}
+
+	/// <summary>What NGUI's camera sends the touched object: OnPress(true), OnPress(false), then OnClick (or, held, only the press or the release).</summary>
+	public static void Tap(GameObject InObject, bool? InPressed = null)
+	{
+		if (false != InPressed)
+		{
+			InObject.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		}
+		if (true != InPressed)
+		{
+			InObject.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
+		}
+		if (null == InPressed)
+		{
+			InObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
+		}
+	}
+
+	/// <summary>Text typed into a selected input, then Enter, which submits it (its onSubmit runs).</summary>
+	public static void Enter(UIInput InInput, string InText)
+	{
+		InInput.isSelected = true;
+		InInput.value = InText;
+		InInput.Submit();
+	}
+
+	static string Path(Transform InObject)
+	{
+		return null == InObject.parent ? InObject.name : Path(InObject.parent) + "/" + InObject.name;
 	}
 
 	static string Children<T>(GameObject InObject) where T : Component

@@ -50,6 +50,7 @@ public class HUDResultReward : UIBase
 	void Awake ()
 	{
 		InitEventDelegate(this, "OnClick");
+		ClassSingleton<EventController>.Instance.AddEventListener(EEventType.UPDATE_ADVERTISE, UpdateAdvertise);
 	}
 	
 	void OnEnable ()
@@ -117,6 +118,7 @@ public class HUDResultReward : UIBase
 	
 	void OnDestroy ()
 	{
+		ClassSingleton<EventController>.Instance.DeleteEventListener(EEventType.UPDATE_ADVERTISE, UpdateAdvertise);
 		m_SpriteMask			= null;
 		m_LabelCoin				= null;
 		m_LabelEXP				= null;

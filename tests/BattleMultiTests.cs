@@ -58,7 +58,7 @@ public class BattleMultiTests : GameTest
 		HUDScoreBoard board = UIManager.Instance.GetHUDScoreBoard();
 		Server(StoC.Common.TeamKillStatus, List(new S_TEAM_KILL_STATUS_INFO { byTeam = 0, nKillCount = 3 }, new S_TEAM_KILL_STATUS_INFO { byTeam = 1, nKillCount = 5 }));
 		Server(StoC.Common.TeamRoundStatus, List(new S_TEAM_ROUND_STATUS_INFO { byTeam = 0, byRound = 1 }));
-		UIManager.Instance.GetHUDMenuTop().transform.Find("BtnOpenScoreBoard").gameObject.SendMessage("OnPress", true);
+		Press(UIManager.Instance.GetHUDMenuTop(), "BtnOpenScoreBoard", true);
 		Assert.True(board.IsVisible());
 		Assert.Equal(new[] { "3", "5" }, new[] { Label(board, "m_LabelRedTeamScore"), Label(board, "m_LabelBlueTeamScore") });
 		Assert.Equal(new[] { "3", "5" }, new[] { Label(UIManager.Instance.GetHUDMenuTop(), "m_RedTeamScore"), Label(UIManager.Instance.GetHUDMenuTop(), "m_BlueTeamScore") });
@@ -149,7 +149,8 @@ public class BattleMultiTests : GameTest
 	public void TheMatchWeaponListEquipsAnActiveWeapon()
 	{
 		ClassSingleton<ItemManager>.Instance.AddActiveItemDB(List(new S_ACTIVATE_ITEM_INFO { nItemCode = 500, bActivate = true, nRemainSecond = 9999 }));
-		Match(1);
+		Match(2);
+		Server(StoC.Common.EndRound, (byte)TeamType.blue);	// a round match offers its weapon list between rounds
 		Click(UIManager.Instance.GetHUDMenuLeft(), "Weapon");
 		Frames(5);
 		ListItem_Weapon_InGame row = UIManager.Instance.GetWeaponListPanel_InGame().GetComponentsInChildren<ListItem_Weapon_InGame>().First(r => r.transform.Find("m_Content").gameObject.activeSelf);

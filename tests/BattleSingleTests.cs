@@ -54,10 +54,9 @@ public class BattleSingleTests : GameTest
 	/// <summary>A touch held for some frames on a button that reports its presses (the fire and knife buttons).</summary>
 	static void Hold(Component InScreen, string InButton, int InFrames = 2)
 	{
-		GameObject button = InScreen.transform.Find(InButton).gameObject;
-		button.SendMessage("OnPress", true);
+		Press(InScreen, InButton, true);
 		Frames(InFrames);
-		button.SendMessage("OnPress", false);
+		Press(InScreen, InButton, false);
 		Frames(2);
 	}
 
@@ -128,7 +127,7 @@ public class BattleSingleTests : GameTest
 		int body = (int)(WeaponPVManager.Instance.GetDamage(19) * DamageInfoManager.Instance.GetData(2, 1).m_DamageRate);
 		Assert.Equal(100 - body, zombie.GetHealth());
 		Assert.Equal("29/150", Label(ammo, "m_LabelAmmo"));
-		ammo.transform.Find("BtnReload").gameObject.SendMessage("OnPress", true);
+		Click(ammo, "BtnReload");
 		Frames(4);
 		Assert.Equal("30/149", Label(ammo, "m_LabelAmmo"));
 
@@ -168,11 +167,10 @@ public class BattleSingleTests : GameTest
 		for (; shots < 100 && 0 < pistol.GetCurClipAmmo() + pistol.GetMaxAmmo(); ++shots)
 			Shoot();
 		Assert.Equal(WeaponPVManager.Instance.GetMaxAmmo(27), shots);
-		GameObject fire = UIManager.Instance.GetHUDFireBR().transform.Find("BtnFire").gameObject;
-		fire.SendMessage("OnPress", true);
-		UIManager.Instance.GetHUDControlsR().transform.Find("BtnReload").gameObject.SendMessage("OnPress", true);
+		Press(UIManager.Instance.GetHUDFireBR(), "BtnFire", true);
+		Click(UIManager.Instance.GetHUDControlsR(), "BtnReload");
 		Assert.False(player.GetBTData().IsStateFireAny() || player.GetBTData().IsStateReloadAny());
-		fire.SendMessage("OnPress", false);
+		Press(UIManager.Instance.GetHUDFireBR(), "BtnFire", false);
 
 		TakeUp("BtnThrowWeapon");
 		Shoot();

@@ -74,10 +74,31 @@ public abstract class GameTest : IDisposable
 		Assert.True(done);
 	}
 
-	/// <summary>A click on a screen's button of this name, at any depth.</summary>
+	/// <summary>A player's tap, as the start program hands it on, on a screen's first active object of this name (or path end), at any depth.</summary>
 	protected static void Click(Component InScreen, string InButton)
 	{
-		InScreen.GetComponentsInChildren<UIButton>(true).First(b => b.name == InButton).OnClick();
+		Program.Tap(Reach(InScreen, InButton));
+	}
+
+	/// <summary>A touch held down (true) or let go (false), as the start program hands it on.</summary>
+	protected static void Press(Component InScreen, string InButton, bool InPressed)
+	{
+		Program.Tap(Reach(InScreen, InButton), InPressed);
+	}
+
+	static GameObject Reach(Component InScreen, string InButton)
+	{
+		GameObject target = Program.Reach(InButton, InScreen.gameObject);
+		Assert.True(null != target, "no active " + InButton);
+		return target;
+	}
+
+	/// <summary>Text typed into a screen's first active input of this name, then Enter, as the start program hands it on.</summary>
+	protected static void Enter(Component InScreen, string InInput, string InText)
+	{
+		GameObject target = Program.Reach(InInput, InScreen.gameObject);
+		Assert.True(null != target && null != target.GetComponent<UIInput>(), "no active input " + InInput);
+		Program.Enter(target.GetComponent<UIInput>(), InText);
 	}
 
 	protected static string Label(Component InScreen, string InName)

@@ -233,6 +233,7 @@ public class LoginTests : GameTest
 	{
 		LoadScene<SceneLobby>();
 		Click(UIManager.Instance.GetCommonTop(), "Option");
+		Frames();
 		Click(UIManager.Instance.GetOptionPopupCenter(), "SystemSettingTab");
 		Frames();
 		return UIManager.Instance.GetSystemSettingInfo();
@@ -244,7 +245,9 @@ public class LoginTests : GameTest
 		PlayerPrefs.SetInt(PlayerPrefsProp.PlatformType, (int)E_PLATFORM_TYPE.E_GOOGLE);
 		PlayerPrefs.SetString(PlayerPrefsProp.PlatformID, "g-1");
 		PlayerPrefs.SetString(PlayerPrefsProp.Region, "Asia");
-		Click(Options(), "GuestBtn");
+		SystemSettingInfo options = Options();
+		Click(options, "AccountMangeTab");
+		Click(options, "GuestBtn");
 
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CM_OPTION_GUEST_LOGIN_WARNING), Shown());
 		Click(Messagebox.Instance, "m_OKBtn");

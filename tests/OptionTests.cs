@@ -21,7 +21,7 @@ public class OptionTests : GameTest
 		Server(StoC.Common.AddItem, List(new ShareType.S_ITEM_INFO { nItemCode = 10, nCount = 1 }));
 		Click(UIManager.Instance.GetItemListPanel().GetComponentInChildren<ListItem_Item>(), "m_UseBtnObj");
 		PopUp_Nickname popup = UIManager.Instance.GetPopUp_Nickname();
-		popup.transform.Find("m_Input").GetComponent<UIInput>().value = InName;
+		Enter(popup, "m_Input", InName);
 		Click(popup, "Button(Ok)");
 	}
 
@@ -32,8 +32,8 @@ public class OptionTests : GameTest
 		Assert.True(option.IsVisible());
 		Assert.True(option.OptionPopupToggle[0].value);
 
-		option.OptionPopupToggle[1].OnClick();
-		option.OptionPopupToggle[14].OnClick();
+		Click(option, "BGMOff");
+		Click(option, "FrameRate0");
 		option.Slider_CameraSensivity.value = 0.7f;
 		Click(option, "CloseBtn");
 		Assert.False(option.IsVisible());
@@ -101,7 +101,7 @@ public class OptionTests : GameTest
 		PopupMenu menu = UIManager.Instance.GetPopupMenu();
 		Click(menu, "BtnOption");
 		OptionPopUpUserSetting setting = UIManager.Instance.GetOptionPopUpUserSetting();
-		setting.OptionPopupToggle[1].OnClick();
+		Click(setting, "BGMOff");
 		Click(setting, "CloseBtn");
 		Assert.False(setting.IsVisible());
 		Assert.Equal(0, PlayerPrefs.GetInt(PlayerPrefsProp.PlayBGMSound));
@@ -113,7 +113,7 @@ public class OptionTests : GameTest
 		Assert.False(layout.IsVisible());
 
 		// The pad scheme shows the move pad and edits its own layout.
-		menu.transform.Find("m_ToggleClassic").GetComponent<UIToggle>().OnClick();
+		Click(menu, "m_ToggleClassic");
 		Assert.True(OptionData.Instance.IsUsePadControl());
 		Assert.True(UIManager.Instance.GetHUDMovePad().IsVisible() && !UIManager.Instance.GetHUDMoveToggle().IsVisible());
 		Click(menu, "BtnUserSettingSet");

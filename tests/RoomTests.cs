@@ -31,12 +31,12 @@ public class RoomTests : GameTest
 		Assert.Equal(("2/8", "0/4"), (rows[1].m_PlayerCnt.text, rows[2].m_PlayerCnt.text));
 		Assert.Equal(Text(ETextCode.CN_ROOMLIST_STATUS_PLAYING), rows[0].m_Status.text);
 
-		rows[2].GetComponent<UIButton>().OnClick();
+		Click(rows[2], rows[2].name);
 		Assert.Equal(new[] { Text(ETextCode.CM_NOT_JOIN_PRACTICE_ROOM) }, Messages());
-		rows[0].GetComponent<UIButton>().OnClick();
-		rows[1].GetComponent<UIButton>().OnClick();
+		Click(rows[0], rows[0].name);
+		Click(rows[1], rows[1].name);
 		Assert.True(password.IsVisible());
-		password.GetComponentInChildren<UIInput>().value = "4321";
+		Enter(password, "Input", "4321");
 		Click(password, "EnterBtn");
 		var joins = Sent(CtoS.Common.RmiID_JoinRoom);
 		Assert.Equal(2, joins.Count);
@@ -54,6 +54,7 @@ public class RoomTests : GameTest
 	{
 		Lobby();
 		PopupQuickJoin quick = UIManager.Instance.GetPopupQuickJoin();
+		Server(StoC.Common.EnterSelectRoom, 1);
 		Click(list, "BtnEnterRoom");
 		Frames();
 		Click(quick, "RoundMatch");
@@ -77,11 +78,12 @@ public class RoomTests : GameTest
 		CreateRoomPopupCenter create = UIManager.Instance.GetCreateRoomPopupCenter();
 		ChangeRoomPopupCenter change = UIManager.Instance.GetChangeRoomPopupCenter();
 
+		Server(StoC.Common.EnterSelectRoom, 1);
 		Click(list, "BtnMakeRoom");
 		RoundMatchMapList maps = create.GetComponentInChildren<RoundMatchMapList>();
 		Until(() => maps.GetComponentInChildren<UIToggle>() != null);
-		maps.GetComponentInChildren<UIToggle>().OnClick();
-		Tap(create, "m_Private");
+		Click(maps, maps.GetComponentInChildren<UIToggle>().name);
+		Click(create, "m_Private");
 		Click(create, "CreateBtn");
 		S_ROOM_OPTION sent = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_CreateRoom).Single());
 		Assert.Equal((E_MATCH_TYPE.E_ROUND_MATCH, 2, (byte)RoomType.Private), (sent.eMatchType, sent.nMapIndex, sent.byType));
@@ -97,7 +99,7 @@ public class RoomTests : GameTest
 		Assert.Equal(("12", sent.strPassword, Text(ETextCode.CN_ROOMLIST_OPEN_PRIVATE)), (right.RoomNumber.text, right.Password.text, right.m_RoomType.text));
 
 		Click(right, "MapSettingBtn");
-		Tap(change, "Public");
+		Click(change, "Public");
 		Click(change, "ApplyBtn");
 		S_ROOM_OPTION changed = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_ChangeRoomOption).Single());
 		Assert.Equal((E_MATCH_TYPE.E_ROUND_MATCH, 2, (byte)RoomType.Public, ""), (changed.eMatchType, changed.nMapIndex, changed.byType, changed.strPassword));
@@ -259,11 +261,5 @@ public class RoomTests : GameTest
 	static S_ROOM_INFO Room(int no, RoomType type, int max = 16)
 	{
 		return new S_ROOM_INFO { nRoomNo = no, byType = (byte)type, eMatchType = E_MATCH_TYPE.E_DEATH_MATCH, nMaxPlayerCount = max };
-	}
-
-	/// <summary>A tap on a screen's toggle of this name.</summary>
-	static void Tap(UIBase screen, string name)
-	{
-		screen.GetComponentsInChildren<UIToggle>(true).First(t => t.name == name).OnClick();
 	}
 }

@@ -51,9 +51,7 @@ public class SocialShopTests : GameTest
 
 		LoadScene<SceneGameMulti>();
 		Click(UnityEngine.Object.FindObjectOfType<RoomChatBtn>(), "RoomChatBtn");
-		ChattingInput battle = UI.GetChattingInput();
-		battle.m_Input.value = "nice shot, bitch";
-		battle.Submit();	// what the input's submit calls; no button does
+		Enter(UI.GetChattingInput(), "m_Input", "nice shot, bitch");
 		Assert.Equal("nice shot, *****", Read<string>(Sent(C.RmiID_BattleChat)[0]));
 	}
 
@@ -237,8 +235,7 @@ public class SocialShopTests : GameTest
 
 	static void Say(string text)
 	{
-		UI.GetChattingRight().transform.Find("m_Input").GetComponent<UIInput>().value = text;
-		UI.GetChattingRight().Submit();	// what the input's submit calls; no button does
+		Enter(UI.GetChattingRight(), "m_Input", text);
 	}
 
 	static void EnterShop()

@@ -142,7 +142,7 @@ public class UIToggle : MonoBehaviour
 	}
 }
 
-/// <summary>A text field. Setting value shows it on label and runs onChange.</summary>
+/// <summary>A text field. Setting value shows it on label and runs onChange; Submit() (Enter) runs onSubmit.</summary>
 public class UIInput : MonoBehaviour
 {
 	public static UIInput current;
@@ -150,6 +150,7 @@ public class UIInput : MonoBehaviour
 	public UILabel label;
 	public bool isSelected;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
+	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 
 	string mValue = "";
 
@@ -165,6 +166,8 @@ public class UIInput : MonoBehaviour
 			Run(onChange);
 		}
 	}
+
+	public void Submit() { Run(onSubmit); }
 
 	void Run(List<EventDelegate> list)
 	{
