@@ -24,6 +24,7 @@ public abstract class GameTest : IDisposable
 	{
 		PlayerLoop.Reset();
 		UIToggle.list = new BetterList<UIToggle>();
+		Social.refuse = false;
 		foreach (Type t in typeof(SceneBase).Assembly.GetTypes())
 			foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 				if ((f.Name == "m_Instance" || f.Name == "m_instance") && f.FieldType == t && !t.IsGenericTypeDefinition)

@@ -123,11 +123,30 @@ public class LoginTests : GameTest
 	}
 
 	[Fact]
+	public void AGoogleSignInLogsInWithThePlayersIdAndCode()
+	{
+		Login2(null);
+		Click(UIManager.Instance.GetMenuLoginCenter(), "GoogleButton");
+		Frames(2);
+		Assert.Equal("10.0.0.1", Client.ConnectParam.serverIP);
+		Assert.Empty(Sent(CtoS.Common.RmiID_Login));
+
+		Server(StoC.Common.BestGameServer, new S_NETWORK_ADDRESS { strIP = "10.0.0.2", sPort = 9100 });
+		Frames(2);
+		S_LOGIN login = Read<S_LOGIN>(Sent(CtoS.Common.RmiID_Login).Single());
+		Assert.Equal(E_PLATFORM_TYPE.E_GOOGLE, login.ePlatformType);
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, login.strID);
+		Assert.Equal(GooglePlayGames.PlayGamesPlatform.Instance.GetServerAuthCode(), login.strAuthData);
+		Assert.Equal("", Shown());
+	}
+
+	[Fact]
 	public void ARefusedGoogleSignInShowsTheLoginButtonsAgain()
 	{
 		Login2(null);
 		Assert.True(Visible("m_LoginButtons"));
 
+		Social.refuse = true;
 		Click(UIManager.Instance.GetMenuLoginCenter(), "GoogleButton");
 		Frames();
 
@@ -233,8 +252,8 @@ public class LoginTests : GameTest
 	{
 		LoadScene<SceneLobby>();
 		Click(UIManager.Instance.GetCommonTop(), "Option");
-		Click(UIManager.Instance.GetOptionPopupCenter(), "SystemSettingTab");
 		Frames();
+		Click(UIManager.Instance.GetOptionPopupCenter(), "SystemSettingTab");
 		return UIManager.Instance.GetSystemSettingInfo();
 	}
 
@@ -254,6 +273,20 @@ public class LoginTests : GameTest
 		Assert.Equal("", PlayerPrefs.GetString(PlayerPrefsProp.PlatformID));
 		Assert.Equal("", PlayerPrefs.GetString(PlayerPrefsProp.Region));
 		Assert.Equal("SceneLogo", SceneManager.GetActiveScene().name);
+	}
+
+	[Fact]
+	public void LinkingGoogleInTheOptionsSendsTheAccountAndItsCode()
+	{
+		SystemSettingInfo settings = Options();
+		Click(settings, "AccountMangeTab");
+		Click(settings, "GoogleBtn");
+		Click(Messagebox.Instance, "m_OKBtn");
+
+		Nettention.Proud.Message link = Sent(CtoS.Common.RmiID_AccountLink).Single();
+		Assert.Equal(E_PLATFORM_TYPE.E_GOOGLE, Read<E_PLATFORM_TYPE>(link));
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, Read<string>(link));
+		Assert.Equal(GooglePlayGames.PlayGamesPlatform.Instance.GetServerAuthCode(), Read<string>(link));
 	}
 
 	[Fact]

@@ -79,7 +79,7 @@ public class SocialShopTests : GameTest
 	}
 
 	[Fact]
-	public void FriendsAreStillInProgressAndFacebookSignInEndsNotLoggedIn()
+	public void FriendsAreStillInProgressAndAFacebookLinkSendsTheAccount()
 	{
 		LoadScene<SceneLobby>();
 		Click(UI.GetMenuLobbyBottomLeft(), "Friend");
@@ -91,8 +91,9 @@ public class SocialShopTests : GameTest
 		Click(option, "AccountMangeTab");
 		Click(option, "FacebookBtn");
 		Click(Messagebox.Instance, "m_OKBtn");
-		Assert.Equal(string.Format(Text(ETextCode.CM_OPTION_ACCOUNTLINK_ERROR), 1003), Shown());
-		Assert.Empty(Sent(C.RmiID_AccountLink));
+		Nettention.Proud.Message link = Sent(C.RmiID_AccountLink).Single();
+		Assert.Equal(ShareType.E_PLATFORM_TYPE.E_FACE_BOOK, Read<ShareType.E_PLATFORM_TYPE>(link));
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, Read<string>(link));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
-// Stand-in for the Facebook SDK for Unity (Facebook.Unity, Facebook.MiniJSON): sign-in answers with an error and never logs in; Json.Deserialize parses for real through System.Text.Json. Not the real SDK.
+// Stand-in for the Facebook SDK for Unity (Facebook.Unity, Facebook.MiniJSON): signs the local player in (its device id, with a token of its own) and answers that it has no friends; Json.Deserialize parses for real through System.Text.Json. Not the real SDK.
+using System;
 using System.Collections.Generic;
 using System.Text.Json;
 
@@ -43,20 +44,22 @@ namespace Facebook.Unity
 	{
 	}
 
-	// Every answer of the stand-in: an error, no token, no data.
-	class NotLoggedInResult : ILoginResult, IAccessTokenRefreshResult, IGraphResult, IAppRequestResult
+	// Every answer of the stand-in: no error, the local player's token, and for a friends list an empty one.
+	class Result : ILoginResult, IAccessTokenRefreshResult, IGraphResult, IAppRequestResult
 	{
-		public string Error { get { return "Facebook is not available: not logged in"; } }
-		public string RawResult { get { return null; } }
-		public AccessToken AccessToken { get { return null; } }
+		public string Error { get { return null; } }
+		public string RawResult { get; set; }
+		public AccessToken AccessToken { get; set; }
 	}
 
 	public static class FB
 	{
 		public static bool IsInitialized { get; private set; }
 
-		// Stays false: the stand-in never logs anyone in.
-		public static bool IsLoggedIn { get { return false; } }
+		// The local player's token from LogInWithReadPermissions until LogOut.
+		static AccessToken s_Token;
+
+		public static bool IsLoggedIn { get { return null != s_Token; } }
 
 		public static void Init(InitDelegate onInitComplete, HideUnityDelegate onHideUnity = null)
 		{
@@ -71,25 +74,29 @@ namespace Facebook.Unity
 
 		public static void LogInWithReadPermissions(IEnumerable<string> permissions, FacebookDelegate<ILoginResult> callback)
 		{
+			s_Token = new AccessToken { UserId = UnityEngine.SystemInfo.deviceUniqueIdentifier, TokenString = Guid.NewGuid().ToString("N") };
 			if (null != callback)
-				callback(new NotLoggedInResult());
+				callback(new Result { AccessToken = s_Token });
 		}
 
 		public static void LogOut()
 		{
+			s_Token = null;
 		}
 
+		// The player has no friends: a list is empty.
 		public static void API(string query, HttpMethod method, FacebookDelegate<IGraphResult> callback)
 		{
 			if (null != callback)
-				callback(new NotLoggedInResult());
+				callback(new Result { RawResult = "{\"data\":[]}" });
 		}
 
 		public static void AppRequest(string message, IEnumerable<string> to, IEnumerable<object> filters, IEnumerable<string> excludeIds,
 			int? maxRecipients, string data, string title, FacebookDelegate<IAppRequestResult> callback)
 		{
+			// With no friends the request goes to no one: an empty answer, as a closed dialog gives.
 			if (null != callback)
-				callback(new NotLoggedInResult());
+				callback(new Result());
 		}
 
 		public static class Mobile
@@ -97,7 +104,7 @@ namespace Facebook.Unity
 			public static void RefreshCurrentAccessToken(FacebookDelegate<IAccessTokenRefreshResult> callback)
 			{
 				if (null != callback)
-					callback(new NotLoggedInResult());
+					callback(new Result { AccessToken = s_Token });
 			}
 		}
 	}

@@ -1,5 +1,6 @@
-// Stand-in for Google Play Games for Unity (GooglePlayGames, GooglePlayGames.BasicApi): no one is signed in, so no auth code or user id is ever answered. Not the real plugin.
+// Stand-in for Google Play Games for Unity (GooglePlayGames, GooglePlayGames.BasicApi): signs the local player in (through Social.localUser), answering its device id and the sign-in's server code. Not the real plugin.
 using System;
+using UnityEngine;
 
 namespace GooglePlayGames.BasicApi
 {
@@ -52,25 +53,26 @@ namespace GooglePlayGames
 			return Instance;
 		}
 
-		// Not signed in: no code.
+		// The code of the local player's sign-in (Social.localUser.Authenticate); null while signed out.
 		public string GetServerAuthCode()
 		{
-			return null;
+			return Social.authCode;
 		}
 
 		public void GetAnotherServerAuthCode(bool reAuthenticateIfNeeded, Action<string> callback)
 		{
 			if (null != callback)
-				callback(null);
+				callback(Social.authCode);
 		}
 
 		public string GetUserId()
 		{
-			return null;
+			return Social.localUser.authenticated ? SystemInfo.deviceUniqueIdentifier : null;
 		}
 
 		public void SignOut()
 		{
+			Social.authCode = null;
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Stand-in for the Unity engine (UnityEngine): Time, Debug, PlayerPrefs, Application, Screen, SystemInfo, Input and settings holders; not the real engine.
+// Stand-in for the Unity engine (UnityEngine): Time, Debug, PlayerPrefs, Application, Screen, SystemInfo, Input, Social (signs the local player in) and settings holders; not the real engine.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -233,15 +233,23 @@ namespace UnityEngine
 		bool authenticated { get; }
 		void Authenticate(Action<bool, string> callback);
 	}
-	/// <summary>The platform sign-in is not rebuilt: the local user never authenticates.</summary>
+	/// <summary>The platform sign-in, not rebuilt: Authenticate signs the local player (SystemInfo.deviceUniqueIdentifier) in with a server code of its own.</summary>
 	public static class Social
 	{
-		sealed class NoUser : ILocalUser
+		/// <summary>Set by a test alone: while on, every sign-in is refused.</summary>
+		public static bool refuse;
+		/// <summary>The server code of the sign-in; null while signed out (PlayGamesPlatform.SignOut).</summary>
+		internal static string authCode;
+		sealed class LocalUser : ILocalUser
 		{
-			public bool authenticated { get { return false; } }
-			public void Authenticate(Action<bool, string> callback) { callback?.Invoke(false, "not signed in"); }
+			public bool authenticated { get { return null != authCode; } }
+			public void Authenticate(Action<bool, string> callback)
+			{
+				authCode = refuse ? null : Guid.NewGuid().ToString("N");
+				callback?.Invoke(!refuse, refuse ? "refused" : null);
+			}
 		}
-		public static ILocalUser localUser { get; } = new NoUser();
+		public static ILocalUser localUser { get; } = new LocalUser();
 	}
 
 	/// <summary>A device bridge, not rebuilt: calls do nothing and return the default.</summary>
