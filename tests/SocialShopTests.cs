@@ -157,6 +157,70 @@ public class SocialShopTests : GameTest
 	}
 
 	[Fact]
+	public void AWeaponIsBoughtForCoinFromItsRowAndDetail()
+	{
+		ShopTable(Shop(3, ShopDBCategory.Weapon, 500, 200, "", ShopCostType.Coin));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nCoinCount = 300 });
+		EnterShop();
+		Click(UI.GetShopTop(), "WeaponTab");
+		ShopListItem_Weapon row = UI.GetShopWeaponCenter().GetComponentsInChildren<ShopListItem_Weapon>().Single();
+		Assert.Equal("소총", row.GetLabelMainText());
+		Click(row, "m_BtnDetail");
+		Bought(UI.GetShopWeapon_Detail(), 3, new ShareType.S_CASH_RECORD { nCoinCount = 100 });
+		Assert.Equal("100", Label(UI.GetCommonTop(), "m_LabelCoin"));
+		Assert.False(UI.GetShopWeapon_Detail().IsVisible());
+		Assert.Single(Sent(C.RmiID_ChangeEquipment));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void ACharacterIsBoughtForDiaFromItsRowAndDetail()
+	{
+		ShopTable(Shop(4, ShopDBCategory.Character, 100, 30));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 50 });
+		EnterShop();
+		Click(UI.GetShopTop(), "CharacterTab");
+		ShopListItem_Character row = UI.GetShopCharacterCenter().GetComponentsInChildren<ShopListItem_Character>().First();
+		Assert.Equal("레드 솔저", row.GetLabelMainText());
+		Click(row, "DetailBtn");
+		Bought(UI.GetShopCharacter_Detail(), 4, new ShareType.S_CASH_RECORD { nDiaCount = 20 });
+		Assert.Equal("20", Label(UI.GetCommonTop(), "m_LabelDia"));
+		Assert.False(UI.GetShopCharacter_Detail().IsVisible());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AnItemIsBoughtForDiaFromItsRow()
+	{
+		ShopTable(Shop(6, ShopDBCategory.Item, 10, 5));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 8 });
+		EnterShop();
+		Click(UI.GetShopTop(), "ItemTab");
+		ShopListItem_Item row = UI.GetShopItemCenter().GetComponentsInChildren<ShopListItem_Item>().Single();
+		Assert.Equal("닉네임 변경권", row.GetLabelMainText());
+		Bought(row, 6, new ShareType.S_CASH_RECORD { nDiaCount = 3 }, "DetailBtn");
+		Assert.Equal("3", Label(UI.GetCommonTop(), "m_LabelDia"));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void NotEnoughCoinIsRefusedBeforeAsking()
+	{
+		ShopTable(Shop(3, ShopDBCategory.Weapon, 500, 200, "", ShopCostType.Coin));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nCoinCount = 199, nDiaCount = 500 });
+		EnterShop();
+		Click(UI.GetShopTop(), "WeaponTab");
+		Click(UI.GetShopWeaponCenter().GetComponentsInChildren<ShopListItem_Weapon>().Single(), "m_BtnDetail");
+		Click(UI.GetShopWeapon_Detail(), "m_BuyObj");
+		Assert.Equal(Text(ETextCode.CM_POPUP_SHOP_NEED_COIN), Shown());
+		Assert.Empty(Sent(C.RmiID_BuyItem));
+	}
+
+	[Fact]
 	public void AnUnpaidCashPurchaseShowsTheStoreErrorAndIsNotSentForPayment()
 	{
 		ShopTable(Shop(5, ShopDBCategory.Dia, 28, 1100, "sftf_cash_001"));
@@ -200,6 +264,17 @@ public class SocialShopTests : GameTest
 		Assert.Equal(string.Format(Text(ETextCode.CF1_ADVERTISE_FAILED), 100), Shown());
 	}
 
+	/// <summary>Presses the buy button, agrees, and plays the server's success and the money it leaves: the toast says so.</summary>
+	static void Bought(Component screen, int shopNo, ShareType.S_CASH_RECORD left, string button = "m_BuyObj")
+	{
+		Click(screen, button);
+		Click(Messagebox.Instance, "m_OKBtn");
+		Assert.Equal(shopNo, Read<int>(Sent(C.RmiID_BuyItem)[0]));
+		Server(S.BuyItem, 1);
+		Server(S.CashRecord, left);
+		Assert.Equal("[00ff00]" + Text(ETextCode.CM_BUY_ITEM_SUCCESS) + "[-]", Label(UI.GetToastMessage(), "m_LabelMessage"));
+	}
+
 	/// <summary>The ad stand-in answers skipped; this plays an ad to its end.</summary>
 	static void WatchedToTheEnd(Action show)
 	{
@@ -223,10 +298,10 @@ public class SocialShopTests : GameTest
 		Server(S.ShopTable, List(rows));
 	}
 
-	static ShareType.S_SHOP_TABLE_INFO Shop(int shopNo, ShopDBCategory category, int itemCode, float cost, string billingCode = "")
+	static ShareType.S_SHOP_TABLE_INFO Shop(int shopNo, ShopDBCategory category, int itemCode, float cost, string billingCode = "", ShopCostType costType = ShopCostType.Dia)
 	{
 		return new ShareType.S_SHOP_TABLE_INFO { nShopNo = shopNo, byCategory = (byte)category, nItemCode = itemCode, nItemCount = 1,
-			byCostItemType = (byte)(ShopDBCategory.Dia == category ? ShopCostType.Won : ShopCostType.Dia), fCost = cost, strBillingCode = billingCode };
+			byCostItemType = (byte)(ShopDBCategory.Dia == category ? ShopCostType.Won : costType), fCost = cost, strBillingCode = billingCode };
 	}
 
 	static void OpenChat(string tab)
