@@ -136,7 +136,7 @@ public class SocialShopTests : GameTest
 	}
 
 	[Fact]
-	public void AGachaDrawBuysTheBoxAndShowsTheItemItGave()
+	public void AGachaDrawBuysTheBoxAndItsEffectTurnsTheCardAndCloses()
 	{
 		ShopTable(Shop(7, ShopDBCategory.Gacha, 1, 30));
 		LoadScene<SceneLobby>();
@@ -148,11 +148,37 @@ public class SocialShopTests : GameTest
 		Assert.Equal(7, Read<int>(Sent(C.RmiID_BuyItem)[0]));
 		Server(S.AddPeriodItem, List(new ShareType.S_PERIOD_ITEM_INFO { nItemCode = 500, byPeriod = 7, nCount = 1 }));
 		Assert.Same(ItemManager.Instance.GetPeriodDB(500, 7), ItemManager.Instance.GetGachaResultItem());
-		// The draw's effect opens on the item and plays (its clips are blank placeholders).
+		// The draw's effect opens on the item and plays (its clips are blank placeholders); a tap skips
+		// to the box, whose card turns over by itself 3 s later.
 		Server(S.BuyItem, 1);
-		Assert.True(UI.GetShopGachaEffect().IsVisible());
+		Popup_GachaEffect effect = UI.GetShopGachaEffect();
+		Assert.True(effect.IsVisible());
 		Assert.True(ItemManager.Instance.GetInvenDB(500).m_bNew);
-		Frames(3);
+		Click(effect, "SkipBtn");
+		Until(() => 0 < Sent(C.RmiID_FinishDirection).Count);
+		Click(effect, "CloseBtn");
+		Assert.False(effect.IsVisible());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AJackpotCoinPlaysItsEffectAndCloses()
+	{
+		ShopTable(Shop(2, ShopDBCategory.Coin, 3, 50));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 50 });
+		EnterShop();
+		Click(UI.GetShopCoinCenter(), "BuyJackpotBtn");
+		Click(Messagebox.Instance, "m_OKBtn");
+		Assert.Equal(2, Read<int>(Sent(C.RmiID_BuyCoin)[0]));
+		Server(S.BuyCoin, 3000, true, true);
+		Popup_CoinEffect effect = UI.Shop_ShopCoinEffect();
+		Assert.True(effect.IsVisible());
+		// The wheels stop on 3000's digits, lowest first, and the title ends the play.
+		Until(() => effect.transform.Find("m_CoinTitleObj").gameObject.activeSelf);
+		Assert.Equal("0003", string.Concat(effect.GetComponentsInChildren<CoinRulletNumber>().Take(4).Select(n => Label(n, "m_NumberCenter"))));
+		Click(effect, "CloseBtn");
+		Assert.False(effect.IsVisible());
 		Assert.Empty(Exceptions);
 	}
 
