@@ -156,7 +156,7 @@ public class AccountTests : GameTest
 		Click(UIManager.Instance.GetCommonTop(), "Mail");
 		Frames();
 		MailBoxCenter center = UIManager.Instance.GetMailBoxCenter();
-		center.transform.Find("m_Toggles/ItemTab").GetComponent<UIToggle>().OnClick();
+		Click(center, "ItemTab");
 		Frames();
 		Assert.False(center.transform.Find("m_Toggles/GiftTab").GetComponent<UIToggle>().value);
 		Click(center.GetComponentsInChildren<ListItem_MailBoxItem>().Single(), "ReceiveBtn");

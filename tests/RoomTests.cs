@@ -32,12 +32,12 @@ public class RoomTests : GameTest
 		Assert.Equal(Text(ETextCode.CN_ROOMLIST_STATUS_PLAYING), rows[0].m_Status.text);
 		Assert.Equal(("창고", "데스매치"), (rows[0].m_MapName.text, rows[0].m_Mode.text));
 
-		rows[2].GetComponent<UIButton>().OnClick();
+		Click(rows[2], rows[2].name);
 		Assert.Equal(new[] { Text(ETextCode.CM_NOT_JOIN_PRACTICE_ROOM) }, Messages());
-		rows[0].GetComponent<UIButton>().OnClick();
-		rows[1].GetComponent<UIButton>().OnClick();
+		Click(rows[0], rows[0].name);
+		Click(rows[1], rows[1].name);
 		Assert.True(password.IsVisible());
-		password.GetComponentInChildren<UIInput>().value = "4321";
+		Enter(password, "Input", "4321");
 		Click(password, "EnterBtn");
 		var joins = Sent(CtoS.Common.RmiID_JoinRoom);
 		Assert.Equal(2, joins.Count);
@@ -55,6 +55,7 @@ public class RoomTests : GameTest
 	{
 		Lobby();
 		PopupQuickJoin quick = UIManager.Instance.GetPopupQuickJoin();
+		Server(StoC.Common.EnterSelectRoom, 1);
 		Click(list, "BtnEnterRoom");
 		Frames();
 		Click(quick, "RoundMatch");
@@ -78,16 +79,17 @@ public class RoomTests : GameTest
 		CreateRoomPopupCenter create = UIManager.Instance.GetCreateRoomPopupCenter();
 		ChangeRoomPopupCenter change = UIManager.Instance.GetChangeRoomPopupCenter();
 
+		Server(StoC.Common.EnterSelectRoom, 1);
 		Click(list, "BtnMakeRoom");
 		Frames();
 		DeathMatchMapList death = create.GetComponentInChildren<DeathMatchMapList>(true);
 		RoundMatchMapList maps = create.GetComponentInChildren<RoundMatchMapList>(true);
 		Assert.Equal((true, false), (death.gameObject.activeSelf, maps.gameObject.activeSelf));
-		Tap(create, "RoundMatch");
+		Click(create, "RoundMatch");
 		Assert.Equal((false, true), (death.gameObject.activeSelf, maps.gameObject.activeSelf));
 		Until(() => maps.GetComponentInChildren<UIToggle>() != null);
-		maps.GetComponentInChildren<UIToggle>().OnClick();
-		Tap(create, "m_Private");
+		Click(maps, maps.GetComponentInChildren<UIToggle>().name);
+		Click(create, "m_Private");
 		Click(create, "CreateBtn");
 		S_ROOM_OPTION sent = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_CreateRoom).Single());
 		Assert.Equal((E_MATCH_TYPE.E_ROUND_MATCH, 2, (byte)RoomType.Private), (sent.eMatchType, sent.nMapIndex, sent.byType));
@@ -104,7 +106,7 @@ public class RoomTests : GameTest
 		Assert.Equal(("항구", "라운드매치", "라운드를 먼저 따내세요."), (right.MapName.text, right.ModeName.text, right.ModeGoal.text));
 
 		Click(right, "MapSettingBtn");
-		Tap(change, "Public");
+		Click(change, "Public");
 		Click(change, "ApplyBtn");
 		S_ROOM_OPTION changed = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_ChangeRoomOption).Single());
 		Assert.Equal((E_MATCH_TYPE.E_ROUND_MATCH, 2, (byte)RoomType.Public, ""), (changed.eMatchType, changed.nMapIndex, changed.byType, changed.strPassword));
@@ -154,8 +156,7 @@ public class RoomTests : GameTest
 		Click(right, "ReadyBtn");
 		Server(StoC.Common.UpdateRoomPlayerState, List(new S_ROOM_PLAYER_STATE { nUserNo = 7, eState = E_ROOM_PLAYER_STATE.E_READY }));
 		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_CANCEL_READY), ReadyButton());
-		Click(right, "ChangeBtn");
-		Assert.Single(Sent(CtoS.Common.RmiID_ChangeRoomPosition));
+		Assert.Null(Program.Reach("ChangeBtn", right.gameObject));	// greyed: its collider is off, so no tap reaches it
 		Click(right, "ReadyBtn");
 		Server(StoC.Common.UpdateRoomPlayerState, List(new S_ROOM_PLAYER_STATE { nUserNo = 7, eState = E_ROOM_PLAYER_STATE.E_WAIT }));
 		Assert.Equal((1, 1), (Sent(CtoS.Common.RmiID_Ready).Count, Sent(CtoS.Common.RmiID_UnReady).Count));
@@ -168,13 +169,13 @@ public class RoomTests : GameTest
 	}
 
 	[Fact]
-	public void AGreyedReadySendsNothingWhileTheMasterLoads()
+	public void AGreyedReadyIsOutOfReachWhileTheMasterLoads()
 	{
 		Lobby();
 		Server(StoC.Common.EnterRoom);
 		Server(StoC.Common.AddRoomPlayer, List(Player(3, "Boss", 0, 0, true, E_ROOM_PLAYER_STATE.E_LOADING), Player(7, "Me", 0, 1, false)));
-		Click(right, "ReadyBtn");
-		Assert.Empty(Sent(CtoS.Common.RmiID_Start));
+		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_READY), ReadyButton());
+		Assert.Null(Program.Reach("ReadyBtn", right.gameObject));	// greyed: its collider is off, so no tap reaches it
 		Assert.Empty(Exceptions);
 	}
 
@@ -279,11 +280,5 @@ public class RoomTests : GameTest
 	static S_ROOM_INFO Room(int no, RoomType type, int max = 16)
 	{
 		return new S_ROOM_INFO { nRoomNo = no, byType = (byte)type, eMatchType = E_MATCH_TYPE.E_DEATH_MATCH, nMaxPlayerCount = max };
-	}
-
-	/// <summary>A tap on a screen's toggle of this name.</summary>
-	static void Tap(UIBase screen, string name)
-	{
-		screen.GetComponentsInChildren<UIToggle>(true).First(t => t.name == name).OnClick();
 	}
 }

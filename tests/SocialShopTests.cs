@@ -51,9 +51,7 @@ public class SocialShopTests : GameTest
 
 		LoadScene<SceneGameMulti>();
 		Click(UnityEngine.Object.FindObjectOfType<RoomChatBtn>(), "RoomChatBtn");
-		ChattingInput battle = UI.GetChattingInput();
-		battle.m_Input.value = "nice shot, bitch";
-		battle.Submit();	// what the input's submit calls; no button does
+		Enter(UI.GetChattingInput(), "m_Input", "nice shot, bitch");
 		Assert.Equal("nice shot, *****", Read<string>(Sent(C.RmiID_BattleChat)[0]));
 	}
 
@@ -79,7 +77,7 @@ public class SocialShopTests : GameTest
 	}
 
 	[Fact]
-	public void FriendsAreStillInProgressAndFacebookSignInEndsNotLoggedIn()
+	public void FriendsAreStillInProgressAndAFacebookLinkSendsTheAccount()
 	{
 		LoadScene<SceneLobby>();
 		Click(UI.GetMenuLobbyBottomLeft(), "Friend");
@@ -91,8 +89,9 @@ public class SocialShopTests : GameTest
 		Click(option, "AccountMangeTab");
 		Click(option, "FacebookBtn");
 		Click(Messagebox.Instance, "m_OKBtn");
-		Assert.Equal(string.Format(Text(ETextCode.CM_OPTION_ACCOUNTLINK_ERROR), 1003), Shown());
-		Assert.Empty(Sent(C.RmiID_AccountLink));
+		Nettention.Proud.Message link = Sent(C.RmiID_AccountLink).Single();
+		Assert.Equal(ShareType.E_PLATFORM_TYPE.E_FACE_BOOK, Read<ShareType.E_PLATFORM_TYPE>(link));
+		Assert.Equal(SystemInfo.deviceUniqueIdentifier, Read<string>(link));
 	}
 
 	[Fact]
@@ -136,7 +135,7 @@ public class SocialShopTests : GameTest
 	}
 
 	[Fact]
-	public void AGachaDrawBuysTheBoxAndShowsTheItemItGave()
+	public void AGachaDrawBuysTheBoxAndItsEffectTurnsTheCardAndCloses()
 	{
 		ShopTable(Shop(7, ShopDBCategory.Gacha, 1, 30));
 		LoadScene<SceneLobby>();
@@ -148,12 +147,102 @@ public class SocialShopTests : GameTest
 		Assert.Equal(7, Read<int>(Sent(C.RmiID_BuyItem)[0]));
 		Server(S.AddPeriodItem, List(new ShareType.S_PERIOD_ITEM_INFO { nItemCode = 500, byPeriod = 7, nCount = 1 }));
 		Assert.Same(ItemManager.Instance.GetPeriodDB(500, 7), ItemManager.Instance.GetGachaResultItem());
-		// The draw's effect opens on the item and plays (its clips are blank placeholders).
+		// The draw's effect opens on the item and plays (its clips are blank placeholders); a tap skips
+		// to the box, whose card turns over by itself 3 s later.
 		Server(S.BuyItem, 1);
-		Assert.True(UI.GetShopGachaEffect().IsVisible());
+		Popup_GachaEffect effect = UI.GetShopGachaEffect();
+		Assert.True(effect.IsVisible());
 		Assert.True(ItemManager.Instance.GetInvenDB(500).m_bNew);
-		Frames(3);
+		Click(effect, "SkipBtn");
+		Until(() => 0 < Sent(C.RmiID_FinishDirection).Count);
+		Click(effect, "CloseBtn");
+		Assert.False(effect.IsVisible());
 		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AJackpotCoinPlaysItsEffectAndCloses()
+	{
+		ShopTable(Shop(2, ShopDBCategory.Coin, 3, 50));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 50 });
+		EnterShop();
+		Click(UI.GetShopCoinCenter(), "BuyJackpotBtn");
+		Click(Messagebox.Instance, "m_OKBtn");
+		Assert.Equal(2, Read<int>(Sent(C.RmiID_BuyCoin)[0]));
+		Server(S.BuyCoin, 3000, true, true);
+		Popup_CoinEffect effect = UI.Shop_ShopCoinEffect();
+		Assert.True(effect.IsVisible());
+		// The wheels stop on 3000's digits, lowest first, and the title ends the play.
+		Until(() => effect.transform.Find("m_CoinTitleObj").gameObject.activeSelf);
+		Assert.Equal("0003", string.Concat(effect.GetComponentsInChildren<CoinRulletNumber>().Take(4).Select(n => Label(n, "m_NumberCenter"))));
+		Click(effect, "CloseBtn");
+		Assert.False(effect.IsVisible());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AWeaponIsBoughtForCoinFromItsRowAndDetail()
+	{
+		ShopTable(Shop(3, ShopDBCategory.Weapon, 500, 200, "", ShopCostType.Coin));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nCoinCount = 300 });
+		EnterShop();
+		Click(UI.GetShopTop(), "WeaponTab");
+		ShopListItem_Weapon row = UI.GetShopWeaponCenter().GetComponentsInChildren<ShopListItem_Weapon>().Single();
+		Assert.Equal("소총", row.GetLabelMainText());
+		Click(row, "m_BtnDetail");
+		Bought(UI.GetShopWeapon_Detail(), 3, new ShareType.S_CASH_RECORD { nCoinCount = 100 });
+		Assert.Equal("100", Label(UI.GetCommonTop(), "m_LabelCoin"));
+		Assert.False(UI.GetShopWeapon_Detail().IsVisible());
+		Assert.Single(Sent(C.RmiID_ChangeEquipment));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void ACharacterIsBoughtForDiaFromItsRowAndDetail()
+	{
+		ShopTable(Shop(4, ShopDBCategory.Character, 100, 30));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 50 });
+		EnterShop();
+		Click(UI.GetShopTop(), "CharacterTab");
+		ShopListItem_Character row = UI.GetShopCharacterCenter().GetComponentsInChildren<ShopListItem_Character>().First();
+		Assert.Equal("레드 솔저", row.GetLabelMainText());
+		Click(row, "DetailBtn");
+		Bought(UI.GetShopCharacter_Detail(), 4, new ShareType.S_CASH_RECORD { nDiaCount = 20 });
+		Assert.Equal("20", Label(UI.GetCommonTop(), "m_LabelDia"));
+		Assert.False(UI.GetShopCharacter_Detail().IsVisible());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AnItemIsBoughtForDiaFromItsRow()
+	{
+		ShopTable(Shop(6, ShopDBCategory.Item, 10, 5));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nDiaCount = 8 });
+		EnterShop();
+		Click(UI.GetShopTop(), "ItemTab");
+		ShopListItem_Item row = UI.GetShopItemCenter().GetComponentsInChildren<ShopListItem_Item>().Single();
+		Assert.Equal("닉네임 변경권", row.GetLabelMainText());
+		Bought(row, 6, new ShareType.S_CASH_RECORD { nDiaCount = 3 }, "DetailBtn");
+		Assert.Equal("3", Label(UI.GetCommonTop(), "m_LabelDia"));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void NotEnoughCoinIsRefusedBeforeAsking()
+	{
+		ShopTable(Shop(3, ShopDBCategory.Weapon, 500, 200, "", ShopCostType.Coin));
+		LoadScene<SceneLobby>();
+		Server(S.CashRecord, new ShareType.S_CASH_RECORD { nCoinCount = 199, nDiaCount = 500 });
+		EnterShop();
+		Click(UI.GetShopTop(), "WeaponTab");
+		Click(UI.GetShopWeaponCenter().GetComponentsInChildren<ShopListItem_Weapon>().Single(), "m_BtnDetail");
+		Click(UI.GetShopWeapon_Detail(), "m_BuyObj");
+		Assert.Equal(Text(ETextCode.CM_POPUP_SHOP_NEED_COIN), Shown());
+		Assert.Empty(Sent(C.RmiID_BuyItem));
 	}
 
 	[Fact]
@@ -194,11 +283,21 @@ public class SocialShopTests : GameTest
 		HUDResultReward result = UI.GetHUDResultReward();
 		result.SetVisible(true);	// as the result banner's animation event leads to; animation events never fire here
 		Server(S.AddAD, List(new ShareType.S_AD_INFO { byType = 2, bActivate = true }));
-		Assert.True(result.transform.Find("AdBtn").gameObject.activeSelf);
 		WatchedToTheEnd(() => Click(result, "AdBtn"));
 		Assert.Single(Sent(C.RmiID_WatchResultAD));
 		Server(S.WatchResultAD, 100);
 		Assert.Equal(string.Format(Text(ETextCode.CF1_ADVERTISE_FAILED), 100), Shown());
+	}
+
+	/// <summary>Presses the buy button, agrees, and plays the server's success and the money it leaves: the toast says so.</summary>
+	static void Bought(Component screen, int shopNo, ShareType.S_CASH_RECORD left, string button = "m_BuyObj")
+	{
+		Click(screen, button);
+		Click(Messagebox.Instance, "m_OKBtn");
+		Assert.Equal(shopNo, Read<int>(Sent(C.RmiID_BuyItem)[0]));
+		Server(S.BuyItem, 1);
+		Server(S.CashRecord, left);
+		Assert.Equal("[00ff00]" + Text(ETextCode.CM_BUY_ITEM_SUCCESS) + "[-]", Label(UI.GetToastMessage(), "m_LabelMessage"));
 	}
 
 	/// <summary>The ad stand-in answers skipped; this plays an ad to its end.</summary>
@@ -224,10 +323,10 @@ public class SocialShopTests : GameTest
 		Server(S.ShopTable, List(rows));
 	}
 
-	static ShareType.S_SHOP_TABLE_INFO Shop(int shopNo, ShopDBCategory category, int itemCode, float cost, string billingCode = "")
+	static ShareType.S_SHOP_TABLE_INFO Shop(int shopNo, ShopDBCategory category, int itemCode, float cost, string billingCode = "", ShopCostType costType = ShopCostType.Dia)
 	{
 		return new ShareType.S_SHOP_TABLE_INFO { nShopNo = shopNo, byCategory = (byte)category, nItemCode = itemCode, nItemCount = 1,
-			byCostItemType = (byte)(ShopDBCategory.Dia == category ? ShopCostType.Won : ShopCostType.Dia), fCost = cost, strBillingCode = billingCode };
+			byCostItemType = (byte)(ShopDBCategory.Dia == category ? ShopCostType.Won : costType), fCost = cost, strBillingCode = billingCode };
 	}
 
 	static void OpenChat(string tab)
@@ -238,8 +337,7 @@ public class SocialShopTests : GameTest
 
 	static void Say(string text)
 	{
-		UI.GetChattingRight().transform.Find("m_Input").GetComponent<UIInput>().value = text;
-		UI.GetChattingRight().Submit();	// what the input's submit calls; no button does
+		Enter(UI.GetChattingRight(), "m_Input", text);
 	}
 
 	static void EnterShop()
