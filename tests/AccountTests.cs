@@ -1,3 +1,4 @@
+using System.Linq;
 using Nettention.Proud;
 using ShareType;
 using Xunit;
@@ -37,6 +38,8 @@ public class AccountTests : GameTest
 		Assert.Equal(40, player.GetTotalKill());
 		Assert.Equal(150, player.GetDia());
 		Assert.Equal(3000, player.GetCoin());
+		var gain = UIManager.Instance.GetCommonTop().transform.Find("m_UITweenerDiaObj");
+		Assert.Equal((true, "+150"), (gain.gameObject.activeSelf, gain.GetComponent<UILabel>()?.text));
 
 		Server(S.UpdateItem, List(new S_ITEM_INFO { nItemCode = 900, nCount = 1 }));
 		Server(S.RemoveItem, List(10));
@@ -141,6 +144,24 @@ public class AccountTests : GameTest
 		Assert.Equal(new[] { 11L }, MailBoxManager.Instance.GetMailDatas(1).Keys);
 		Click(center, "ReceiveBtn");
 		Assert.Equal((byte)1, Read<byte>(Sent(C.RmiID_RecvAllMail)[0]));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void TheItemTabListsTheItemMailsAndReceivesOne()
+	{
+		LoadScene<SceneLobby>();
+		Server(S.AddMail, List(new S_MAIL_INFO { byMailGroupType = 1, llMailNo = 11, byItemType = 1, nItemCount = 100 },
+			new S_MAIL_INFO { byMailGroupType = 2, llMailNo = 21, byItemType = 5, nItemCode = 600 }));
+		Click(UIManager.Instance.GetCommonTop(), "Mail");
+		Frames();
+		MailBoxCenter center = UIManager.Instance.GetMailBoxCenter();
+		Click(center, "ItemTab");
+		Frames();
+		Assert.False(center.transform.Find("m_Toggles/GiftTab").GetComponent<UIToggle>().value);
+		Click(center.GetComponentsInChildren<ListItem_MailBoxItem>().Single(), "ReceiveBtn");
+		Message recv = Sent(C.RmiID_RecvMail).Single();
+		Assert.Equal(((byte)2, 21L), (Read<byte>(recv), Read<long>(recv)));
 		Assert.Empty(Exceptions);
 	}
 
@@ -254,6 +275,9 @@ public class AccountTests : GameTest
 		Assert.Equal("me", RankingManager.Instance.GetMyData().strNickName);
 		Assert.Equal(1, RankingManager.Instance.GetData()[1].nRank);
 		Assert.True(popup.IsVisible());
+		Assert.Equal(("3", "me"), (popup.transform.Find("m_LabelRank").GetComponent<UILabel>().text, popup.transform.Find("m_LabelNickname").GetComponent<UILabel>().text));
+		Frames(2);
+		Assert.Equal(new[] { "top" }, popup.GetComponentsInChildren<ListItem_OtherUserRank>().Select(r => Label(r, "m_LabelNickname")));
 		Assert.Empty(Exceptions);
 	}
 

@@ -45,7 +45,9 @@ public class BattleMultiTests : GameTest
 		Server(StoC.Common.FinishBattle, (byte)TeamType.blue);
 		Server(StoC.Common.BattleResult, new S_BATTLE_RESULT { nAddExp = 50, nAddCoin = 20 });
 		Assert.Equal(SceneBase.SceneSteps.GameOver, scene.GetSceneStep());
-		Assert.True(UIManager.Instance.GetHUDGameResult().IsVisible());
+		HUDGameResult result = UIManager.Instance.GetHUDGameResult();
+		Assert.True(result.IsVisible());
+		Assert.Equal(new[] { "m_BlueWin" }, new[] { "m_RedWin", "m_BlueWin", "m_Draw", "m_ZombieWin", "m_ZombieLose" }.Where(n => result.transform.Find(n).gameObject.activeSelf));
 		Assert.Equal((50, 20, (byte)TeamType.blue), (ClassSingleton<GameDocument>.Instance.GetBattleResult().nAddExp, ClassSingleton<GameDocument>.Instance.GetBattleResult().nAddCoin, ClassSingleton<GameDocument>.Instance.GetBattleWinTeam()));
 		Assert.Empty(Messages());
 		Assert.Empty(Exceptions);
@@ -157,6 +159,21 @@ public class BattleMultiTests : GameTest
 		Click(row, "m_EquipBtnObj");
 		S_EQUIPMENT_INFO sent = Read<FastArray<S_EQUIPMENT_INFO>>(Sent(CtoS.Common.RmiID_ChangeEquipment).Single())[0];
 		Assert.Equal((E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, 500), (sent.eSlot, sent.nItemCode));
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void TheNewbiesPracticeRoomLoadsItsMap()
+	{
+		LoadScene<SceneLobby>();
+		ClassSingleton<GameDocument>.Instance.GetPlayerDB().SetPlayer(7, "Me");
+		Server(StoC.Common.EnterSelectRoom, 1);
+		S_ROOM_OPTION room = Read<S_ROOM_OPTION>(Sent(CtoS.Common.RmiID_CreateRoom).Single());
+		Server(StoC.Common.BattleOption, new S_BATTLE_OPTION { nMapIndex = room.nMapIndex });
+		Server(StoC.Common.AddBattlePlayer, List(Fighter(7, 10, TeamType.red)));
+		Server(StoC.Common.StartLoading);
+		Until(() => GameObject.Find("Map03(Clone)") != null);
+		Assert.Equal(E_MATCH_TYPE.E_ZOMBIE_ATTACK, room.eMatchType);
 		Assert.Empty(Exceptions);
 	}
 

@@ -30,6 +30,7 @@ public class RoomTests : GameTest
 		Assert.Equal(new[] { "3", "5", "8" }, rows.Select(r => r.m_LabelMain.text));
 		Assert.Equal(("2/8", "0/4"), (rows[1].m_PlayerCnt.text, rows[2].m_PlayerCnt.text));
 		Assert.Equal(Text(ETextCode.CN_ROOMLIST_STATUS_PLAYING), rows[0].m_Status.text);
+		Assert.Equal(("창고", "데스매치"), (rows[0].m_MapName.text, rows[0].m_Mode.text));
 
 		Click(rows[2], rows[2].name);
 		Assert.Equal(new[] { Text(ETextCode.CM_NOT_JOIN_PRACTICE_ROOM) }, Messages());
@@ -80,7 +81,12 @@ public class RoomTests : GameTest
 
 		Server(StoC.Common.EnterSelectRoom, 1);
 		Click(list, "BtnMakeRoom");
-		RoundMatchMapList maps = create.GetComponentInChildren<RoundMatchMapList>();
+		Frames();
+		DeathMatchMapList death = create.GetComponentInChildren<DeathMatchMapList>(true);
+		RoundMatchMapList maps = create.GetComponentInChildren<RoundMatchMapList>(true);
+		Assert.Equal((true, false), (death.gameObject.activeSelf, maps.gameObject.activeSelf));
+		Click(create, "RoundMatch");
+		Assert.Equal((false, true), (death.gameObject.activeSelf, maps.gameObject.activeSelf));
 		Until(() => maps.GetComponentInChildren<UIToggle>() != null);
 		Click(maps, maps.GetComponentInChildren<UIToggle>().name);
 		Click(create, "m_Private");
@@ -97,6 +103,7 @@ public class RoomTests : GameTest
 		Assert.Equal(SceneLobby.LobbyMode.Room, lobby.GetLobbyMode());
 		Assert.True(center.IsVisible() && right.IsVisible() && !list.IsVisible());
 		Assert.Equal(("12", sent.strPassword, Text(ETextCode.CN_ROOMLIST_OPEN_PRIVATE)), (right.RoomNumber.text, right.Password.text, right.m_RoomType.text));
+		Assert.Equal(("항구", "라운드매치", "라운드를 먼저 따내세요."), (right.MapName.text, right.ModeName.text, right.ModeGoal.text));
 
 		Click(right, "MapSettingBtn");
 		Click(change, "Public");
@@ -149,6 +156,7 @@ public class RoomTests : GameTest
 		Click(right, "ReadyBtn");
 		Server(StoC.Common.UpdateRoomPlayerState, List(new S_ROOM_PLAYER_STATE { nUserNo = 7, eState = E_ROOM_PLAYER_STATE.E_READY }));
 		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_CANCEL_READY), ReadyButton());
+		Assert.Null(Program.Reach("ChangeBtn", right.gameObject));	// greyed: its collider is off, so no tap reaches it
 		Click(right, "ReadyBtn");
 		Server(StoC.Common.UpdateRoomPlayerState, List(new S_ROOM_PLAYER_STATE { nUserNo = 7, eState = E_ROOM_PLAYER_STATE.E_WAIT }));
 		Assert.Equal((1, 1), (Sent(CtoS.Common.RmiID_Ready).Count, Sent(CtoS.Common.RmiID_UnReady).Count));
@@ -157,6 +165,17 @@ public class RoomTests : GameTest
 		Assert.Equal(new[] { 3, 7, 5 }, Enumerable.Range(0, RoomManager.Instance.GetPlayerListCount()).Select(RoomManager.Instance.GetPlayerListUserNo));
 		Assert.False(Seat(1, 0).inuser.activeSelf);
 		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_READY), ReadyButton());
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
+	public void AGreyedReadyIsOutOfReachWhileTheMasterLoads()
+	{
+		Lobby();
+		Server(StoC.Common.EnterRoom);
+		Server(StoC.Common.AddRoomPlayer, List(Player(3, "Boss", 0, 0, true, E_ROOM_PLAYER_STATE.E_LOADING), Player(7, "Me", 0, 1, false)));
+		Assert.Equal(Text(ETextCode.CN_WAITROOM_BTN_READY), ReadyButton());
+		Assert.Null(Program.Reach("ReadyBtn", right.gameObject));	// greyed: its collider is off, so no tap reaches it
 		Assert.Empty(Exceptions);
 	}
 
