@@ -64,7 +64,7 @@ public class SocialShopTests : GameTest
 		ChattingRight chat = UI.GetChattingRight();
 		ListItem_ChatMessage line = chat.GetComponentsInChildren<ListItem_ChatMessage>().First(l => l.GetStringData() == "Bob");
 		Click(line, line.name);	// a tap on Bob's line opens the popup
-		Click(chat, "BlockBtn");
+		Click(chat, "ChattingPopup/BlockBtn");
 		Assert.Equal(9, Read<int>(Sent(C.RmiID_BlockUser)[0]));
 		Server(S.BlockUser, 1);
 		Server(S.AddBlock, List(new ShareType.S_BLOCK_INFO { nUserNo = 9, strNickName = "Bob" }, new ShareType.S_BLOCK_INFO { nUserNo = 4, strNickName = "Eve" }));
