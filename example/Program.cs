@@ -90,7 +90,8 @@ public static class Program
 	static void Type(string InLine, int InFrame)
 	{
 		int colon = InLine.IndexOf(": ");
-		string path = 0 < colon ? InLine.Substring(0, colon) : InLine.EndsWith(" down") || InLine.EndsWith(" up") ? InLine.Substring(0, InLine.LastIndexOf(' ')) : InLine;
+		bool? pressed = InLine.EndsWith(" down") ? true : InLine.EndsWith(" up") ? false : (bool?)null;
+		string path = 0 < colon ? InLine.Substring(0, colon) : null != pressed ? InLine.Substring(0, InLine.LastIndexOf(' ')) : InLine;
 		GameObject go = Reach(path);
 		UIInput input = null != go && 0 < colon ? go.GetComponent<UIInput>() : null;
 		if (null == go || (0 < colon && null == input))
@@ -103,7 +104,7 @@ public static class Program
 		}
 		else
 		{
-			Tap(go, InLine.EndsWith(" down") ? true : InLine.EndsWith(" up") ? false : (bool?)null);
+			Tap(go, pressed);
 		}
 	}
 

@@ -97,9 +97,9 @@ public abstract class GameTest : IDisposable
 	/// <summary>Text typed into a screen's first active input of this name, then Enter, as the start program hands it on.</summary>
 	protected static void Enter(Component InScreen, string InInput, string InText)
 	{
-		GameObject target = Program.Reach(InInput, InScreen.gameObject);
-		Assert.True(null != target && null != target.GetComponent<UIInput>(), "no active input " + InInput);
-		Program.Enter(target.GetComponent<UIInput>(), InText);
+		UIInput input = Reach(InScreen, InInput).GetComponent<UIInput>();
+		Assert.True(null != input, InInput + " is no input");
+		Program.Enter(input, InText);
 	}
 
 	protected static string Label(Component InScreen, string InName)
