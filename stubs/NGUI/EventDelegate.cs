@@ -1,4 +1,4 @@
-// Stand-in for NGUI (Tasharen Entertainment's UI library): EventDelegate, UIEventListener, UIEventTrigger, UICamera, NGUIText, NGUITools, BetterList - written from the callers in src/, not the real library.
+// Stand-in for NGUI (Tasharen Entertainment's UI library): EventDelegate, UIEventListener, UIEventTrigger, UIDragObject, UICamera, NGUIText, NGUITools, BetterList - written from the callers in src/, not the real library.
 using System;
 using System.Collections.Generic;
 using System.Reflection;
@@ -290,7 +290,7 @@ public class UIEventListener : MonoBehaviour
 	}
 }
 
-/// <summary>Runs its lists on press, release and click; current names the trigger during the call.</summary>
+/// <summary>Runs its lists on press, release, click and a drag's start and end; current names the trigger during the call.</summary>
 public class UIEventTrigger : MonoBehaviour
 {
 	public static UIEventTrigger current;
@@ -298,9 +298,13 @@ public class UIEventTrigger : MonoBehaviour
 	public List<EventDelegate> onPress = new List<EventDelegate>();
 	public List<EventDelegate> onRelease = new List<EventDelegate>();
 	public List<EventDelegate> onClick = new List<EventDelegate>();
+	public List<EventDelegate> onDragStart = new List<EventDelegate>();
+	public List<EventDelegate> onDragEnd = new List<EventDelegate>();
 
 	public void OnPress(bool pressed) { Run(pressed ? onPress : onRelease); }
 	public void OnClick() { Run(onClick); }
+	public void OnDragStart() { Run(onDragStart); }
+	public void OnDragEnd() { Run(onDragEnd); }
 
 	void Run(List<EventDelegate> list)
 	{
@@ -308,6 +312,17 @@ public class UIEventTrigger : MonoBehaviour
 		current = this;
 		EventDelegate.Execute(list);
 		current = null;
+	}
+}
+
+/// <summary>Moves its target by each drag's delta (OnDrag), a screen pixel being a unit of the UI.</summary>
+public class UIDragObject : MonoBehaviour
+{
+	public Transform target;
+
+	public void OnDrag(Vector2 delta)
+	{
+		if (enabled && target != null) target.localPosition += new Vector3(delta.x, delta.y, 0f);
 	}
 }
 

@@ -187,11 +187,35 @@ public class UIInput : MonoBehaviour
 	}
 }
 
+/// <summary>A bar of 0 to 1. A change of value runs onChange with UIProgressBar.current naming the bar.</summary>
 public class UIProgressBar : MonoBehaviour
 {
+	public static UIProgressBar current;
+
+	public List<EventDelegate> onChange = new List<EventDelegate>();
+
 	float mValue = 1f;
 
-	public float value { get { return mValue; } set { mValue = Mathf.Clamp01(value); } }
+	public float value
+	{
+		get { return mValue; }
+		set
+		{
+			value = Mathf.Clamp01(value);
+			if (mValue == value) return;
+			mValue = value;
+			if (current != null) return;
+			current = this;
+			try
+			{
+				EventDelegate.Execute(onChange);
+			}
+			finally
+			{
+				current = null;
+			}
+		}
+	}
 }
 
 public class UISlider : UIProgressBar

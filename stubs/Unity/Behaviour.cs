@@ -437,10 +437,10 @@ namespace UnityEngine
 			}
 			if (v != null && !(v is string) && v.GetType().IsClass && v.GetType().IsDefined(typeof(SerializableAttribute), false))
 			{
-				// Its references to objects of the cloned tree point into the clone (an event's target, a slot panel's widgets).
+				// Its references to objects of the cloned tree point into the clone (an event's target and arguments, a slot panel's widgets).
 				object c = s_MemberwiseClone.Invoke(v, null);
 				foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (f.GetValue(c) is Object r) f.SetValue(c, CopyValue(r, map));
+					if (f.GetValue(c) is Object || f.GetValue(c) is Array) f.SetValue(c, CopyValue(f.GetValue(c), map));
 				return c;
 			}
 			return v;

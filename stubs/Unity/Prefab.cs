@@ -15,7 +15,7 @@ namespace UnityEngine
 	/// start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
 	/// prefab (for an array, the objects under it; for a list of objects, that one), or for an event list (onChange...) "@path.Method", the method of the
-	/// script on that object ("@.Method" on the root). A game script's serialized field that no value set binds to the object
+	/// script on that object ("@.Method" on the root), with "(@path)" after it the object it is called with. A game script's serialized field that no value set binds to the object
 	/// of the field's name under the script's object, and otherwise gets a blank object, as a blank prefab does; an array of
 	/// a serializable class of the game's gets one element per object under its object, each field bound by name there; such a
 	/// field not an array is an instance whose fields bind as the script's own.
@@ -118,12 +118,17 @@ namespace UnityEngine
 		{
 			if (InType == typeof(List<global::EventDelegate>))
 			{
-				// "@path.Method": the method of the script on that object ("@.Method" for the root), as a widget's event list holds it.
-				int dot = InText.LastIndexOf('.');
-				string method = InText.Substring(dot + 1);
-				GameObject on = Make(InRoot, 1 < dot ? InText.Substring(1, dot - 1) : ".");
+				// "@path.Method": the method of the script on that object ("@.Method" for the root), as a widget's event list holds it;
+				// "@path.Method(@object)" gives it that object of the prefab as its argument.
+				int open = InText.IndexOf('(');
+				string call = 0 < open ? InText.Substring(0, open) : InText;
+				int dot = call.LastIndexOf('.');
+				string method = call.Substring(dot + 1);
+				GameObject on = Make(InRoot, 1 < dot ? call.Substring(1, dot - 1) : ".");
 				MonoBehaviour target = on.GetComponents<MonoBehaviour>().First(c => c.GetType().GetMethod(method, All) != null);
-				return new List<global::EventDelegate> { new global::EventDelegate(target, method) };
+				global::EventDelegate del = new global::EventDelegate(target, method);
+				if (0 < open) del.parameters[0].obj = Make(InRoot, InText.Substring(open + 2, InText.Length - open - 3));
+				return new List<global::EventDelegate> { del };
 			}
 			if (InText.StartsWith("@"))
 			{
