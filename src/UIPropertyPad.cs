@@ -76,9 +76,9 @@ public class UIPropertyPad : UIBase
 	public void OnValueChangeOpacity()
 	{
 		ChangeOpacity();
-		if(UIManager.Instance.GetOptionControlCustom())
+		if(UIManager.Instance.GetOptionControlCustomPad())
 		{
-			UIManager.Instance.GetOptionControlCustom().SetChanged(true);
+			UIManager.Instance.GetOptionControlCustomPad().SetChanged(true);
 		}
 	}
 
@@ -102,9 +102,9 @@ public class UIPropertyPad : UIBase
 	public void OnValueChangeScale()
 	{
 		ChangeScale();
-		if(UIManager.Instance.GetOptionControlCustom())
+		if(UIManager.Instance.GetOptionControlCustomPad())
 		{
-			UIManager.Instance.GetOptionControlCustom().SetChanged(true);
+			UIManager.Instance.GetOptionControlCustomPad().SetChanged(true);
 		}
 	}
 	void ChangeScale()
