@@ -2,6 +2,7 @@ using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.Globalization;
 using System.Threading;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -11,8 +12,8 @@ using UnityEngine.SceneManagement;
 /// line) and runs the player loop at 60 frames a second until the game quits or the frame count is reached.
 /// Each line typed on standard input names an object, or the end of its path ("ChattingPopup/DetailBtn"):
 /// between frames the host taps the first active one as NGUI's camera does (press, release, click);
-/// "NAME down" and "NAME up" send the press or the release alone, and "NAME: text" types the text into
-/// that UIInput and presses Enter.
+/// "NAME down" and "NAME up" send the press or the release alone, "NAME drag X Y" drags it by (X, Y),
+/// and "NAME: text" types the text into that UIInput and presses Enter ("NAME: 0.4" sets a UISlider).
 /// Usage: dotnet run --project example [SceneName] [frames]
 /// </summary>
 public static class Program
@@ -86,21 +87,32 @@ public static class Program
 		return 0;
 	}
 
-	/// <summary>A typed line: "NAME", "NAME down", "NAME up" or "NAME: text".</summary>
+	/// <summary>A typed line: "NAME", "NAME down", "NAME up", "NAME drag X Y" or "NAME: text" (a slider's value).</summary>
 	static void Type(string InLine, int InFrame)
 	{
 		int colon = InLine.IndexOf(": ");
+		int drag = 0 > colon ? InLine.LastIndexOf(" drag ") : -1;
 		bool? pressed = InLine.EndsWith(" down") ? true : InLine.EndsWith(" up") ? false : (bool?)null;
-		string path = 0 < colon ? InLine.Substring(0, colon) : null != pressed ? InLine.Substring(0, InLine.LastIndexOf(' ')) : InLine;
+		string path = 0 < colon ? InLine.Substring(0, colon) : 0 < drag ? InLine.Substring(0, drag) : null != pressed ? InLine.Substring(0, InLine.LastIndexOf(' ')) : InLine;
 		GameObject go = Reach(path);
 		UIInput input = null != go && 0 < colon ? go.GetComponent<UIInput>() : null;
-		if (null == go || (0 < colon && null == input))
+		UIProgressBar slider = null != go && 0 < colon ? go.GetComponent<UIProgressBar>() : null;
+		if (null == go || (0 < colon && null == input && null == slider))
 		{
 			Console.WriteLine("[Host] frame " + InFrame + ": no active " + (0 < colon ? "input " : "object ") + path);
 		}
 		else if (null != input)
 		{
 			Enter(input, InLine.Substring(colon + 2));
+		}
+		else if (null != slider)
+		{
+			slider.value = float.Parse(InLine.Substring(colon + 2), CultureInfo.InvariantCulture);
+		}
+		else if (0 < drag)
+		{
+			string[] delta = InLine.Substring(drag + 6).Split(' ');
+			Drag(go, new Vector2(float.Parse(delta[0], CultureInfo.InvariantCulture), float.Parse(delta[1], CultureInfo.InvariantCulture)));
 		}
 		else
 		{
@@ -140,6 +152,16 @@ public static class Program
 		{
 			InObject.SendMessage("OnClick", SendMessageOptions.DontRequireReceiver);
 		}
+	}
+
+	/// <summary>What NGUI's camera sends an object dragged by InDelta: the press, OnDragStart, OnDrag, OnDragEnd, then the release (a drag is no click).</summary>
+	public static void Drag(GameObject InObject, Vector2 InDelta)
+	{
+		InObject.SendMessage("OnPress", true, SendMessageOptions.DontRequireReceiver);
+		InObject.SendMessage("OnDragStart", SendMessageOptions.DontRequireReceiver);
+		InObject.SendMessage("OnDrag", InDelta, SendMessageOptions.DontRequireReceiver);
+		InObject.SendMessage("OnDragEnd", SendMessageOptions.DontRequireReceiver);
+		InObject.SendMessage("OnPress", false, SendMessageOptions.DontRequireReceiver);
 	}
 
 	/// <summary>Text typed into a selected input, then Enter, which submits it (its onSubmit runs).</summary>
