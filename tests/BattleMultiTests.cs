@@ -177,7 +177,7 @@ public class BattleMultiTests : GameTest
 		Assert.Empty(Exceptions);
 	}
 
-	static SceneGameMulti Match(int InMap)
+	internal static SceneGameMulti Match(int InMap)
 	{
 		LoadScene<SceneLobby>();
 		ClassSingleton<GameDocument>.Instance.GetPlayerDB().SetPlayer(7, "Me");

@@ -87,6 +87,18 @@ public abstract class GameTest : IDisposable
 		Program.Tap(Reach(InScreen, InButton), InPressed);
 	}
 
+	/// <summary>A player's drag of a screen's first active object of this name by (x, y), as the start program hands it on.</summary>
+	protected static void Drag(Component InScreen, string InName, float InX, float InY)
+	{
+		Program.Drag(Reach(InScreen, InName), new Vector2(InX, InY));
+	}
+
+	/// <summary>A screen's first active slider of this name slid to the value.</summary>
+	protected static void Slide(Component InScreen, string InName, float InValue)
+	{
+		Reach(InScreen, InName).GetComponent<UISlider>().value = InValue;
+	}
+
 	static GameObject Reach(Component InScreen, string InButton)
 	{
 		GameObject target = Program.Reach(InButton, InScreen.gameObject);

@@ -93,6 +93,32 @@ public class OptionTests : GameTest
 	}
 
 	[Fact]
+	public void AControlDraggedAndFadedInTheLayoutScreenIsSavedAndPlacedInTheMatch()
+	{
+		OptionPopUpCenter option = Options();
+		Click(option, "ControlSettingTab");
+		Click(option, "CustomControlBtn");
+		OptionPopUpControlCustom layout = UIManager.Instance.GetOptionControlCustom();
+		Frames();
+		Drag(layout, "m_BtnFire", 40, -20);
+		Slide(layout, "OpacitySlider", 0.4f);
+		Click(layout, "SaveBtn");
+		Assert.StartsWith("40,-20,0,0.4,", PlayerPrefs.GetString(InGameUI.BtnFire));
+
+		// Reset shows the first layout; Cancel goes back to the saved one.
+		Click(layout, "ResetBtn");
+		Assert.Equal(new Vector3(246, 352, 0), layout.m_BtnFire.transform.localPosition);
+		Click(layout, "CancelBtn");
+		Assert.Equal(new Vector3(40, -20, 0), layout.m_BtnFire.transform.localPosition);
+
+		BattleMultiTests.Match(1);
+		Transform fire = UIManager.Instance.GetHUDFireBR().transform.Find("BtnFire");
+		Assert.Equal(new Vector3(40, -20, 0), fire.localPosition);
+		Assert.Equal(0.4f, fire.GetComponent<UIPanel>().alpha);
+		Assert.Empty(Exceptions);
+	}
+
+	[Fact]
 	public void TheMatchPauseMenuOpensTheSettingsSavesTheControlLayoutAndSwitchesTheScheme()
 	{
 		SceneGameSingle scene = LoadScene<SceneGameSingle>();
@@ -121,8 +147,11 @@ public class OptionTests : GameTest
 		Click(menu, "BtnUserSettingSet");
 		OptionPopUpControlCustomPad pad = UIManager.Instance.GetOptionControlCustomPad();
 		Assert.True(pad.IsVisible());
+		Drag(pad, "MovePad", 300, 0);
 		Click(pad, "SaveBtn");
 		Assert.True(new[] { InGameUI.Pad_Navigation, InGameUI.Pad_MovePad, InGameUI.Pad_BtnThrowWeapon }.All(PlayerPrefs.HasKey));
+		// The move pad saved on the right puts the aiming side on the left.
+		Assert.False(OptionData.Instance.GetAimingScreenPad());
 		Click(pad, "CancelBtn");
 		Assert.False(pad.IsVisible());
 		Assert.Empty(Exceptions);
