@@ -174,6 +174,15 @@ public class BattleMultiTests : GameTest
 		Server(StoC.Common.StartLoading);
 		Until(() => GameObject.Find("Map03(Clone)") != null);
 		Assert.Equal(E_MATCH_TYPE.E_ZOMBIE_ATTACK, room.eMatchType);
+		SceneGameMulti scene = UnityEngine.Object.FindObjectOfType<SceneGameMulti>();
+		Until(() => SceneBase.SceneSteps.WaitCount == scene.GetSceneStep());
+		Server(StoC.Common.Respawn, List(Spawn(7, 0, 0)));
+		Server(StoC.Common.StartRound, 90000UL);
+		Until(() => 0 < ClassSingleton<ZombieManager>.Instance.GetListZombies().Count);
+		Assert.Equal("WAVE 1/1", Label(UIManager.Instance.GetHUDZombieMenuTop(), "m_LabelWave"));
+		Zombie zombie = ClassSingleton<ZombieManager>.Instance.GetListZombies()[0];
+		Until(() => false == zombie.GetBTData().m_StateRespawn);	// up at the start of a way of Map03 (z 20)
+		Until(() => zombie.GetWorldPosition().z < 19);			// and walking in along it
 		Assert.Empty(Exceptions);
 	}
 
