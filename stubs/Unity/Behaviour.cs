@@ -440,7 +440,10 @@ namespace UnityEngine
 				// Its references to objects of the cloned tree point into the clone (an event's target and arguments, a slot panel's widgets).
 				object c = s_MemberwiseClone.Invoke(v, null);
 				foreach (FieldInfo f in v.GetType().GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
-					if (f.GetValue(c) is Object || f.GetValue(c) is Array) f.SetValue(c, CopyValue(f.GetValue(c), map));
+				{
+					object x = f.GetValue(c);
+					if (x is Object || x is Array) f.SetValue(c, CopyValue(x, map));
+				}
 				return c;
 			}
 			return v;

@@ -15,7 +15,8 @@ namespace UnityEngine
 	/// start inactive. A value is true/false,
 	/// a number, an enum name, a vector "(x,y,z)", a string (quoted where it holds spaces), or "@path", an object of the
 	/// prefab (for an array, the objects under it; for a list of objects, that one), or for an event list (onChange...) "@path.Method", the method of the
-	/// script on that object ("@.Method" on the root), with "(@path)" after it the object it is called with. A game script's serialized field that no value set binds to the object
+	/// script on that object ("@.Method" on the root), with "(@path)" after it the object it is called with.
+	/// A game script's serialized field that no value set binds to the object
 	/// of the field's name under the script's object, and otherwise gets a blank object, as a blank prefab does; an array of
 	/// a serializable class of the game's gets one element per object under its object, each field bound by name there; such a
 	/// field not an array is an instance whose fields bind as the script's own.
