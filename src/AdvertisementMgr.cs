@@ -107,8 +107,8 @@ public class AdvertisementMgr : ClassSingleton<AdvertisementMgr>
         {
             Logger.on("[UNITYAD] Ready false!");
 
-            // This waits on the default placement and initialization, not on the named one.
-            while (false == Advertisement.isInitialized || Advertisement.IsReady() == false)
+            // This waits on initialization and on the named placement.
+            while (false == Advertisement.isInitialized || Advertisement.IsReady(ad.m_ADName) == false)
             {
                 yield return true;
             }
