@@ -96,10 +96,9 @@ public class BadWordsManager : ClassSingleton<BadWordsManager>
 
 		for (int i = 0, cnt = m_Datas.Count ; i < cnt ; ++i)
 		{
-			// Only the first occurrence of each word is found; later repeats of the same word stay
-			// unmasked.
+			// Every occurrence of each word is found, including later repeats of the same word.
 			int index = check.IndexOf(m_Datas[i]);
-			if (0 <= index)
+			while (0 <= index)
 			{
 				if (true == dataList.ContainsKey(index))
 				{
@@ -111,6 +110,8 @@ public class BadWordsManager : ClassSingleton<BadWordsManager>
 				{
 					dataList.Add(index, m_Datas[i].Length);
 				}
+
+				index = check.IndexOf(m_Datas[i], index + 1);
 			}
 		}
 
