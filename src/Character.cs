@@ -1258,7 +1258,7 @@ public class Character : Actor {
 
 		// Init All Weapons.
 		for( int a=0; a<(int)EquipmentType.COUNT; a++ ) {
-			if( 0 == a ) {
+			if( 0 == a || null == m_WeaponTV[a] ) {
 				continue;
 			}
 			
@@ -1276,18 +1276,22 @@ public class Character : Actor {
 		EquipmentType et = GlobalValue.GetEquipmentTypeByWeaponType(wt);
 		
 		// Same Weapon.
-		if( null == m_WeaponTV[(int)et] || InWeaponIndex == m_WeaponTV[(int)et].m_WeaponIndex ) {
+		if( null != m_WeaponTV[(int)et] && InWeaponIndex == m_WeaponTV[(int)et].m_WeaponIndex ) {
 			yield break;
 		}
 		
-		Destroy(m_WeaponTVObj[(int)et].gameObject);
+		if( null != m_WeaponTVObj[(int)et] ) {
+			Destroy(m_WeaponTVObj[(int)et].gameObject);
+		}
 
 		bool isWoman = ModelManager.Instance.IsWoman(ModelIndex);
 		
 		yield return StartCoroutine(CoLoadWeaponTV(InWeaponIndex, (int)et, isWoman, InBeginPos));
 		
-		m_WeaponTV[(int)et].m_UpperTag = WeaponPVManager.Instance.GetUpperTag(InWeaponIndex);
-		m_WeaponTV[(int)et].m_WeaponIndex = InWeaponIndex;
+		if( null != m_WeaponTV[(int)et] ) {
+			m_WeaponTV[(int)et].m_UpperTag = WeaponPVManager.Instance.GetUpperTag(InWeaponIndex);
+			m_WeaponTV[(int)et].m_WeaponIndex = InWeaponIndex;
+		}
 	}
 
 	public void ChangeWeapon(int InWeaponIndex)
@@ -1925,7 +1929,7 @@ public class Character : Actor {
 	
 	public int GetCurrentWeaponIndex()
 	{
-		if( null == m_WeaponTV || m_WeaponTV.Length <= GetCurWeaponOrder() ) {
+		if( null == m_WeaponTV || m_WeaponTV.Length <= GetCurWeaponOrder() || null == m_WeaponTV[GetCurWeaponOrder()] ) {
 			return GlobalValue.Instance.GetDefaultWeaponIndex()[0];
 		}
 
@@ -1939,7 +1943,7 @@ public class Character : Actor {
 			return GetCurrentWeaponIndex();
 		}
 
-		if( null == m_WeaponTV || m_WeaponTV.Length <= (int)et ) {
+		if( null == m_WeaponTV || m_WeaponTV.Length <= (int)et || null == m_WeaponTV[(int)et] ) {
 			return GlobalValue.Instance.GetDefaultWeaponIndex()[0];
 		}
 
