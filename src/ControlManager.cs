@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 
 public class ControlManager
 {
@@ -68,7 +69,7 @@ public class ControlManager
                 {
                     if ("float" == value_type)
                     {
-                        m_ControlScript[key].Add(float.Parse(m_ParserXML.GetData(i, "value" + j.ToString())));
+                        m_ControlScript[key].Add(float.Parse(m_ParserXML.GetData(i, "value" + j.ToString()), CultureInfo.InvariantCulture));
                     }
                     else
                     {
