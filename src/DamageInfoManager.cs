@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 /// <summary>
 /// Plain class, not a MonoBehaviour, so Unity never calls OnDestroy here; the script table lives as
@@ -78,10 +79,10 @@ public class DamageInfoManager
                 data.m_Index    = nIndex;
                 data.m_Parent   = m_ParserXML.GetData(i, "Parent");
                 data.m_Style    = m_ParserXML.GetData(i, "Style");
-                data.m_DamageRate = float.Parse(m_ParserXML.GetData(i, "DamageRate"));
+                data.m_DamageRate = float.Parse(m_ParserXML.GetData(i, "DamageRate"), CultureInfo.InvariantCulture);
                 data.m_Center   = m_ParserXML.GetDataVector(i, "Center");
                 data.m_Size     = m_ParserXML.GetDataVector(i, "Size");
-                data.m_Radius   = float.Parse(m_ParserXML.GetData(i, "Radius"));
+                data.m_Radius   = float.Parse(m_ParserXML.GetData(i, "Radius"), CultureInfo.InvariantCulture);
 
                 m_DamageInfoScript[nIndex].Add(data);
             }
