@@ -60,9 +60,9 @@ public class GlobalValue
     }
     void  Init()
     {
-        // Width is scaled against 1280 and height against 7200.
+        // Width is scaled against 1280 and height against 720.
         ScreenWidthRate = Screen.width / (1280.0f);
-        ScreenHeightRate = Screen.height / 7200.0f;
+        ScreenHeightRate = Screen.height / 720.0f;
     }
 
     #region GetDeviceType
