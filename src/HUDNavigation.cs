@@ -229,6 +229,11 @@ public class HUDNavigation : UIBase
         if (null == pZombie ||
             0 >= pZombie.Count)
         {
+            for (int jNum = 0; jNum < 7 && jNum < m_SpriteFriends.Length; ++jNum)
+            {
+                if (null != m_SpriteFriends[jNum])
+                    m_SpriteFriends[jNum].enabled = false;
+            }
             return;
         }
 
