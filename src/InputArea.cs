@@ -29,6 +29,8 @@ public class InputArea : MonoBehaviour
 			text = ClassSingleton<BadWordsManager>.Instance.MakeGood(text);
 		}
 
+		m_TextList.Add(text);
+
 		// Clears and deselects the input whether or not the text was filtered.
 		m_Input.value = "";
 		m_Input.isSelected = false;

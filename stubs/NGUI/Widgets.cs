@@ -172,7 +172,10 @@ public class UISpriteAnimation : MonoBehaviour
 	}
 }
 
-/// <summary>A text log; src only holds a reference to it.</summary>
+/// <summary>A text log: the lines added to it, in order.</summary>
 public class UITextList : MonoBehaviour
 {
+	readonly List<string> mParagraphs = new List<string>();
+
+	public void Add(string text) { mParagraphs.Add(text); }
 }
