@@ -373,10 +373,10 @@ public class ItemManager : ClassSingleton<ItemManager>
                 ItemData.m_bInfinity        = false;
                 ItemData.m_bExtend          = TableData.m_IsExtend;
                 ItemData.m_bNoneUse         = true;
-                // A new entry starts with count 1 and the period as total days, whatever nCount
-                // is. For example, nCount 3 at 7 days records 1 and 7, not 3 and 21.
-                ItemData.m_PeriodCount      = 1;
-                ItemData.m_PeriodTotalDay   = Current.byPeriod;
+                // A new entry starts with the stack count and period times count. For example,
+                // nCount 3 at 7 days records 3 and 21.
+                ItemData.m_PeriodCount      = Current.nCount;
+                ItemData.m_PeriodTotalDay   = Current.byPeriod * Current.nCount;
             }
             else
             {
@@ -413,6 +413,8 @@ public class ItemManager : ClassSingleton<ItemManager>
         for (int i = 0; i < ItemCodes.Count; i++)
         {
             ItemData = ClassSingleton<ItemManager>.Instance.GetInvenDB( ItemCodes[i]);
+            if (ItemData == null)
+                continue;
             PeriodDict = ClassSingleton<ItemManager>.Instance.GetPeriodDBDict( ItemCodes[i]);
             itrValue = PeriodDict.Values.GetEnumerator();
             ItemData.m_PeriodCount = 0;
@@ -467,10 +469,11 @@ public class ItemManager : ClassSingleton<ItemManager>
         for (int i = 0; i < ItemCodes.Count; i++)
         {
             ItemData = ClassSingleton<ItemManager>.Instance.GetInvenDB(ItemCodes[i]);
+            if (ItemData == null)
+                continue;
             PeriodDict = ClassSingleton<ItemManager>.Instance.GetPeriodDBDict(ItemCodes[i]);
-            // No stacks are left, so the inventory entry is removed entirely. ItemData is
-            // dereferenced first, so an inventory entry must exist for every code that has period
-            // stacks.
+            // No stacks are left, so the inventory entry is removed entirely. A code without an
+            // inventory entry is skipped above.
             if (PeriodDict == null)
             {
                 ItemData.m_PeriodCount = 0;
@@ -480,15 +483,15 @@ public class ItemManager : ClassSingleton<ItemManager>
             else
             {
                 itrValue = PeriodDict.Values.GetEnumerator();
-                // Here the count is the number of distinct periods, not the sum of stack counts as
-                // in UpdatePeriodeItemDB. With {7 x2, 30 x1} it gives 2 while the days still sum
-                // to 44.
-                ItemData.m_PeriodCount = PeriodDict.Count;
+                // Here the count is the sum of stack counts, as in UpdatePeriodeItemDB. With
+                // {7 x2, 30 x1} it gives 3 while the days sum to 44.
+                ItemData.m_PeriodCount = 0;
                 ItemData.m_PeriodTotalDay = 0;
                 for (int c = 0; c < PeriodDict.Count; c++)
                 {
                     itrValue.MoveNext();
                     Period = itrValue.Current;;
+                    ItemData.m_PeriodCount += Period.m_Count;
                     ItemData.m_PeriodTotalDay += Period.m_Count * Period.m_byPeriod;
                 }
             }
