@@ -144,7 +144,7 @@ public class ListItem_Character : ListItemBase
         if(_RemainTime == int.MaxValue)
         {
             m_RemainTime.text = string.Empty;
-            m_UnlimitedObj.SetActive(false);
+            m_UnlimitedObj.SetActive(true);
         }
         else
         {
