@@ -99,9 +99,9 @@ public class MapListBase : UIBase {
 
 		bool isFirst = true;
 
-		// Filling is indexed by i, so m_Itemcount must not exceed the number of created rows
-		// (m_MinItemCount).
-		for (int i = 0; i < m_Itemcount; ++i) {
+		// Filling is indexed by i, so only as many maps as there are created rows
+		// (at most m_MinItemCount) are filled.
+		for (int i = 0; i < m_Itemcount && i < m_MapListObjs.Count; ++i) {
 			MapInfoData mapData = MapInfoManager.Instance.GetDataByGameTypeAndOrder(m_GameType, i); 
 
 			if (null == mapData) {
