@@ -21,6 +21,7 @@ public class MultiPlayWaitRoomRight: UIBase
     private float m_Readytime = 0.0f;
     private float m_AutoReadyTime = 30.0f;
     private float m_AutoStart = 7.0f;
+    private Coroutine m_AutoReadyRoutine = null;
 
     new void Awake()
     {
@@ -56,7 +57,11 @@ public class MultiPlayWaitRoomRight: UIBase
             UpdateRoomSetting();
 
             m_Readytime = 0;
-            StartCoroutine( AutoReady());
+            if (null != m_AutoReadyRoutine)
+            {
+                StopCoroutine(m_AutoReadyRoutine);
+            }
+            m_AutoReadyRoutine = StartCoroutine( AutoReady());
         }
 
         RefreshExplain();
@@ -64,7 +69,7 @@ public class MultiPlayWaitRoomRight: UIBase
 
     /// <summary>
     /// A label refresh reruns the whole enable path, so it also restarts AutoReady. Any running
-    /// AutoReady coroutine keeps going, which leaves two countdowns active.
+    /// AutoReady coroutine is stopped first, so only one countdown stays active.
     /// </summary>
     public override void RefreshLabel()
     {
