@@ -578,6 +578,8 @@ public class OptionPopUpControlCustom : UIBase
 
 		PlayerPrefs.SetString( InInitKeyName, Util.GetStringUICustomValue( InLocalPosition, 0.75f, InScale ) );
 
+		InBtnObj.transform.localPosition = InLocalPosition;
+
 		Util.GetUIPanel( InBtnObj ).alpha = 0.75f;
 		Util.GetUIPanel( InBtnObj ).transform.localScale = Vector3.one * InScale;
 	}

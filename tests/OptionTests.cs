@@ -103,17 +103,17 @@ public class OptionTests : GameTest
 		Drag(layout, "m_BtnFire", 40, -20);
 		Slide(layout, "OpacitySlider", 0.4f);
 		Click(layout, "SaveBtn");
-		Assert.StartsWith("40,-20,0,0.4,", PlayerPrefs.GetString(InGameUI.BtnFire));
+		Assert.StartsWith("286,332,0,0.4,", PlayerPrefs.GetString(InGameUI.BtnFire));
 
 		// Reset shows the first layout; Cancel goes back to the saved one.
 		Click(layout, "ResetBtn");
 		Assert.Equal(new Vector3(246, 352, 0), layout.m_BtnFire.transform.localPosition);
 		Click(layout, "CancelBtn");
-		Assert.Equal(new Vector3(40, -20, 0), layout.m_BtnFire.transform.localPosition);
+		Assert.Equal(new Vector3(286, 332, 0), layout.m_BtnFire.transform.localPosition);
 
 		BattleMultiTests.Match(1);
 		Transform fire = UIManager.Instance.GetHUDFireBR().transform.Find("BtnFire");
-		Assert.Equal(new Vector3(40, -20, 0), fire.localPosition);
+		Assert.Equal(new Vector3(286, 332, 0), fire.localPosition);
 		Assert.Equal(0.4f, fire.GetComponent<UIPanel>().alpha);
 		Assert.Empty(Exceptions);
 	}
