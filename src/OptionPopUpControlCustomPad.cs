@@ -345,6 +345,7 @@ public class OptionPopUpControlCustomPad : UIBase
         // UI 초기 값을 저장한다 - value 는 일단 고정
         PlayerPrefs.SetString(InInitKeyName, Util.GetStringUICustomValue(InLocalPosition, 0.75f, InScale));
 
+        InBtnObj.transform.localPosition = InLocalPosition;
         Util.GetUIPanel(InBtnObj).alpha = 0.75f;
 
         // Scale goes on the panel's transform, which SavePositionAndAlpha also reads, so save and
