@@ -69,8 +69,7 @@ public class PC_OptionPopUpUserSetting : PopupBase
     }
 
     /// <summary>
-    /// Gun carry is shown on toggles 0/1, but Save reads toggle 4, so the array must contain at
-    /// least five entries.
+    /// Gun carry is shown on toggles 0/1, and Save reads toggle 0.
     /// </summary>
     void InitOptionUI()
     {
@@ -203,7 +202,7 @@ public class PC_OptionPopUpUserSetting : PopupBase
 
     void Save()
     {
-        OptionData.Instance.SetGunCarry(OptionPopupToggle[4].value);
+        OptionData.Instance.SetGunCarry(OptionPopupToggle[0].value);
         OptionData.Instance.SetCameraSensitivity(Slider_CameraSensivity.value);
         OptionData.Instance.SetMicroSensitivity(Slider_MicroSensivity.value);
         OptionData.Instance.SetSniperSensitivity(Slider_SniperSensivity.value);
