@@ -1,5 +1,6 @@
 using System;
 using System.Xml;
+using System.Globalization;
 using System.Collections.Generic;
 
 ////////////////////////////////////////////////////////////////////////////////////////////////////
@@ -105,8 +106,8 @@ public class ParserXML
 		string datas = GetData( InOrder, InKey );
 		float result;
 
-		// The parse uses the current culture, so a comma decimal separator may turn "1.5" into 0.
-		if ( float.TryParse( datas, out result ) ) {
+		// The parse uses the invariant culture, so "1.5" reads the same on every device.
+		if ( float.TryParse( datas, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out result ) ) {
 			return result;
 		} else {
 			return 0.0f;
@@ -122,7 +123,7 @@ public class ParserXML
 		string vector = GetData( InOrder, InKey );
 		if ( !string.IsNullOrEmpty( vector ) ) {
 			string[] stringArray = vector.Split( new char[] { ',' } );
-			return new UnityEngine.Vector3( float.Parse( stringArray[0] ), float.Parse( stringArray[1] ), float.Parse( stringArray[2] ) );
+			return new UnityEngine.Vector3( float.Parse( stringArray[0], CultureInfo.InvariantCulture ), float.Parse( stringArray[1], CultureInfo.InvariantCulture ), float.Parse( stringArray[2], CultureInfo.InvariantCulture ) );
 		}
 
 		return UnityEngine.Vector3.zero;
@@ -133,7 +134,7 @@ public class ParserXML
 		string vector = GetData( InOrder, InKey );
 		if ( !string.IsNullOrEmpty( vector ) ) {
 			string[] stringArray = vector.Split( new char[] { ',' } );
-			UnityEngine.Vector3 rotationVector = new UnityEngine.Vector3( float.Parse( stringArray[0] ), float.Parse( stringArray[1] ), float.Parse( stringArray[2] ) );
+			UnityEngine.Vector3 rotationVector = new UnityEngine.Vector3( float.Parse( stringArray[0], CultureInfo.InvariantCulture ), float.Parse( stringArray[1], CultureInfo.InvariantCulture ), float.Parse( stringArray[2], CultureInfo.InvariantCulture ) );
 			UnityEngine.Quaternion qt = UnityEngine.Quaternion.identity;
 			// The three numbers are Euler angles in degrees, not quaternion parts.
 			qt.eulerAngles = rotationVector;
@@ -149,7 +150,7 @@ public class ParserXML
 		if ( !string.IsNullOrEmpty( vector ) ) {
 			string[] stringArray = vector.Split( new char[] { ',' } );
 			// Only three parts are read, so alpha stays at Color's default of 1.
-			return new UnityEngine.Color( float.Parse( stringArray[0] ), float.Parse( stringArray[1] ), float.Parse( stringArray[2] ) );
+			return new UnityEngine.Color( float.Parse( stringArray[0], CultureInfo.InvariantCulture ), float.Parse( stringArray[1], CultureInfo.InvariantCulture ), float.Parse( stringArray[2], CultureInfo.InvariantCulture ) );
 		}
 
 		return UnityEngine.Color.black;
