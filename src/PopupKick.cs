@@ -72,9 +72,9 @@ public class PopupKick : PopupBase
         switch(UIButton.current.name)
         {
             case "BtnClose":
-                // The close button calls Close directly, so the SetInfo callback does not run on
+                // The close button goes through Hide, so the SetInfo callback runs on
                 // this path.
-                Close();
+                Hide();
                 break;
         }
     }
