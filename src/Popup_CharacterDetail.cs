@@ -161,11 +161,12 @@ public class Popup_CharacterDetail : PopupBase
     // Mode is derived from inventory state, not from the type Show was given. With no periods it
     // is BuyMode if extending is allowed, otherwise NotExtendMode. With one or more periods it is
     // InvenMode.
-    int periodCount = m_InvenDB.m_PeriodCount;
+    m_InvenDB = ClassSingleton<ItemManager>.Instance.GetInvenDB(m_Data.m_ItemCode);
+    int periodCount = (null == m_InvenDB) ? 0 : m_InvenDB.m_PeriodCount;
 
     // 팝업 유형확인
     if (0 == periodCount) {
-      if (m_InvenDB.m_bExtend) {
+      if (null == m_InvenDB || m_InvenDB.m_bExtend) {
         m_Type = DetailPopupType.BuyMode;
       } else {
         m_Type = DetailPopupType.NotExtendMode;
@@ -236,10 +237,13 @@ public class Popup_CharacterDetail : PopupBase
 
         List<ShopItemDB> buyList = ClassSingleton<ItemManager>.Instance.GetShopItemDBList( m_Data.m_GroupShop, m_Data.m_ItemCode );
 
-        // Slots beyond the shop list are not touched and keep whatever Set wrote to them last.
+        // Slots beyond the shop list are hidden.
         for (int i = 0; i < m_BuyItems.Length; ++i) {
           if (i < buyList.Count) {
+            m_BuyItems[i].gameObject.SetActive(true);
             m_BuyItems[i].Set(buyList[i], (m_Data), OnBuy);
+          } else {
+            m_BuyItems[i].gameObject.SetActive(false);
           }
         }
       break;
@@ -252,7 +256,10 @@ public class Popup_CharacterDetail : PopupBase
 
         for (int i = 0; i < m_SaleItems.Length; ++i) {
           if(i < saleList.Count) {
+            m_SaleItems[i].gameObject.SetActive(true);
             m_SaleItems[i].Set(saleList[i], (m_Data), OnBuy);
+          } else {
+            m_SaleItems[i].gameObject.SetActive(false);
           }
         }
 
@@ -397,6 +404,7 @@ public class Popup_CharacterDetail : PopupBase
     // Waits one frame after showing WaitProgress so it can appear before the list is rebuilt.
     yield return true;
 
+    m_InvenList.Clear();
     foreach (PeriodItemDB periodItemDB in dictPeriodDB.Values) {
       m_InvenList.Add(periodItemDB);
     }
@@ -503,6 +511,7 @@ public class Popup_CharacterDetail : PopupBase
 
     yield return true;
 
+    m_InvenList.Clear();
     foreach (PeriodItemDB periodItemDB in dictPeriodDB.Values) {
       m_InvenList.Add(periodItemDB);
     }
