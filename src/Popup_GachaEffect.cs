@@ -376,6 +376,8 @@ public class Popup_GachaEffect : PopupBase
 
         // Resetting to identity reopens the y == 0 guard in OnTurnOver for the next flip.
         m_GachaCard.transform.localRotation = Quaternion.identity;
+        m_CardBack.localRotation = Quaternion.identity;
+        m_CardBack.gameObject.SetActive(true);
     }
 
     IEnumerator StartFX()
