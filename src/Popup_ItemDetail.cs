@@ -153,6 +153,8 @@ public class Popup_ItemDetail : PopupBase
 
         // Only entries backed by inventory data are shown; otherwise every mode object stays
         // hidden.
+        m_Data = null;
+        m_InvenDB = null;
         if (null == InData || !InData.IsInvenDB()) return;
 
         int itemIndex = InData.GetItemCode();
@@ -186,6 +188,8 @@ public class Popup_ItemDetail : PopupBase
             m_ModeObjs[i].SetActive(false);
         }
 
+        m_Data = null;
+        m_InvenDB = null;
         if (null == InData) return;
 
         int itemIndex = InData.GetUniqueIndex();
@@ -219,6 +223,10 @@ public class Popup_ItemDetail : PopupBase
         {
             m_ModeObjs[i].SetActive(false);
         }
+
+        if (null == m_Data) return;
+
+        m_InvenDB = ClassSingleton<ItemManager>.Instance.GetInvenDB(m_Data.m_ItemCode);
 
         int iPeriodCount = 0;
         if(null != m_InvenDB)
@@ -295,13 +303,18 @@ public class Popup_ItemDetail : PopupBase
                 m_RemainTime.gameObject.SetActive(true);
 
                 List<ShopItemDB> buylist = ClassSingleton<ItemManager>.Instance.GetShopItemDBList(m_Data.m_GroupShop, m_Data.m_ItemCode);
-                // Slots beyond the shop list keep whatever they last showed; only the first
-                // buylist.Count slots are set.
+                // Slots beyond the shop list are hidden; only the first buylist.Count slots are
+                // set and shown.
                 for(int i = 0; i < m_BuyItems.Length; i++)
                 {
                     if(i < buylist.Count)
                     {
+                        m_BuyItems[i].gameObject.SetActive(true);
                         m_BuyItems[i].Set(buylist[i], m_Data, OnBuy);
+                    }
+                    else
+                    {
+                        m_BuyItems[i].gameObject.SetActive(false);
                     }
                 }
                 break;
@@ -433,6 +446,7 @@ public class Popup_ItemDetail : PopupBase
         // Yields one frame after the wait indicator appears, before the list is rebuilt.
         yield return true;
 
+        m_InvenList.Clear();
         foreach (PeriodItemDB periodDB in dict.Values)
         {
             m_InvenList.Add(periodDB);
@@ -541,6 +555,7 @@ public class Popup_ItemDetail : PopupBase
         WaitProgress.Instance.Show();
         yield return true;
 
+        m_InvenList.Clear();
         foreach (PeriodItemDB periodDB in dict.Values)
         {
             m_InvenList.Add(periodDB);
