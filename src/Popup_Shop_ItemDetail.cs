@@ -70,15 +70,18 @@ public class Popup_Shop_ItemDetail : PopupBase {
 
 		// 가격 표시
 		m_ShopDBList = ClassSingleton<ItemManager>.Instance.GetShopItemDBList( m_MainShopDB.m_Category, m_MainShopDB.m_ItemCode );
-		// Unlike the other detail popups, slots are not hidden or null-checked here, so slots
-		// beyond the list keep their earlier content.
+		// Slots are not null-checked here; slots beyond the list are hidden.
 		if( null == m_ShopDBList )	{
 			return;
 		}
 		
 		for( int i=0; i<m_BuyItems.Length; i++ )	{
 			if( i < m_ShopDBList.Count )	{
+				m_BuyItems[i].gameObject.SetActive( true );
 				m_BuyItems[i].Set( m_ShopDBList[i], m_Data, OnBuyItem, OnAdvertise );
+			}
+			else	{
+				m_BuyItems[i].gameObject.SetActive( false );
 			}
 		}
 		
