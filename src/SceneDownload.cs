@@ -77,9 +77,7 @@ public class SceneDownload : SceneBase {
 					loadingURL = cdnURL + split[i];
 					WWW	w = new WWW(loadingURL);
 					while (null != w && false == w.isDone) {
-						if (0 == i % 4) {
-							yield return null;
-						}
+						yield return null;
 					}
 
 					if (true == string.IsNullOrEmpty(w.error)) {
