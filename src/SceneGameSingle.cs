@@ -241,8 +241,14 @@ public class SceneGameSingle : SceneBase
 			{
 				yield return StartCoroutine(AssetBundleManager.Instance.CoLoad("Patch", "/Skybox/", skyMaterialName));
 
-				RenderSettings.skybox = ResourceLoader.Instance.Get<Material>("Patch", "/Skybox/" + skyMaterialName);
-				RenderSettings.skybox.shader = Shader.Find(skyShaderName);
+				Material skyMaterial = ResourceLoader.Instance.Get<Material>("Patch", "/Skybox/" + skyMaterialName);
+				if (null != skyMaterial)
+				{
+					RenderSettings.skybox = skyMaterial;
+					RenderSettings.skybox.shader = Shader.Find(skyShaderName);
+				}
+				else
+					Logger.onError("[SceneGameSingle] CoLoadLevel.Get.(" + skyMaterialName + ") is null.");
 			}
 
 			MapSettings ms = m_Level.GetComponent<MapSettings>();
