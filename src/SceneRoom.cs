@@ -23,13 +23,16 @@ public class SceneRoom : SceneBase {
 	}
 	
 	/// <summary>
-	/// The null check only guards the log line; the comparisons below still read InMessage.Message.
+	/// A null message skips both the log line and the comparisons below, which read InMessage.Message.
 	/// </summary>
 	protected override void OnUIClick(UIMessage InMessage) {
 		if(null != InMessage) {
 			Logger.on("[SceneLobby] OnUIClick." + InMessage.Message);
 		}
 	
+		if(null == InMessage) {
+			return;
+		}
 		// The start-game button is recognised but does nothing here.
 		if("BtnStartGame" == InMessage.Message) {
 		} else if("BtnEnterRoomList" == InMessage.Message) {
