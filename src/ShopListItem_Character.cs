@@ -155,9 +155,9 @@ public class ShopListItem_Character : ListItemBase
         if (null == itemData)
             return;
 
-        // A Group1 4 item whose pair code equals its own code keeps the marker on, even when the
-        // equipped code belongs to a different entry.
-        if (0 != itemData.m_PairItemCode && 4 == itemData.m_Group1 && itemCode == itemData.m_PairItemCode)
+        // When a Group1 4 item is equipped, the entry whose code matches its pair code also shows
+        // the marker.
+        if (0 != itemData.m_PairItemCode && 4 == itemData.m_Group1 && m_ShopDB.m_ItemCode == itemData.m_PairItemCode)
         {
             m_Equipped.SetActive(true);
         }
