@@ -59,11 +59,11 @@ public class Shop_CoinCenter : UIBase
 
         m_CoinNameLabel.text = ClassSingleton<LanguageManager>.Instance.Get(coinItemData.m_Name1Line);
         m_CoinDescLabel.text = ClassSingleton<LanguageManager>.Instance.Get(coinItemData.m_Desc);
-        m_CoinCostLabel.text = Util.GetCostNoti(ShopCostType.Coin, m_CoinDB.m_fCost);
+        m_CoinCostLabel.text = Util.GetCostNoti(ShopCostType.Dia, m_CoinDB.m_fCost);
 
         m_JackpotNameLabel.text = ClassSingleton<LanguageManager>.Instance.Get(jackpotItemData.m_Name1Line);
         m_JackpotDescLabel.text = ClassSingleton<LanguageManager>.Instance.Get(jackpotItemData.m_Desc);
-        m_JackpotCostLabel.text = Util.GetCostNoti(ShopCostType.Coin, m_JackpotDB.m_fCost);
+        m_JackpotCostLabel.text = Util.GetCostNoti(ShopCostType.Dia, m_JackpotDB.m_fCost);
     }
 
     public void OnBuyCoin()
