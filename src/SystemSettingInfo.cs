@@ -35,6 +35,7 @@ public class SystemSettingInfo : UIBase
 
 	private string			m_ID;
 	private ShareType.E_PLATFORM_TYPE		m_PlatformType;
+	private int?			m_PrevPlatformType = null;
 
     [SerializeField]
     private UILabel m_LabelVersion;
@@ -528,7 +529,8 @@ public class SystemSettingInfo : UIBase
 			m_AuthCode = authCode;
 
             // The platform is saved before the server confirms the link; CancelAccountLinkNotice
-            // then reloads m_PlatformType from this saved value.
+            // then restores the previously saved value and reloads m_PlatformType from it.
+            m_PrevPlatformType = platfomrType;
             PlayerPrefs.SetInt( PlayerPrefsProp.PlatformType, (int)m_PlatformType );
 
 			NetworkClient.Instance.GetProxy().AccountLink( HostID.HostID_Server, RmiContext.SecureReliableSend, m_PlatformType, m_ID, m_AuthCode );
@@ -561,6 +563,7 @@ public class SystemSettingInfo : UIBase
 
             m_AuthCode = FacebookMgr.Instance.GetAccessToken();
 
+            m_PrevPlatformType = platformType;
             PlayerPrefs.SetInt( PlayerPrefsProp.PlatformType, (int)m_PlatformType );
 
             NetworkClient.Instance.GetProxy().AccountLink( HostID.HostID_Server, RmiContext.SecureReliableSend, m_PlatformType, m_ID, m_AuthCode );
@@ -639,6 +642,11 @@ public class SystemSettingInfo : UIBase
 	/// </summary>
 	public void CancelAccountLinkNotice()
 	{
+		if ( m_PrevPlatformType.HasValue )
+		{
+			PlayerPrefs.SetInt( PlayerPrefsProp.PlatformType, m_PrevPlatformType.Value );
+			m_PrevPlatformType = null;
+		}
 		m_PlatformType = (ShareType.E_PLATFORM_TYPE)PlayerPrefs.GetInt( PlayerPrefsProp.PlatformType, -1 );
         m_ID = GameDocument.Instance.GetPlatformID();
 	}
