@@ -118,7 +118,7 @@ public class TouchObject
 
                         if (0.0f > v2DeltaPosition.x)
                         {
-                            v2DeltaPosition.x = Mathf.Min(0.2f, v2DeltaPosition.x + InRough);
+                            v2DeltaPosition.x = Mathf.Min(-0.2f, v2DeltaPosition.x + InRough);
                         }
 
                         if (0.0f < v2DeltaPosition.y)
@@ -128,7 +128,7 @@ public class TouchObject
 
                         if (0.0f > v2DeltaPosition.y)
                         {
-                            v2DeltaPosition.y = Mathf.Min(0.2f, v2DeltaPosition.y + InRough);
+                            v2DeltaPosition.y = Mathf.Min(-0.2f, v2DeltaPosition.y + InRough);
                         }
 
                         // The move scales with frame time, so the same drag moves the position the
