@@ -86,8 +86,11 @@ public class UIToggleAction : MonoBehaviour
 				}
 				else
 				{
-					// Turning off snaps to the inactive colour, but a fade still running can
-					// overwrite it until it ends.
+					// Turning off stops any running fade and snaps to the inactive colour.
+					if( null != m_SwapCoroutines[ i ] )
+					{
+						StopCoroutine( m_SwapCoroutines[ i ] );
+					}
 					_Script.color = m_DeActiveSpriteColor;
 				}
 			}
@@ -111,6 +114,10 @@ public class UIToggleAction : MonoBehaviour
 				}
 				else
 				{
+					if( null != m_SwapCoroutines[ i ] )
+					{
+						StopCoroutine( m_SwapCoroutines[ i ] );
+					}
 					_UILabel.color = m_DeActiveLabelColor;
 				}
 			}
