@@ -692,7 +692,8 @@ public class Util
     {
         // The text is already built, so Format only reads it; a brace in it would make the call
         // throw.
-        return string.Format(InPosition.x + "," + InPosition.y + "," + InPosition.z + "," + InOpacity + "," + InScale);
+        System.Globalization.CultureInfo inv = System.Globalization.CultureInfo.InvariantCulture;
+        return string.Format(InPosition.x.ToString(inv) + "," + InPosition.y.ToString(inv) + "," + InPosition.z.ToString(inv) + "," + InOpacity.ToString(inv) + "," + InScale.ToString(inv));
     }
 
     /// <summary>
@@ -714,19 +715,19 @@ public class Util
             return OutValue;        
 
         // A field that fails to parse is set to 0 by TryParse, and the rest are still read.
-        if (!float.TryParse(split[0], out OutValue.x))
+        if (!float.TryParse(split[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out OutValue.x))
             Logger.on("[Util] GetUICustomValueFromPlayerProps.failed.3");
 
-        if (!float.TryParse(split[1], out OutValue.y))
+        if (!float.TryParse(split[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out OutValue.y))
             Logger.on("[Util] GetUICustomValueFromPlayerProps.failed.3");
 
-        if (!float.TryParse(split[2], out OutValue.z))
+        if (!float.TryParse(split[2], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out OutValue.z))
             Logger.on("[Util] GetUICustomValueFromPlayerProps.failed.3");
 
-        if (!float.TryParse(split[3], out OutOpacity))
+        if (!float.TryParse(split[3], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out OutOpacity))
             Logger.on("[Util] GetUICustomValueFromPlayerProps.failed.3");
 
-        if (!float.TryParse(split[4], out OutScale))
+        if (!float.TryParse(split[4], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out OutScale))
             Logger.on("[Util] GetUICustomValueFromPlayerProps.failed.3");
 
         return OutValue;
