@@ -257,9 +257,8 @@ public class WaitingRoomPopup : UIBase
                         UIManager.Instance.GetChattingTopRight().SetCurTap(ChatTab.Whisper);
                     	//귓속말 상대 기억해둠
                         ClassSingleton<GameDocument>.Instance.SetWhisperRoomTargetNickname(GetTargetNickname());
-                        // The user number is read from the chatting popup, not from this popup's
-                        // own target.
-                        ClassSingleton<GameDocument>.Instance.SetWhisperTargetUserNo(UIManager.Instance.GetChattingPopup().GetTargetUserNo());
+                        // The user number is read from this popup's own target.
+                        ClassSingleton<GameDocument>.Instance.SetWhisperTargetUserNo(GetTargetUserNo());
                         UIManager.Instance.GetChattingTopRight().ChangeTab(ChatTab.Whisper);
                     }
 
