@@ -1,6 +1,7 @@
 using System;
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 //////////////////////////////////////////////////////////////////////////
 // 무기 PV 매니져
@@ -202,8 +203,8 @@ public class WeaponPVManager
 						string[] kPosition	= kResult[0].Split(',');
 						string[] kRotation	= kResult[1].Split(',');
 						
-						m_WeaponPVDatas[InKey].m_LobbyPosition[n]	= new Vector3(float.Parse(kPosition[0]), float.Parse(kPosition[1]), float.Parse(kPosition[2]));
-						m_WeaponPVDatas[InKey].m_LobbyRotation[n]	= new Vector3(float.Parse(kRotation[0]), float.Parse(kRotation[1]), float.Parse(kRotation[2]));						
+						m_WeaponPVDatas[InKey].m_LobbyPosition[n]	= new Vector3(float.Parse(kPosition[0], CultureInfo.InvariantCulture), float.Parse(kPosition[1], CultureInfo.InvariantCulture), float.Parse(kPosition[2], CultureInfo.InvariantCulture));
+						m_WeaponPVDatas[InKey].m_LobbyRotation[n]	= new Vector3(float.Parse(kRotation[0], CultureInfo.InvariantCulture), float.Parse(kRotation[1], CultureInfo.InvariantCulture), float.Parse(kRotation[2], CultureInfo.InvariantCulture));						
 						// The quaternion is built here so GetLocalRotation can return it without
 						// converting each call.
 						m_WeaponPVDatas[InKey].m_qLobbyRotation[n].eulerAngles	= m_WeaponPVDatas[InKey].m_LobbyRotation[n];
@@ -226,8 +227,8 @@ public class WeaponPVManager
 						string[] kPosition	= kResult[0].Split(',');
 						string[] kRotation	= kResult[1].Split(',');
 						
-						m_WeaponPVDatas[InKey].m_BattlePosition[n]	= new Vector3(float.Parse(kPosition[0]), float.Parse(kPosition[1]), float.Parse(kPosition[2]));
-						m_WeaponPVDatas[InKey].m_BattleRotation[n]	= new Vector3(float.Parse(kRotation[0]), float.Parse(kRotation[1]), float.Parse(kRotation[2]));					
+						m_WeaponPVDatas[InKey].m_BattlePosition[n]	= new Vector3(float.Parse(kPosition[0], CultureInfo.InvariantCulture), float.Parse(kPosition[1], CultureInfo.InvariantCulture), float.Parse(kPosition[2], CultureInfo.InvariantCulture));
+						m_WeaponPVDatas[InKey].m_BattleRotation[n]	= new Vector3(float.Parse(kRotation[0], CultureInfo.InvariantCulture), float.Parse(kRotation[1], CultureInfo.InvariantCulture), float.Parse(kRotation[2], CultureInfo.InvariantCulture));					
 						m_WeaponPVDatas[InKey].m_qBattleRotation[n].eulerAngles	= m_WeaponPVDatas[InKey].m_BattleRotation[n];
 					}			
 				}				
