@@ -901,9 +901,9 @@ public class Zombie : Actor {
         // 좀비 상하 이동 처리
         m_Velocity.y -= 25f; // 중력
         // Gravity is subtracted before this scaling, so the pair gives a per-frame displacement
-        // for m_CC.Move, not a velocity. With a fixed step of 0.02 and a walk speed of 1.5, the
+        // for m_CC.Move, not a velocity. With a frame time of 0.02 and a walk speed of 1.5, the
         // horizontal step is 0.03 units and the gravity share is 0.5 units downward.
-        m_Velocity *= Time.fixedDeltaTime;
+        m_Velocity *= Time.deltaTime;
 
         if (IsInDead()) {
             // A dead zombie does not move at all, and gravity is not applied either.
