@@ -146,6 +146,8 @@ public class ZombieManager : ClassSingleton<ZombieManager>
 						if( null != NetworkClient.Instance.GetProxy() )
 							NetworkClient.Instance.GetProxy().Die( Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.SecureReliableSend, ClassSingleton<GameDocument>.Instance.GetPlayerDB().GetUserNo(), E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON, false );
 						m_GameOver = true;
+						DoOver();
+						return;
 					}
 				}
 				else
@@ -167,7 +169,7 @@ public class ZombieManager : ClassSingleton<ZombieManager>
 			ClassSingleton< ZombieWaveManager >.Instance.SetUsed( m_MapIndex, m_Wave, m_Case );
 
 			// Counted here rather than when loading completes; a load that fails and exits early
-			// leaves the count raised.
+			// lowers the count again.
 			m_ZombieCount++;
 			InMono.StartCoroutine( CoLoadZombie( data, InMono ) );
 		}
@@ -195,6 +197,7 @@ public class ZombieManager : ClassSingleton<ZombieManager>
 		if( null == InData )
 		{
 			Logger.onError( "[ZombieManager] CoLoadZombie.ZombieWaveData is null." );
+			m_ZombieCount--;
 			yield break;
 		}
 
@@ -202,6 +205,7 @@ public class ZombieManager : ClassSingleton<ZombieManager>
 		if( null == zid )
 		{
 			Logger.onError( "[ZombieManager] .ZombieInfoData is null." );
+			m_ZombieCount--;
 			yield break;
 		}
 
@@ -210,6 +214,7 @@ public class ZombieManager : ClassSingleton<ZombieManager>
 		if( null == goTmp )
 		{
 			Logger.onError( "[ZombieManager] CoLoadZombie.go is null." );
+			m_ZombieCount--;
 			yield break;
 		}
 
@@ -220,6 +225,7 @@ public class ZombieManager : ClassSingleton<ZombieManager>
 		if( null == inst )
 		{
 			Logger.onError( "[ZombieManager] CoLoadZombie.inst is null." );
+			m_ZombieCount--;
 			yield break;
 		}
 		inst.transform.localScale = Vector3.one;
@@ -231,16 +237,25 @@ public class ZombieManager : ClassSingleton<ZombieManager>
 		if( null == z )
 		{
 			Logger.onError( "[ZombieManager] Zombie is null." );
+			m_ZombieCount--;
 			yield break;
 		}
 
 		yield return InMono.StartCoroutine( z.CoLoadModel( InData.m_ZombieInfo, inst.transform ) );
 		int pathIndex = InData.GetRandomWay();
+		if( false == m_DicPaths.ContainsKey( pathIndex ) )
+		{
+			Logger.onError( "[ZombieManager] CoLoadZombie.ZombieWay is missing." );
+			if( null != z.GetModelObj() ) CachedZombieManager.Instance.Release( z.m_PrefabName, z.GetModelObj() );
+			GameObject.Destroy( inst );
+			m_ZombieCount--;
+			yield break;
+		}
 		z.InitAnimation();
 		z.InitZombieSounds();
 		// A zombie always takes the team the local player is not on.
 		z.TeamType = ( TeamType.ET_RED == ClassSingleton< GameDocument >.Instance.GetTeamType() ) ? TeamType.ET_BLUE : TeamType.ET_RED;
-		// Throws KeyNotFoundException when the chosen way has no matching ZombieWay in the level.
+		// The chosen way has a matching ZombieWay in the level at this point.
 		z.InitZombie( m_DicPaths[ pathIndex ] );
 		m_ListZombies.Add( z );
 	}
