@@ -637,8 +637,14 @@ public class SceneGameMulti : SceneBase
 			if(false == string.IsNullOrEmpty(skyMaterialName) && false == string.IsNullOrEmpty(skyShaderName))
 			{
 				yield return StartCoroutine(AssetBundleManager.Instance.CoLoad("Patch", "/Skybox/", skyMaterialName));
-				RenderSettings.skybox = ResourceLoader.Instance.Get<Material>("Patch", "/Skybox/" + skyMaterialName);
-				RenderSettings.skybox.shader = Shader.Find(skyShaderName);
+				Material skyMaterial = ResourceLoader.Instance.Get<Material>("Patch", "/Skybox/" + skyMaterialName);
+				if (null != skyMaterial)
+				{
+					RenderSettings.skybox = skyMaterial;
+					RenderSettings.skybox.shader = Shader.Find(skyShaderName);
+				}
+				else
+					Logger.onError("[SceneGameMulti] CoLoadLevel.Get.(" + skyMaterialName + ") is null.");
 			}
 
 			// 맵 셋팅 정보로 라이트맵 입력.
