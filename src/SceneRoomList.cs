@@ -26,7 +26,7 @@ public class SceneRoomList : SceneBase {
 			Logger.on("[SceneLobby] OnUIClick." + InMessage.Message);
 		}
 	
-		if("BtnEnterRoom" == InMessage.Message) {
+		if(null != InMessage && "BtnEnterRoom" == InMessage.Message) {
 			DoEnterRoom();
 		}
 	}
