@@ -589,6 +589,7 @@ public class Popup_WeaponDetail : PopupBase
         // Waits one frame so the wait indicator is drawn before the list is rebuilt.
         yield return true;
 
+        m_InvenList.Clear();
         //InvenList
         foreach (PeriodItemDB inven in dict.Values)
         {
