@@ -45,6 +45,14 @@ public class AccountTests : GameTest
 		Server(S.RemoveItem, List(10));
 		Assert.Equal(1, items.GetInvenDB(900).m_Count);
 		Assert.Null(items.GetInvenDB(10));
+
+		// A first stack of three counts three; a removal keeps the sum of the stacks left; a code
+		// the table lacks is removed without an inventory entry.
+		Server(S.AddPeriodItem, List(new S_PERIOD_ITEM_INFO { nItemCode = 700, byPeriod = 7, nCount = 3 },
+			new S_PERIOD_ITEM_INFO { nItemCode = 700, byPeriod = 30, nCount = 1 }, new S_PERIOD_ITEM_INFO { nItemCode = 7777, byPeriod = 7, nCount = 1 }));
+		Assert.Equal((4, 51), (items.GetInvenDB(700).m_PeriodCount, items.GetInvenDB(700).m_PeriodTotalDay));
+		Server(S.RemovePeriodItem, List(new S_PERIOD_ITEM_BASE_INFO { nItemCode = 700, byPeriod = 30 }, new S_PERIOD_ITEM_BASE_INFO { nItemCode = 7777, byPeriod = 7 }));
+		Assert.Equal((3, 21), (items.GetInvenDB(700).m_PeriodCount, items.GetInvenDB(700).m_PeriodTotalDay));
 		Assert.Empty(Exceptions);
 	}
 
