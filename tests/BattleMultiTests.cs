@@ -40,6 +40,11 @@ public class BattleMultiTests : GameTest
 		BattlePlayer.Instance.CopyToList(ref board);
 		Assert.Equal(new[] { "7:0/0", "8:1/0", "9:0/1" }, board.Select(r => r.nUserNo + ":" + r.nKill + "/" + r.nDeath));
 
+		// The foe takes up a grenade, a slot he had no weapon in, and a kill with it is told.
+		Server(StoC.Common.UpdateBattlePlayerEquipment, List(new S_BATTLE_PLAYER_EQUIPMENT { nUserNo = 8, EquipmentList = List(Equip(E_EQUIP_TYPE.E_SLOT_THROW, 900)) }));
+		Server(StoC.Common.NoticeKill, 9, (byte)0, 8, (byte)0, E_EQUIP_TYPE.E_SLOT_THROW, false);
+		Assert.Equal(900, foe.GetWeaponIndex(E_EQUIP_TYPE.E_SLOT_THROW));
+
 		Server(StoC.Common.EndRound, (byte)TeamType.blue);
 		Assert.Equal(SceneBase.SceneSteps.EndRound, scene.GetSceneStep());
 		Server(StoC.Common.FinishBattle, (byte)TeamType.blue);
