@@ -53,6 +53,8 @@ public class SocialShopTests : GameTest
 		Click(UnityEngine.Object.FindObjectOfType<RoomChatBtn>(), "RoomChatBtn");
 		Enter(UI.GetChattingInput(), "m_Input", "nice shot, bitch");
 		Assert.Equal("nice shot, *****", Read<string>(Sent(C.RmiID_BattleChat)[0]));
+		Enter(UI.GetChattingInput(), "m_Input", "bitch, bitch");
+		Assert.Equal("*****, *****", Read<string>(Sent(C.RmiID_BattleChat)[1]));
 	}
 
 	[Fact]
@@ -92,6 +94,11 @@ public class SocialShopTests : GameTest
 		Nettention.Proud.Message link = Sent(C.RmiID_AccountLink).Single();
 		Assert.Equal(ShareType.E_PLATFORM_TYPE.E_FACE_BOOK, Read<ShareType.E_PLATFORM_TYPE>(link));
 		Assert.Equal(SystemInfo.deviceUniqueIdentifier, Read<string>(link));
+
+		// The account is another player's: declining keeps the platform the game started with.
+		Server(S.AccountLinkNotice, "Old", (byte)3);
+		Click(Messagebox.Instance, "m_CloseBtn");
+		Assert.Equal(-1, PlayerPrefs.GetInt(PlayerPrefsProp.PlatformType, -1));
 	}
 
 	[Fact]
