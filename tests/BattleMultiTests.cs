@@ -188,6 +188,17 @@ public class BattleMultiTests : GameTest
 		Zombie zombie = ClassSingleton<ZombieManager>.Instance.GetListZombies()[0];
 		Until(() => false == zombie.GetBTData().m_StateRespawn);	// up at the start of a way of Map03 (z 20)
 		Until(() => zombie.GetWorldPosition().z < 19);			// and walking in along it
+
+		// Both walkers killed, the last wave is told once, and the match's end too.
+		Until(() => 2 == ClassSingleton<ZombieManager>.Instance.GetListZombies().Count);
+		foreach (Zombie z in ClassSingleton<ZombieManager>.Instance.GetListZombies().ToList())
+		{
+			Until(() => false == z.GetBTData().m_StateRespawn);
+			z.ApplyDamage(1000, false);
+		}
+		Until(() => 0 < Sent(CtoS.Common.RmiID_Die).Count);
+		Frames(60);
+		Assert.Equal(new[] { 0, 1 }, Sent(CtoS.Common.RmiID_CompleteWave).Select(m => Read<int>(m)));
 		Assert.Empty(Exceptions);
 	}
 
