@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -95,6 +96,8 @@ public class OptionTests : GameTest
 	[Fact]
 	public void AControlDraggedAndFadedInTheLayoutScreenIsSavedAndPlacedInTheMatch()
 	{
+		CultureInfo deviceCulture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// a device that writes 0,4
 		OptionPopUpCenter option = Options();
 		Click(option, "ControlSettingTab");
 		Click(option, "CustomControlBtn");
@@ -116,6 +119,7 @@ public class OptionTests : GameTest
 		Assert.Equal(new Vector3(286, 332, 0), fire.localPosition);
 		Assert.Equal(0.4f, fire.GetComponent<UIPanel>().alpha);
 		Assert.Empty(Exceptions);
+		CultureInfo.CurrentCulture = deviceCulture;
 	}
 
 	[Fact]
