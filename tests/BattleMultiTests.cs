@@ -40,6 +40,11 @@ public class BattleMultiTests : GameTest
 		BattlePlayer.Instance.CopyToList(ref board);
 		Assert.Equal(new[] { "7:0/0", "8:1/0", "9:0/1" }, board.Select(r => r.nUserNo + ":" + r.nKill + "/" + r.nDeath));
 
+		// The foe takes up a grenade, a slot he had no weapon in, and a kill with it is told.
+		Server(StoC.Common.UpdateBattlePlayerEquipment, List(new S_BATTLE_PLAYER_EQUIPMENT { nUserNo = 8, EquipmentList = List(Equip(E_EQUIP_TYPE.E_SLOT_THROW, 900)) }));
+		Server(StoC.Common.NoticeKill, 9, (byte)0, 8, (byte)0, E_EQUIP_TYPE.E_SLOT_THROW, false);
+		Assert.Equal(900, foe.GetWeaponIndex(E_EQUIP_TYPE.E_SLOT_THROW));
+
 		Server(StoC.Common.EndRound, (byte)TeamType.blue);
 		Assert.Equal(SceneBase.SceneSteps.EndRound, scene.GetSceneStep());
 		Server(StoC.Common.FinishBattle, (byte)TeamType.blue);
@@ -183,6 +188,17 @@ public class BattleMultiTests : GameTest
 		Zombie zombie = ClassSingleton<ZombieManager>.Instance.GetListZombies()[0];
 		Until(() => false == zombie.GetBTData().m_StateRespawn);	// up at the start of a way of Map03 (z 20)
 		Until(() => zombie.GetWorldPosition().z < 19);			// and walking in along it
+
+		// Both walkers killed, the last wave is told once, and the match's end too.
+		Until(() => 2 == ClassSingleton<ZombieManager>.Instance.GetListZombies().Count);
+		foreach (Zombie z in ClassSingleton<ZombieManager>.Instance.GetListZombies().ToList())
+		{
+			Until(() => false == z.GetBTData().m_StateRespawn);
+			z.ApplyDamage(1000, false);
+		}
+		Until(() => 0 < Sent(CtoS.Common.RmiID_Die).Count);
+		Frames(60);
+		Assert.Equal(new[] { 0, 1 }, Sent(CtoS.Common.RmiID_CompleteWave).Select(m => Read<int>(m)));
 		Assert.Empty(Exceptions);
 	}
 

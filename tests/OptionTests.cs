@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Globalization;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -95,6 +96,8 @@ public class OptionTests : GameTest
 	[Fact]
 	public void AControlDraggedAndFadedInTheLayoutScreenIsSavedAndPlacedInTheMatch()
 	{
+		CultureInfo deviceCulture = CultureInfo.CurrentCulture;
+		CultureInfo.CurrentCulture = new CultureInfo("de-DE");	// a device that writes 0,4
 		OptionPopUpCenter option = Options();
 		Click(option, "ControlSettingTab");
 		Click(option, "CustomControlBtn");
@@ -103,19 +106,20 @@ public class OptionTests : GameTest
 		Drag(layout, "m_BtnFire", 40, -20);
 		Slide(layout, "OpacitySlider", 0.4f);
 		Click(layout, "SaveBtn");
-		Assert.StartsWith("40,-20,0,0.4,", PlayerPrefs.GetString(InGameUI.BtnFire));
+		Assert.StartsWith("286,332,0,0.4,", PlayerPrefs.GetString(InGameUI.BtnFire));
 
 		// Reset shows the first layout; Cancel goes back to the saved one.
 		Click(layout, "ResetBtn");
 		Assert.Equal(new Vector3(246, 352, 0), layout.m_BtnFire.transform.localPosition);
 		Click(layout, "CancelBtn");
-		Assert.Equal(new Vector3(40, -20, 0), layout.m_BtnFire.transform.localPosition);
+		Assert.Equal(new Vector3(286, 332, 0), layout.m_BtnFire.transform.localPosition);
 
 		BattleMultiTests.Match(1);
 		Transform fire = UIManager.Instance.GetHUDFireBR().transform.Find("BtnFire");
-		Assert.Equal(new Vector3(40, -20, 0), fire.localPosition);
+		Assert.Equal(new Vector3(286, 332, 0), fire.localPosition);
 		Assert.Equal(0.4f, fire.GetComponent<UIPanel>().alpha);
 		Assert.Empty(Exceptions);
+		CultureInfo.CurrentCulture = deviceCulture;
 	}
 
 	[Fact]
