@@ -115,7 +115,7 @@ public class CreateRoomPopupCenter : UIBase {
 
             if (null != m_LabelNoRecord)
             {
-                m_LabelNoRecord.enabled = false; ;
+                m_LabelNoRecord.enabled = false;
             }
         }
     }

@@ -182,11 +182,6 @@ public class HUDMenuTop : UIBase
 			return;
 		}
 
-		if(null == m_HUDTeamMark)
-		{
-			return;
-		}
-
 		if(null != m_HUDTeamMark[0])
 		{
 			m_HUDTeamMark[0].SetDead(InDeadRed);

@@ -490,7 +490,7 @@ public class ItemManager : ClassSingleton<ItemManager>
                 for (int c = 0; c < PeriodDict.Count; c++)
                 {
                     itrValue.MoveNext();
-                    Period = itrValue.Current;;
+                    Period = itrValue.Current;
                     ItemData.m_PeriodCount += Period.m_Count;
                     ItemData.m_PeriodTotalDay += Period.m_Count * Period.m_byPeriod;
                 }

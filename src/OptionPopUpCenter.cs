@@ -232,7 +232,6 @@ public class OptionPopUpCenter : UIBase
     {
         OptionData.Instance.SetPlayBGMSound(this.OptionPopupToggle[0].value);
         OptionData.Instance.SetPlayFXSound(this.OptionPopupToggle[8].value);
-        OptionData.Instance.SetPlayFXSound(this.OptionPopupToggle[8].value);
 
         OptionData.Instance.SetVibration(this.OptionPopupToggle[2].value);
         OptionData.Instance.SetPush(this.OptionPopupToggle[6].value);

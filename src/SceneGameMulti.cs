@@ -187,7 +187,6 @@ public class SceneGameMulti : SceneBase
 		stub.SetWeapon					= init.SetWeapon				;
 		stub.ChangeWeapon				= init.ChangeWeapon				;
 
-		stub.RoomChat					= init.RoomChat					;
 		stub.RoomChatFail				= init.RoomChatFail				;
 		stub.BattleChat					= init.BattleChat				;
 		stub.BattleChatFail				= init.BattleChatFail			;
@@ -196,8 +195,6 @@ public class SceneGameMulti : SceneBase
 		stub.AddMail					= init.AddMail					;
 		stub.RemoveMail					= init.RemoveMail				;
 		stub.AttendEvent				= init.AttendEvent				;
-
-		stub.UpdateRoomPlayerState		= init.UpdateRoomPlayerState	;
 
 		// P2P.
 		CtoC.Stub p2p = NetworkClient.Instance.GetP2PStub();
