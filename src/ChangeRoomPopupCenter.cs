@@ -121,7 +121,7 @@ public class ChangeRoomPopupCenter : UIBase
 						// change.
 						sRoomOption.byType = (byte)ClassSingleton<GameDocument>.Instance.GetLocalRoomType();
 						sRoomOption.strPassword = ClassSingleton<GameDocument>.Instance.GetLocalPassword();
-						NetworkClient.Instance.GetProxy().ChangeRoomOption((Nettention.Proud.HostID)Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.SecureReliableSend, sRoomOption);
+						NetworkClient.Instance.GetProxy().ChangeRoomOption(Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.SecureReliableSend, sRoomOption);
 						WaitProgress.Instance.Show();
 
 						// Closed right away; the wait indicator covers the server answer.

@@ -304,7 +304,7 @@ public class CharacterListPanel : UIBase
         }
 
         // Indexes outside the data list, such as padding slots, get an empty card.
-        int index = (int)InRealIndex;
+        int index = InRealIndex;
         if (null == m_CharcterDBs || 0 > index || m_CharcterDBs.Count <= index)
         {
             listItem.Set(null);

@@ -301,7 +301,7 @@ public class ChatMessageListPanel : UIBase
         // Slot indexes run the other way from the list: with 15 slots slot 0 reads entry 14 and
         // slot 14 reads entry 0.
         int itemCount = (null == m_ChatDatas) ? m_MinItemCount : Mathf.Max(m_MinItemCount, m_ChatDatas.Count);
-        int index = itemCount - (int)InRealIndex - 1;
+        int index = itemCount - InRealIndex - 1;
         if (null == m_ChatDatas || 0 > index || m_ChatDatas.Count <= index)
         {
             chatListItem.Set(null, m_ScrollView);

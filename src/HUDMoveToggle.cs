@@ -51,7 +51,7 @@ public class HUDMoveToggle : UIBase
         m_Checkers = gameObject.GetComponentsInChildren<UIMoveChecker>();
         if (null != m_Checkers)
         {
-            int iNum = (int)m_Checkers.Length;
+            int iNum = m_Checkers.Length;
             for (int i = 0; i < iNum; ++i)
             {
                 // Uses "=" rather than "+=", so this replaces any onPress handler already set on
@@ -93,7 +93,7 @@ public class HUDMoveToggle : UIBase
             return;
         }
 
-        int iNum = (int)m_Checkers.Length;
+        int iNum = m_Checkers.Length;
         for (int i = 0; i < iNum; ++i)
         {
             // Clearing every toggle, the destination and sprint also calls
@@ -143,7 +143,7 @@ public class HUDMoveToggle : UIBase
             return null;
         }
 
-        int iNum = (int)m_Checkers.Length;
+        int iNum = m_Checkers.Length;
         for (int i = 0; i < iNum; ++i)
         {
             if ( m_Checkers[i].IsUsedStop())
@@ -222,7 +222,7 @@ public class HUDMoveToggle : UIBase
             return;
         }
 
-        int iNum = (int)m_Checkers.Length;
+        int iNum = m_Checkers.Length;
         for (int i = 0; i < iNum; ++i)
         {
             if (InCurChecked == m_Checkers[i])
@@ -273,7 +273,7 @@ public class HUDMoveToggle : UIBase
     {
         if (null != m_Checkers)
         {
-            int iNum = (int)m_Checkers.Length;
+            int iNum = m_Checkers.Length;
             for (int i = 0; i < iNum; ++i)
             {
                 m_Checkers[i].RefreshUI(InIsAnyInMoving);

@@ -67,7 +67,7 @@ public class ListItem_WhisperRoom : ListItemBase
                 // Shifted by the printed nickname width plus a 10 unit gap, so it trails the name
                 // at any length.
                 newPosition.x += m_LabelMain.printedSize.x + 10f;
-                ((Component)m_LabelTime).transform.localPosition = newPosition;
+                m_LabelTime.transform.localPosition = newPosition;
             }            
 		}
 	}

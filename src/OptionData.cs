@@ -139,7 +139,7 @@ public class OptionData
 
 		UnityEngine.PlayerPrefs.SetInt( PlayerPrefsProp.UsePadControl, Convert.ToInt32( UsePadControl ) );
 	
-		UnityEngine.PlayerPrefs.SetInt( PlayerPrefsProp.FrameRateHigh, Convert.ToInt32( FrameRateHigh ) );
+		UnityEngine.PlayerPrefs.SetInt( PlayerPrefsProp.FrameRateHigh, FrameRateHigh );
 
 		SaveKeyboard();
 	}

@@ -63,7 +63,7 @@ public class PopupQuickJoin : PopupBase
 				{
 					// The proxy is used without a null check, so this popup assumes a live server
 					// connection.
-					NetworkClient.Instance.GetProxy().QuickJoinRoom((Nettention.Proud.HostID)Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.SecureReliableSend, ShareType.E_MATCH_TYPE.E_DEATH_MATCH);
+					NetworkClient.Instance.GetProxy().QuickJoinRoom(Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.SecureReliableSend, ShareType.E_MATCH_TYPE.E_DEATH_MATCH);
 					// The wait indicator stays up until the server answers the join request.
 					WaitProgress.Instance.Show();
 				}
@@ -71,7 +71,7 @@ public class PopupQuickJoin : PopupBase
 
 			case "RoundMatch":
 				{
-					NetworkClient.Instance.GetProxy().QuickJoinRoom((Nettention.Proud.HostID)Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.SecureReliableSend, ShareType.E_MATCH_TYPE.E_ROUND_MATCH);
+					NetworkClient.Instance.GetProxy().QuickJoinRoom(Nettention.Proud.HostID.HostID_Server, Nettention.Proud.RmiContext.SecureReliableSend, ShareType.E_MATCH_TYPE.E_ROUND_MATCH);
 					WaitProgress.Instance.Show();
 				}
 				break;

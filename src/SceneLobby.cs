@@ -2188,7 +2188,7 @@ public class SceneLobby : SceneBase
     {
         MapInfoData data = MapInfoManager.Instance.GetData(stOption.nMapIndex);
         if (data != null)
-            ClassSingleton<GameDocument>.Instance.SetLocalGameType((GameType)data.m_GameType);
+            ClassSingleton<GameDocument>.Instance.SetLocalGameType(data.m_GameType);
         
         ClassSingleton<GameDocument>.Instance.SetLocalMapIndex(stOption.nMapIndex);
         ClassSingleton<GameDocument>.Instance.SetLocalGoalRound(stOption.byGoalRound);

@@ -157,7 +157,7 @@ public class Util
 
     static int GetX16(string InNumber)
     {
-        return (int)int.Parse(InNumber, System.Globalization.NumberStyles.HexNumber);
+        return int.Parse(InNumber, System.Globalization.NumberStyles.HexNumber);
     }
 
     /// <summary>
