@@ -196,8 +196,7 @@ public class AssetBundleManager
                 m_DicAssetBundle.Add(tag, new List<UnityEngine.Object>());
             }
 
-            UnityEngine.Object obj = rr.asset;
-            m_DicAssetBundle[tag].Add(obj);
+            m_DicAssetBundle[tag].Add(rr.asset);
 
             if (null != UIManager.Instance.GetStaticLoading())
             {

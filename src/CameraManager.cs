@@ -221,8 +221,7 @@ public class CameraManager : MonoBehaviour
 
         UpdateFireBlindly();
 
-        DeviceType InDeviceType = GlobalValue.Instance.GetDeviceType();
-        switch (InDeviceType)
+        switch (GlobalValue.Instance.GetDeviceType())
         {
             case DeviceType.Handheld:					//Mobile
                 {                    
@@ -244,8 +243,7 @@ public class CameraManager : MonoBehaviour
     {
         // The recoil offset and shake are added on top of the aim angle each frame and never
         // written back to m_CameraAngle, so recoil recovery leaves the player's own aim unchanged.
-        Quaternion newQuaternion = Quaternion.Euler(m_CameraAngle + m_CurFireBouncing + m_vFireShaking);
-        m_CachedTransform.localRotation = newQuaternion;
+        m_CachedTransform.localRotation = Quaternion.Euler(m_CameraAngle + m_CurFireBouncing + m_vFireShaking);
     }
     //---------------------------------------------------------------------------------------------------
     void MobileCameraUpdate()

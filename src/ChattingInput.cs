@@ -111,8 +111,7 @@ public class ChattingInput : UIBase
 
         if (m_IsBanned)
         {
-            string session = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_CHAT_BANNED);
-            string cachedMessage = string.Format(session, InTime);
+            string cachedMessage = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_CHAT_BANNED), InTime);
 
             ClassSingleton<ChatManager>.Instance.AddChatSystem(cachedMessage);
 

@@ -67,8 +67,7 @@ public class DamageInfoManager
             int count = m_ParserXML.GetCount();
             for (int i = 0; i < count; ++i)
             {
-                string strIndex = m_ParserXML.GetData(i, "Index");
-                int nIndex = int.Parse(strIndex);
+                int nIndex = int.Parse(m_ParserXML.GetData(i, "Index"));
 
                 // Several rows may share one Index; each becomes one entry in that Index's list,
                 // in file order.

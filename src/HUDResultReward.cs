@@ -140,8 +140,7 @@ public class HUDResultReward : UIBase
 			return;
 		}
 		
-		string buttonName = UIButton.current.name;
-		switch(buttonName)
+		switch(UIButton.current.name)
 		{
 		// Confirm hides only this panel and turns on the scoreboard's touch label; the scoreboard
 		// then accepts a close click as the manual return.

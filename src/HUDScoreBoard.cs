@@ -466,8 +466,7 @@ public class HUDScoreBoard : UIBase
 			return;
 		}
 		
-		string buttonName = UIButton.current.name;
-		switch(buttonName)
+		switch(UIButton.current.name)
 		{
 		case "BtnClose":
 			// Closing returns to the room only at GameOver and only after the touch label is on.
