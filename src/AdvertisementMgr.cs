@@ -87,7 +87,7 @@ public class AdvertisementMgr : ClassSingleton<AdvertisementMgr>
         return ad;
     }
 
-    public IEnumerator OnAdevertisement(ADPlacementID adType, object value)
+    public IEnumerator OnAdvertisement(ADPlacementID adType, object value)
     {
         m_CurADType = adType;
         // Kept for the result callback, which decides from them which server call to send.

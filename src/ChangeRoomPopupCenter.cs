@@ -116,7 +116,7 @@ public class ChangeRoomPopupCenter : UIBase
 						sRoomOption.eMatchType = GlobalValue.GetMatchTypeByGameType(ClassSingleton<GameDocument>.Instance.GetLocalGameType());
 						sRoomOption.nMapIndex = ClassSingleton<GameDocument>.Instance.GetLocalMapIndex();
 						sRoomOption.bIntrusion = ClassSingleton<GameDocument>.Instance.GetLocalIntrusion();
-						sRoomOption.bTeamBalance = ClassSingleton<GameDocument>.Instance.GetLocalbTeamBalance();
+						sRoomOption.bTeamBalance = ClassSingleton<GameDocument>.Instance.GetLocalTeamBalance();
 						// The room option is built from local state, which the type toggles
 						// change.
 						sRoomOption.byType = (byte)ClassSingleton<GameDocument>.Instance.GetLocalRoomType();

@@ -774,7 +774,7 @@ public class Character : Actor {
 		m_CrouchSpeed = ControlManager.Instance.Get<float>("PlayerCrouchSpeed", 0) * 1.2f;
 		
 		// HP
-		SetHealth( GlobalValue.K() );
+		SetHealth( GlobalValue.GetMaxHealth() );
 	}
 
 	public override void ReadyDestroy()
@@ -1451,7 +1451,7 @@ public class Character : Actor {
 		
 		OnOffCollider(true);
 		
-		SetHealth( GlobalValue.K() );
+		SetHealth( GlobalValue.GetMaxHealth() );
 	}
 	
 	public void ShowRespawnShield(bool InShow)

@@ -239,7 +239,7 @@ public class ChatManager : ClassSingleton<ChatManager>
         // A system line also goes to the open whisper conversation, but only while that tab is
         // showing.
         if ( null != UIManager.Instance.GetChattingTopRight() &&
-            UIManager.Instance.GetChattingTopRight().GetCurTap() == ChatTab.Whisper &&
+            UIManager.Instance.GetChattingTopRight().GetCurTab() == ChatTab.Whisper &&
             null != UIManager.Instance.GetNormalChat() &&
             UIManager.Instance.GetNormalChat().IsVisible())
         {

@@ -84,7 +84,7 @@ public class ChatMessageListPanel : UIBase
 
         m_ChatDatas.Clear();
 
-        ChatTab chatTab = UIManager.Instance.GetChattingTopRight().GetCurTap();
+        ChatTab chatTab = UIManager.Instance.GetChattingTopRight().GetCurTab();
 
         // An empty chat still gets the minimum card set so the slots exist.
         List<ChatData> chatList = ClassSingleton<ChatManager>.Instance.GetData(chatTab);
@@ -170,7 +170,7 @@ public class ChatMessageListPanel : UIBase
 		m_ChatDatas.Clear();
 		
         // Unlike the first build, the top right chat panel is not checked for null here.
-        ChatTab chatTab = UIManager.Instance.GetChattingTopRight().GetCurTap();
+        ChatTab chatTab = UIManager.Instance.GetChattingTopRight().GetCurTab();
         
         List<ChatData> chatList = ClassSingleton<ChatManager>.Instance.GetData(chatTab);
         if (null == chatList || 0 == chatList.Count)

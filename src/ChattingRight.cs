@@ -562,7 +562,7 @@ public class ChattingRight : UIBase
           {
             // When the top right panel is open on another tab, a sub alarm marks the room tab; the
             // main alarm is added only when a whisper cover is covering the list.
-            if (UIManager.Instance.GetChattingTopRight().GetCurTap() != ChatTab.Room)
+            if (UIManager.Instance.GetChattingTopRight().GetCurTab() != ChatTab.Room)
             {
               //귓속말 커버가 열려있다면.....일단 알림으로 알려주자.
               if (UIManager.Instance.GetWhisperCover() && UIManager.Instance.GetWhisperCover().IsVisible())
@@ -614,7 +614,7 @@ public class ChattingRight : UIBase
 
       // The tab is changed only when needed, to avoid resetting a whisper tab that is already
       // showing.
-      if (UIManager.Instance.GetChattingTopRight().GetCurTap() != ChatTab.Whisper)
+      if (UIManager.Instance.GetChattingTopRight().GetCurTab() != ChatTab.Whisper)
       {
         UIManager.Instance.GetChattingTopRight().ChangeTab(ChatTab.Whisper);
       }

@@ -203,7 +203,7 @@ public class ChattingTopRight : UIBase
                 OnOffNormalWithWhisperRoom(false, false, false);
 				break;
 			case "AllChatTab" :
-				SetCurTap(ChatTab.All);
+				SetCurTab(ChatTab.All);
 			
 				RefreshTab();
 				OnOffNormalWithWhisperRoom(true, false, false);
@@ -214,7 +214,7 @@ public class ChattingTopRight : UIBase
 		
 			case "WorldChatTab" :
 		
-				SetCurTap(ChatTab.Channel);
+				SetCurTab(ChatTab.Channel);
 			
 				RefreshTab();
 				SetActiveInputObj(true, false);
@@ -236,7 +236,7 @@ public class ChattingTopRight : UIBase
 				if( UIManager.Instance.GetMultiPlayWaitRoomCenter() &&
 					UIManager.Instance.GetMultiPlayWaitRoomCenter().IsVisible() )
 				{
-					SetCurTap(ChatTab.Room);
+					SetCurTab(ChatTab.Room);
 				
 					RefreshTab();
 					SetActiveInputObj(true, false);
@@ -271,7 +271,7 @@ public class ChattingTopRight : UIBase
 			
 			case "ManageTab" :
 
-				SetCurTap(ChatTab.Manage);
+				SetCurTab(ChatTab.Manage);
 				RefreshTab();
 				OnOffNormalWithWhisperRoom(false, false, true);
 				RefreshChatMessageListPanel(false);
@@ -286,7 +286,7 @@ public class ChattingTopRight : UIBase
 	{
 		if (InTab == ChatTab.Whisper)
 		{
-			SetCurTap(InTab);
+			SetCurTab(InTab);
 		
 			RefreshTab();
 
@@ -339,12 +339,12 @@ public class ChattingTopRight : UIBase
 		}
 	}
 
-	public ChatTab GetCurTap()
+	public ChatTab GetCurTab()
 	{ 
 		return m_ChatTab; 
 	}
 	
-	public void SetCurTap(ChatTab InTab)
+	public void SetCurTab(ChatTab InTab)
 	{ 
 		m_ChatTab = InTab; 
 	}

@@ -82,7 +82,7 @@ public class Common_Top : UIBase
 			}
 		}
 		
-		Util.ArrangBackgroundHorizon(m_SpriteBack, 86);
+		Util.ArrangeBackgroundHorizon(m_SpriteBack, 86);
 	}
 
 	void Start()
@@ -254,7 +254,7 @@ public class Common_Top : UIBase
 		if (null != m_SpriteWifi)
 		{
 			// Wifi Sprite Name Look Up
-			int strength = UtilPlugin.Instance.GetWifiSesitivity();
+			int strength = UtilPlugin.Instance.GetWifiSensitivity();
 			m_SpriteWifi.spriteName = "iconconnectionstatus" + strength.ToString();
 		}
 	}

@@ -81,7 +81,7 @@ public class CreateRoomPopupCenter : UIBase {
 				                                         			eMatchType = GlobalValue.GetMatchTypeByGameType(GameDocument.Instance.GetLocalGameType()), 
 				                                                    nMapIndex = GameDocument.Instance.GetLocalMapIndex(), 
 				                                                    bIntrusion = GameDocument.Instance.GetLocalIntrusion(), 
-				                                                    bTeamBalance = GameDocument.Instance.GetLocalbTeamBalance(), 
+				                                                    bTeamBalance = GameDocument.Instance.GetLocalTeamBalance(), 
 				                                                    byType = (byte)GameDocument.Instance.GetLocalRoomType(), 
 				                                                    strPassword = GameDocument.Instance.GetLocalPassword()
 				                                                 });

@@ -110,7 +110,7 @@ public class FacebookMgr : ClassSingleton<FacebookMgr>
 	/// </summary>
 	public void Initialize(object eventReceiver) {
         Logger.on("FB.Init completed? : " + IsInitialized.ToString());
-        SetEventReciever((GameObject)eventReceiver);
+        SetEventReceiver((GameObject)eventReceiver);
 
         if(true == FB.IsInitialized)
 		{
@@ -125,7 +125,7 @@ public class FacebookMgr : ClassSingleton<FacebookMgr>
         }
     }
     
-	public void SetEventReciever(GameObject InGO)
+	public void SetEventReceiver(GameObject InGO)
 	{
 		m_eventReceiver = InGO;
 	}

@@ -135,7 +135,7 @@ public class FriendPopupCenter : UIBase
 
                 break;
             case "CloseBtn":
-                UIManager.Instance.GetFriendPopupCener().SetVisible(false);
+                UIManager.Instance.GetFriendPopupCenter().SetVisible(false);
                 // After closing, OnClick is sent to the scene object so the scene can react to the
                 // popup closing.
                 GameDocument.Instance.GetScene().SendMessage("OnClick");

@@ -297,11 +297,11 @@ public class GameDocument : ClassSingleton<GameDocument>
 	}
 
 	// TeamBalance
-	public void SetLocalbTeamBalance(bool bTeamBalance)
+	public void SetLocalTeamBalance(bool bTeamBalance)
 	{
 		m_bTeamBalance = bTeamBalance;
 	}
-	public bool GetLocalbTeamBalance()
+	public bool GetLocalTeamBalance()
 	{
 		return m_bTeamBalance;
 	}

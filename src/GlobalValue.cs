@@ -452,7 +452,7 @@ public class GlobalValue
         return 0.1f * InRate;
     }
 
-    public static int K()
+    public static int GetMaxHealth()
     {
         return 100;
     }

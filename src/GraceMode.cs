@@ -20,7 +20,7 @@ public class GraceMode : UIBase {
             m_GraceModeValue.value = 1f;
         }
         
-        Util.ArrangBackground(m_Texture);
+        Util.ArrangeBackground(m_Texture);
     }
 
     void Update()

@@ -56,8 +56,8 @@ public class HUDHealthBar : UIBase
 			return;
 		}
 
-		// Health is divided by GlobalValue.K() to give the 0..1 bar value.
-		m_ProgressBar.value = ((float)character.GetHealth()) / ((float)GlobalValue.K());
+		// Health is divided by GlobalValue.GetMaxHealth() to give the 0..1 bar value.
+		m_ProgressBar.value = ((float)character.GetHealth()) / ((float)GlobalValue.GetMaxHealth());
 		if(null != m_Pivot)
 		{
 			float rate = Screen.width / Screen.height;

@@ -21,7 +21,7 @@ public class HUDObserver : UIBase
 
     void Start()
     {
-        Util.ArrangBackgroundHorizon(m_SpriteBack, 184);
+        Util.ArrangeBackgroundHorizon(m_SpriteBack, 184);
     }
 
     void OnDestroy()

@@ -57,7 +57,7 @@ public class HUDResultReward : UIBase
 	{
 		// Fits the mask to the screen each time the screen is shown, since the panel is reused
 		// between matches.
-		Util.ArrangBackground(m_SpriteMask);
+		Util.ArrangeBackground(m_SpriteMask);
 		
 		if( null != m_LabelCoin )
 			m_LabelCoin.text = ClassSingleton<GameDocument>.Instance.GetBattleResult().nAddCoin.ToString();
@@ -159,7 +159,7 @@ public class HUDResultReward : UIBase
 
 	void OnAdvertise()
 	{
-		StartCoroutine(ClassSingleton<AdvertisementMgr>.Instance.OnAdevertisement( AdvertisementMgr.ADPlacementID.gameResultAD, null ));
+		StartCoroutine(ClassSingleton<AdvertisementMgr>.Instance.OnAdvertisement( AdvertisementMgr.ADPlacementID.gameResultAD, null ));
 	}
 
 	/// <summary>

@@ -66,7 +66,7 @@ public class HUDRoundCount : UIBase
 			for( int i = 0, count = m_Tween.Length; i < count; i++ )
 				m_Tween[i].PlayForward();
 		}
-		Util.ArrangBackground(m_SpriteBack);
+		Util.ArrangeBackground(m_SpriteBack);
 	}
 	
 	void OnDisable( )

@@ -18,8 +18,8 @@ public class HUDZombieDamageEffect : UIBase
 	// Use this for initialization
 	void Awake ()
     {
-        Util.ArrangBackground(m_SpriteBorder);
-        Util.ArrangBackground(m_SpriteDamagerExplosion);
+        Util.ArrangeBackground(m_SpriteBorder);
+        Util.ArrangeBackground(m_SpriteDamagerExplosion);
         if(null != m_SpriteAnimation)
         {
             m_SpriteAnimation.Pause();

@@ -37,7 +37,7 @@ public class HUDZombieResultReward : UIBase
 
     void OnEnable()
     {
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
 
         if (null != m_LabelCoin)
         {

@@ -388,7 +388,7 @@ public class ItemManager : ClassSingleton<ItemManager>
             }
         }
     }
-    public void UpdatePeriodeItemDB(FastArray<ShareType.S_PERIOD_ITEM_INFO> ItemList)
+    public void UpdatePeriodItemDB(FastArray<ShareType.S_PERIOD_ITEM_INFO> ItemList)
     {
         ShareType.S_PERIOD_ITEM_INFO Current;
         List<Int32> ItemCodes = new List<Int32>();
@@ -483,7 +483,7 @@ public class ItemManager : ClassSingleton<ItemManager>
             else
             {
                 itrValue = PeriodDict.Values.GetEnumerator();
-                // Here the count is the sum of stack counts, as in UpdatePeriodeItemDB. With
+                // Here the count is the sum of stack counts, as in UpdatePeriodItemDB. With
                 // {7 x2, 30 x1} it gives 3 while the days sum to 44.
                 ItemData.m_PeriodCount = 0;
                 ItemData.m_PeriodTotalDay = 0;

@@ -19,7 +19,7 @@ public class KeyInput : UIBase
 
 	void Awake()
 	{
-		Util.ArrangBackground(m_SpriteMask);
+		Util.ArrangeBackground(m_SpriteMask);
 	}
 
 	void OnDestroy()

@@ -19,7 +19,7 @@ public class MailBoxCenter : UIBase {
 	}
 
 	void Start() {
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
 	}
 
 	void OnDestroy() {

@@ -7,7 +7,7 @@ public class MenuCover : UIBase {
 	[SerializeField] private UISprite	m_SpriteCover = null;
 	
 	void Awake() {
-        Util.ArrangBackground(m_SpriteCover);
+        Util.ArrangeBackground(m_SpriteCover);
     }
 	
 	void OnDestroy () {

@@ -16,6 +16,6 @@ public class MenuLobbyCenter : UIBase
     // Use this for initialization
     void Awake()
     {
-        Util.ArrangBackground(m_Texture);
+        Util.ArrangeBackground(m_Texture);
     }
 }

@@ -371,7 +371,7 @@ public class NetworkActor : MonoBehaviour
 	// 기간제 아이템 갱신
 	private bool UpdatePeriodItem(HostID remote, RmiContext rmiContext, FastArray<ShareType.S_PERIOD_ITEM_INFO> ItemList)
 	{
-		ClassSingleton<ItemManager>.Instance.UpdatePeriodeItemDB(ItemList);
+		ClassSingleton<ItemManager>.Instance.UpdatePeriodItemDB(ItemList);
 
 		ClassSingleton<EventController>.Instance.SendEventMessage(EEventType.REFRESH_PERIOD_ITEM, null);
 

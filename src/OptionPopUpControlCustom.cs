@@ -169,8 +169,8 @@ public class OptionPopUpControlCustom : UIBase
 	/// <summary>
 	private void Start()
 	{
-		Util.ArrangBackground( m_SpriteBackground );
-		Util.ArrangBackground( m_SpriteMask );
+		Util.ArrangeBackground( m_SpriteBackground );
+		Util.ArrangeBackground( m_SpriteMask );
 	}
 
 	/// <summary>

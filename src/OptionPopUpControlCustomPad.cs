@@ -45,8 +45,8 @@ public class OptionPopUpControlCustomPad : UIBase
 
 	void Start()
 	{
-		Util.ArrangBackground(m_SpriteBackground);
-		Util.ArrangBackground(m_SpriteMask);
+		Util.ArrangeBackground(m_SpriteBackground);
+		Util.ArrangeBackground(m_SpriteMask);
 	}
 
     /// <summary>

@@ -281,7 +281,7 @@ public class Player : Actor
 			m_BTRoot = MakeWeaponBT(false);
 
 		m_Controller = GetComponent<CharacterController>();
-		SetHealth(GlobalValue.K());
+		SetHealth(GlobalValue.GetMaxHealth());
 		OnOffControl(false);
 		SetAimingScreen(OptionData.Instance.IsUsePadControl() ? OptionData.Instance.GetAimingScreenPad() : OptionData.Instance.GetAimingScreen());
 		SetGunCarry(OptionData.Instance.GetGunCarry());
@@ -1099,7 +1099,7 @@ public class Player : Actor
 
 	public void RecoverHealth()
 	{
-		SetHealth(GlobalValue.K());
+		SetHealth(GlobalValue.GetMaxHealth());
 	}
 
 	/// <summary>

@@ -29,7 +29,7 @@ public class PopUp_MailReceive : PopupBase
 
 	private void Start()
 	{
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
     }
 
     protected override void OnDestroy()

@@ -22,7 +22,7 @@ public class PopUp_Nickname : PopupBase
     private void Awake()
     {
         InitEventDelegate(this, "OnClick");
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
     }
 
     private void OnEnable()

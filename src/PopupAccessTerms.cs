@@ -17,7 +17,7 @@ public class PopupAccessTerms : PopupBase
 
     private void Start()
     {
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
     }
 
     protected override void OnDestroy()

@@ -27,7 +27,7 @@ public class PopupKick : PopupBase
     protected override void Open()
     {
         // The background mask is arranged again on every open.
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
         base.Open();
     }
 

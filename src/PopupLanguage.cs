@@ -18,7 +18,7 @@ public class PopupLanguage : PopupBase
     void Awake()
     {
         InitEventDelegate(this, "OnClick");
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
     }
 
     protected override void OnDestroy()

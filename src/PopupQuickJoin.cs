@@ -26,7 +26,7 @@ public class PopupQuickJoin : PopupBase
 	protected override void Open()
 	{
 		// The background mask is arranged before the base opens the popup.
-		Util.ArrangBackground(m_SpriteMask);
+		Util.ArrangeBackground(m_SpriteMask);
 		base.Open();
 	}
 

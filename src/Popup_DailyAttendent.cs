@@ -17,7 +17,7 @@ public class Popup_DailyAttendent : PopupBase
 
     private void Start()
     {
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
     }
 
     protected override void OnDestroy()

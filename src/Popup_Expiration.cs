@@ -10,7 +10,7 @@ public class Popup_Expiration : PopupBase
 
     private void Awake()
     {
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
     }
 
     protected override void OnDestroy()

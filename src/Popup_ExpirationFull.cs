@@ -7,7 +7,7 @@ public class Popup_ExpirationFull : PopupBase
 
     private void Awake()
     {
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
     }
 
     protected override void OnDestroy()

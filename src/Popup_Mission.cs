@@ -20,7 +20,7 @@ public class Popup_Mission : PopupBase
     // ------------------------------------------------------------
     private void Awake()
     {
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
     }
 
     // ------------------------------------------------------------

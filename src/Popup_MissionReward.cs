@@ -29,9 +29,9 @@ public class Popup_MissionReward : PopupBase
     // ------------------------------------------------------------
     private void Start()
 	{
-        Util.ArrangBackground(m_SpriteMask);
+        Util.ArrangeBackground(m_SpriteMask);
         // 374 is passed as given to the horizontal background arrangement for the shadow.
-        Util.ArrangBackgroundHorizon(m_SpriteShadow, 374);
+        Util.ArrangeBackgroundHorizon(m_SpriteShadow, 374);
     }
 
 	// ------------------------------------------------------------

@@ -201,7 +201,7 @@ public class PopUp_Ranking : PopupBase {
 		InitEventDelegate( this, "OnClick" );
 
 		// mask 화면에 맞추기
-		Util.ArrangBackground( m_SpriteMask );
+		Util.ArrangeBackground( m_SpriteMask );
 	}
 
 	protected override void	OnDestroy()

@@ -130,7 +130,7 @@ public class Popup_Shop_ItemDetail : PopupBase {
 	/// </summary>
 	void				OnAdvertise( int shopNo )
 	{
-		StartCoroutine(ClassSingleton<AdvertisementMgr>.Instance.OnAdevertisement(AdvertisementMgr.ADPlacementID.shopAD, shopNo));
+		StartCoroutine(ClassSingleton<AdvertisementMgr>.Instance.OnAdvertisement(AdvertisementMgr.ADPlacementID.shopAD, shopNo));
 	}
 
 	/// <summary>

@@ -228,7 +228,7 @@ public class Popup_Shop_WeaponDetail : PopupBase {
 
 	void				OnAdvertise( int shopNo )
 	{
-		StartCoroutine(ClassSingleton<AdvertisementMgr>.Instance.OnAdevertisement(AdvertisementMgr.ADPlacementID.shopAD, shopNo));
+		StartCoroutine(ClassSingleton<AdvertisementMgr>.Instance.OnAdvertisement(AdvertisementMgr.ADPlacementID.shopAD, shopNo));
 	}
 
 	/// <summary>

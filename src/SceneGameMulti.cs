@@ -1529,7 +1529,7 @@ public class SceneGameMulti : SceneBase
 		ClassSingleton<GameDocument>.Instance.SetLocalGameType(GlobalValue.GetGameTypeByMatchType(stOption.eMatchType));
 		ClassSingleton<GameDocument>.Instance.SetLocalMapIndex(stOption.nMapIndex);
 		ClassSingleton<GameDocument>.Instance.SetLocalIntrusion(stOption.bIntrusion);
-		ClassSingleton<GameDocument>.Instance.SetLocalbTeamBalance(stOption.bTeamBalance);
+		ClassSingleton<GameDocument>.Instance.SetLocalTeamBalance(stOption.bTeamBalance);
 		ClassSingleton<GameDocument>.Instance.SetLocalRoomType((RoomType)stOption.byType);
 		ClassSingleton<GameDocument>.Instance.SetLocalPassword(stOption.strPassword);
 

@@ -309,7 +309,7 @@ public class SceneLobby : SceneBase
             PlayBGM();
         }
 
-        CheckAlaramNewDaily();
+        CheckAlarmNewDaily();
 
         // Mail count 1 is the gift mailbox and count 2 the item mailbox; each lights both the
         // general mail alarm and its own sub-alarm.
@@ -626,7 +626,7 @@ public class SceneLobby : SceneBase
 
     private void OnAdvertise()
     {
-        StartCoroutine(ClassSingleton<AdvertisementMgr>.Instance.OnAdevertisement(AdvertisementMgr.ADPlacementID.lobbyAD, (byte)1));
+        StartCoroutine(ClassSingleton<AdvertisementMgr>.Instance.OnAdvertisement(AdvertisementMgr.ADPlacementID.lobbyAD, (byte)1));
     }
 
     private void OnMainEquipUI(WeaponUi item, bool isThrow)
@@ -726,8 +726,8 @@ public class SceneLobby : SceneBase
                 if (null != UIManager.Instance.GetMenuLobbyCharacter())
                     UIManager.Instance.GetMenuLobbyCharacter().SetVisible(true);
 
-                if (UIManager.Instance.GetFriendPopupCener())
-                    UIManager.Instance.GetFriendPopupCener().SetVisible(true);
+                if (UIManager.Instance.GetFriendPopupCenter())
+                    UIManager.Instance.GetFriendPopupCenter().SetVisible(true);
 
                 if (UIManager.Instance.GetRotateMannequin())
                     UIManager.Instance.GetRotateMannequin().OnOff(false);
@@ -786,7 +786,7 @@ public class SceneLobby : SceneBase
                 if (UIManager.Instance.GetRotateMannequin())
                     UIManager.Instance.GetRotateMannequin().OnOff(false);
 
-                CheckAlaramNewDaily();
+                CheckAlarmNewDaily();
                 break;
 
             default:
@@ -806,7 +806,7 @@ public class SceneLobby : SceneBase
                 if (UIManager.Instance.GetRotateMannequin())
                     UIManager.Instance.GetRotateMannequin().OnOff(true);
 
-                CheckAlaramNewDaily();
+                CheckAlarmNewDaily();
                 break;
         }
 
@@ -814,7 +814,7 @@ public class SceneLobby : SceneBase
             UIManager.Instance.GetCommonTop().RefreshUI();
     }
 
-    private void CheckAlaramNewDaily()
+    private void CheckAlarmNewDaily()
     {
         if (ClassSingleton<DailyAttendManager>.Instance.GetAttendRewardDay() != 0)
             ClassSingleton<EventController>.Instance.SendEventMessage(EEventType.ALARM_NEW_DAILY, true);
@@ -1553,7 +1553,7 @@ public class SceneLobby : SceneBase
             ClassSingleton<GameDocument>.Instance.SetLocalGameType(GameType.ZombieAttack);
             // Map index 10 is the map used for the newbie practice room.
             ClassSingleton<GameDocument>.Instance.SetLocalMapIndex( 10 );
-            ClassSingleton<GameDocument>.Instance.SetLocalbTeamBalance(true);
+            ClassSingleton<GameDocument>.Instance.SetLocalTeamBalance(true);
             ClassSingleton<GameDocument>.Instance.SetLocalRoomType(RoomType.Practice);
 
             ShareType.S_ROOM_OPTION stOption = new ShareType.S_ROOM_OPTION()
@@ -1561,7 +1561,7 @@ public class SceneLobby : SceneBase
                 eMatchType      = GlobalValue.GetMatchTypeByGameType(ClassSingleton<GameDocument>.Instance.GetLocalGameType()),
                 nMapIndex       = ClassSingleton<GameDocument>.Instance.GetLocalMapIndex(),
                 bIntrusion      = ClassSingleton<GameDocument>.Instance.GetLocalIntrusion(),
-                bTeamBalance    = ClassSingleton<GameDocument>.Instance.GetLocalbTeamBalance(),
+                bTeamBalance    = ClassSingleton<GameDocument>.Instance.GetLocalTeamBalance(),
                 byType          = (byte)ClassSingleton<GameDocument>.Instance.GetLocalRoomType(),
                 strPassword     = ClassSingleton<GameDocument>.Instance.GetLocalPassword()
             };
@@ -1773,7 +1773,7 @@ public class SceneLobby : SceneBase
         ClassSingleton<GameDocument>.Instance.SetLocalMapIndex((byte)stOption.nMapIndex);
         ClassSingleton<GameDocument>.Instance.SetLocalIntrusion(stOption.bIntrusion);
         ClassSingleton<GameDocument>.Instance.SetLocalRoomType((RoomType)stOption.byType);
-        ClassSingleton<GameDocument>.Instance.SetLocalbTeamBalance(stOption.bTeamBalance);
+        ClassSingleton<GameDocument>.Instance.SetLocalTeamBalance(stOption.bTeamBalance);
         ClassSingleton<GameDocument>.Instance.SetLocalPassword(stOption.strPassword);
 
         if (UIManager.Instance.GetMultiPlayWaitRoomRight())

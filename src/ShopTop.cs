@@ -37,7 +37,7 @@ public class ShopTop : UIBase
     void Awake()
     {
         InitEventDelegate(this, "OnClick");
-        Util.ArrangBackgroundHorizon(m_SpriteBlock, 1200);
+        Util.ArrangeBackgroundHorizon(m_SpriteBlock, 1200);
     }
 
     //! 해제

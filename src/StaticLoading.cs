@@ -59,7 +59,7 @@ public class StaticLoading : UIBase
         m_LoadingTexture.gameObject.SetActive(true);
         m_Coroutine = null;
 		
-		Util.ArrangBackground(m_LoadingTexture);
+		Util.ArrangeBackground(m_LoadingTexture);
 	}
 
 	public bool isLocked { get; set; }

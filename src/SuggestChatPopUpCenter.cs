@@ -22,7 +22,7 @@ public class SuggestChatPopUpCenter : UIBase
 	{
 		InitEventDelegate(this, "OnClick");
 
-		Util.ArrangBackground(m_SpriteBack);
+		Util.ArrangeBackground(m_SpriteBack);
 	}
 
 	void OnDestroy() 

@@ -598,7 +598,7 @@ public class SystemSettingInfo : UIBase
 		if ( (int)ShareType.E_PLATFORM_TYPE.E_FACE_BOOK == platformType )
 		{
 			// The event receiver is set so the logout callback reaches this object.
-			FacebookMgr.Instance.SetEventReciever( gameObject );
+			FacebookMgr.Instance.SetEventReceiver( gameObject );
 			FacebookMgr.Instance.OnLogout();
 		}
 		if ( (int)ShareType.E_PLATFORM_TYPE.E_GOOGLE == platformType )

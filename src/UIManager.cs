@@ -645,11 +645,7 @@ public class UIManager
         return null;
     }
 
-    /// <summary>
-    /// The method name is spelled differently from the key, which must stay "FriendPopupCenter" to
-    /// match the class name.
-    /// </summary>
-    public FriendPopupCenter GetFriendPopupCener()
+    public FriendPopupCenter GetFriendPopupCenter()
     {
         if( m_DicUI.ContainsKey("FriendPopupCenter") )
         {
@@ -1614,10 +1610,7 @@ public class UIManager
         return null;
     }
 
-    /// <summary>
-    /// Key is "HUDZombieWave"; the doubled prefix in the method name does not affect the lookup.
-    /// </summary>
-    public HUDZombieWave GetHUDHUDZombieWave()
+    public HUDZombieWave GetHUDZombieWave()
     {
         if (m_DicUI.ContainsKey("HUDZombieWave"))
         {

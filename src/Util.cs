@@ -230,7 +230,7 @@ public class Util
 
     /*아래는 우리게임 해상도 720x1280기준을 두고 가로로 같은 비율로 리사이즈는 경우
     InHeight: 720이 들어옴 -> 720 * (해상도height / 720)로 스케일 보정*/
-    public static void ArrangBackground(UITexture InTexture)
+    public static void ArrangeBackground(UITexture InTexture)
     {        
         if (null == InTexture)
             return;
@@ -247,7 +247,7 @@ public class Util
 
     /*아래는 우리게임 해상도 720x1280기준을 두고 가로로 같은 비율로 리사이즈는 경우
     InHeight: 720이 들어옴 -> 720 * (해상도height / 720)로 스케일 보정*/
-    public static void ArrangBackground(UISprite InSprite)
+    public static void ArrangeBackground(UISprite InSprite)
     {
         if (null == InSprite)
             return;
@@ -261,7 +261,7 @@ public class Util
     /*아래는 우리게임 해상도 720x1280기준을 두고 가로로 같은 비율로 리사이즈는 경우 InHeight는 720.0f을 기준으로 애셋 계산한 사이즈로 세팅한다
     InHeight: 720으로 들어왔다면 V3냥 2배 해줘서 1440이다
     InHeight: 50으로 들어왔다면 V3냥 2배 1440/720 = 2.0f 이다*/
-    public static void ArrangBackgroundHorizon(UISprite InSprite, int InHeight)
+    public static void ArrangeBackgroundHorizon(UISprite InSprite, int InHeight)
     {
         if (null == InSprite)
             return;
@@ -276,7 +276,7 @@ public class Util
     /*아래는 우리게임 해상도 720x1280기준을 두고 가로로 같은 비율로 리사이즈는 경우 InHeight는 720.0f을 기준으로 애셋 계산한 사이즈로 세팅한다
     InHeight: 720으로 들어왔다면 V3냥 2배 해줘서 1440이다
     InHeight: 50으로 들어왔다면 V3냥 2배 1440/720 = 2.0f 이다*/
-    public static void ArrangBackgroundHorizon(UITexture InTexture, int InHeight)
+    public static void ArrangeBackgroundHorizon(UITexture InTexture, int InHeight)
     {
         if (null == InTexture)
             return;

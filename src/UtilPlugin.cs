@@ -37,7 +37,7 @@ public class UtilPlugin : ClassSingleton<UtilPlugin>
 			callbackEvent.delegateBundleVersionCode(string.Empty);
 	}
 
-	public int GetWifiSesitivity()
+	public int GetWifiSensitivity()
 	{
 		return 0;
 	}

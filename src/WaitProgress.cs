@@ -66,7 +66,7 @@ public class WaitProgress : MonoBehaviour
     {
         m_instance.gameObject.SetActive(true);
 
-        Util.ArrangBackground(m_SpriteBack);
+        Util.ArrangeBackground(m_SpriteBack);
     }
 
     /// <summary>

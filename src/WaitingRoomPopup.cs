@@ -254,7 +254,7 @@ public class WaitingRoomPopup : UIBase
 
                     if (UIManager.Instance.GetChattingTopRight())
                     {
-                        UIManager.Instance.GetChattingTopRight().SetCurTap(ChatTab.Whisper);
+                        UIManager.Instance.GetChattingTopRight().SetCurTab(ChatTab.Whisper);
                     	//귓속말 상대 기억해둠
                         ClassSingleton<GameDocument>.Instance.SetWhisperRoomTargetNickname(GetTargetNickname());
                         // The user number is read from this popup's own target.

@@ -599,7 +599,7 @@ public class Zombie : Actor {
         m_FootSoundSet = GetComponent<SoundSet>();
 
         // InitZombie later overwrites this with m_BaseHealth.
-        SetHealth(GlobalValue.K());
+        SetHealth(GlobalValue.GetMaxHealth());
     }
 
     public void OnOffCollider(bool InCollider) {

@@ -135,10 +135,10 @@ public class ZombieManager : ClassSingleton<ZombieManager>
 							player.ArrangeGrenade();
 						}
 
-						if( null != UIManager.Instance.GetHUDHUDZombieWave() )
+						if( null != UIManager.Instance.GetHUDZombieWave() )
 						{	
-							UIManager.Instance.GetHUDHUDZombieWave().SetVisible( true );
-							UIManager.Instance.GetHUDHUDZombieWave().SetWave( m_Wave, ClassSingleton< ZombieWaveManager >.Instance.GetLastWave( m_MapIndex ) );
+							UIManager.Instance.GetHUDZombieWave().SetVisible( true );
+							UIManager.Instance.GetHUDZombieWave().SetWave( m_Wave, ClassSingleton< ZombieWaveManager >.Instance.GetLastWave( m_MapIndex ) );
 						}
 					}
 					else if( false == m_GameOver )
