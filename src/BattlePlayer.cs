@@ -531,8 +531,8 @@ public class BattlePlayer
     }
 
     private static BattlePlayer m_Instance = null;
-    private float m_SendedPlayerLocationRotY;
-    private UnityEngine.Vector3 m_SendedPlayerLocationPos = UnityEngine.Vector3.zero;
+    private float m_SentPlayerLocationRotY;
+    private UnityEngine.Vector3 m_SentPlayerLocationPos = UnityEngine.Vector3.zero;
     private List<ShareType.S_BATTLE_PLAYER> m_PlayerList = new List<ShareType.S_BATTLE_PLAYER>();
 
     private Dictionary<int, bool> m_States = new Dictionary<int, bool>();

@@ -124,12 +124,12 @@ public class Character : Actor {
 			m_BTAnimRoot.Add( new BTCheckStateDeath(this) ).Add( new BTTrue() );
 			
 			// Streight
-			BTTask bwStreight = m_BTAnimRoot.AddSequence();
+			BTTask bwStraight = m_BTAnimRoot.AddSequence();
 			{
 				// Upper-body priority is: hit reaction, weapon select, post-fire, pre-fire, fire,
 				// reload, then idle. Each state checks whether its clip is done; if so it stops
 				// the clip, clears the state and restarts idle, otherwise it keeps playing.
-				BTTask bsAnims = bwStreight.AddSelector();
+				BTTask bsAnims = bwStraight.AddSelector();
 				
 				// Beshot
 				BTTask bsBeshot = bsAnims.Add( new BTCheckStateBeShot(this) ).AddSelector();
@@ -199,7 +199,7 @@ public class Character : Actor {
 			}
 
 			// None Streight
-			BTTask bsLower = bwStreight.AddSelector();
+			BTTask bsLower = bwStraight.AddSelector();
 			
 			// Lower Jump
 			bsLower.Add( new BTCheckLowerJump(this)).Add( new BTPlayLJJ(this) );

@@ -18,13 +18,13 @@ public class CharacterListPanel : UIBase
     /// Only table entries with a nonzero pair code and an inventory entry end up here; the index
     /// passed to ChangeCard reads this list directly.
     /// </summary>
-    private List<InvenDB> m_CharcterDBs = new List<InvenDB>();
+    private List<InvenDB> m_CharacterDBs = new List<InvenDB>();
     /// <summary>
     /// The wrap content always spans at least this many slots, and exactly this many card objects
     /// are made, so with 3 characters slots 3 to 7 show empty cards.
     /// </summary>
     private const int m_MinItemCount = 8;
-    private List<GameObject> m_CharcterObjs = new List<GameObject>();
+    private List<GameObject> m_CharacterObjs = new List<GameObject>();
     GameObject inst = null;
     /// <summary>
     /// Below this many characters dragging is turned off when the list fits.
@@ -49,8 +49,8 @@ public class CharacterListPanel : UIBase
         m_ScrollView = null;
         m_WrapContent = null;
 
-        Util.DestroyList<InvenDB>(ref m_CharcterDBs);
-        Util.DestroyList<GameObject>(ref m_CharcterObjs);
+        Util.DestroyList<InvenDB>(ref m_CharacterDBs);
+        Util.DestroyList<GameObject>(ref m_CharacterObjs);
     }
 
     private void OnEnable()
@@ -74,9 +74,9 @@ public class CharacterListPanel : UIBase
 
         // Closing the panel clears the new mark on every listed character, so it shows only until
         // the list is hidden once.
-        for(int i = 0; i < m_CharcterDBs.Count; ++i)
+        for(int i = 0; i < m_CharacterDBs.Count; ++i)
         {
-            m_CharcterDBs[i].m_bNew = false;
+            m_CharacterDBs[i].m_bNew = false;
         }
     }
 
@@ -112,7 +112,7 @@ public class CharacterListPanel : UIBase
 
         WaitProgress.Instance.Show();
 
-        m_CharcterDBs.Clear();
+        m_CharacterDBs.Clear();
 
         List<ItemTableData> infoList = ClassSingleton<ItemManager>.Instance.GetGroupItemTableDatas(ItemGroupOne.Character);
 
@@ -145,21 +145,21 @@ public class CharacterListPanel : UIBase
                 continue;
             }
 
-            m_CharcterDBs.Add(invenDB);
+            m_CharacterDBs.Add(invenDB);
         }
 
-        m_CharcterDBs.Sort(new ItemCharacterSort());
+        m_CharacterDBs.Sort(new ItemCharacterSort());
 
         m_WrapContent.minIndex = 0;
         // Example: 12 characters give maxIndex 11; 5 characters still give maxIndex 7 to fill the
         // minimum slot count.
-        if (m_MinItemCount > m_CharcterDBs.Count)
+        if (m_MinItemCount > m_CharacterDBs.Count)
         {
             m_WrapContent.maxIndex = m_MinItemCount - 1;
         }
         else
         {
-            m_WrapContent.maxIndex = m_CharcterDBs.Count - 1;
+            m_WrapContent.maxIndex = m_CharacterDBs.Count - 1;
         }
 
 
@@ -170,7 +170,7 @@ public class CharacterListPanel : UIBase
         // Positions the new cards in order and then scrolls back to the top.
         m_WrapContent.SortAlphabetically();
         m_ScrollView.ResetPosition();
-        if (m_CharcterDBs.Count < m_MinMoveCount)
+        if (m_CharacterDBs.Count < m_MinMoveCount)
         {
             m_ScrollView.disableDragIfFits = true;
         }
@@ -206,7 +206,7 @@ public class CharacterListPanel : UIBase
                     inst.transform.localRotation = Quaternion.identity;
                     inst.transform.localScale = Vector3.one;
 
-                    m_CharcterObjs.Add(inst);
+                    m_CharacterObjs.Add(inst);
                     
                     StartCoroutine(Util.CoApplyAtlas(inst, this));
                 }
@@ -231,7 +231,7 @@ public class CharacterListPanel : UIBase
         // Waits one frame before rebuilding so the overlay can show.
         yield return true;
 
-        m_CharcterDBs.Clear();
+        m_CharacterDBs.Clear();
 
         List<ItemTableData> infoList = ClassSingleton<ItemManager>.Instance.GetGroupItemTableDatas(ItemGroupOne.Character);
 
@@ -261,19 +261,19 @@ public class CharacterListPanel : UIBase
                 continue;
             }
 
-            m_CharcterDBs.Add(invenDB);
+            m_CharacterDBs.Add(invenDB);
         }
 
-        m_CharcterDBs.Sort(new ItemCharacterSort());
+        m_CharacterDBs.Sort(new ItemCharacterSort());
 
         m_WrapContent.minIndex = 0;
-        if (m_MinItemCount > m_CharcterDBs.Count)
+        if (m_MinItemCount > m_CharacterDBs.Count)
         {
             m_WrapContent.maxIndex = m_MinItemCount - 1;
         }
         else
         {
-            m_WrapContent.maxIndex = m_CharcterDBs.Count - 1;
+            m_WrapContent.maxIndex = m_CharacterDBs.Count - 1;
         }
 
         if (InMoveless)
@@ -305,13 +305,13 @@ public class CharacterListPanel : UIBase
 
         // Indexes outside the data list, such as padding slots, get an empty card.
         int index = InRealIndex;
-        if (null == m_CharcterDBs || 0 > index || m_CharcterDBs.Count <= index)
+        if (null == m_CharacterDBs || 0 > index || m_CharacterDBs.Count <= index)
         {
             listItem.Set(null);
         }
         else
         {
-            listItem.Set(m_CharcterDBs[index]);
+            listItem.Set(m_CharacterDBs[index]);
             listItem.LoadThumbnail();
         }
     }

@@ -24,7 +24,7 @@ public class ChatMessageListPanel : UIBase
     /// </summary>
     private int m_MinItemCount = 15;
     private const int m_MinMoveCount = 15;
-    private List<GameObject> m_EquipWeaponObjs = new List<GameObject>();
+    private List<GameObject> m_ChatMessageObjs = new List<GameObject>();
     GameObject inst = null;
 
     private void Awake()
@@ -38,7 +38,7 @@ public class ChatMessageListPanel : UIBase
         m_LabelBuffer = null;
 
         Util.DestroyList<ChatData>(ref m_ChatDatas);
-        Util.DestroyList<GameObject>(ref m_EquipWeaponObjs);
+        Util.DestroyList<GameObject>(ref m_ChatMessageObjs);
     }
 
     private void OnEnable()
@@ -60,7 +60,7 @@ public class ChatMessageListPanel : UIBase
     {
         yield return StartCoroutine(AssetBundleManager.Instance.CoLoad("Patch", "/UI/", "ListItem_ChatMessage"));
 
-        yield return StartCoroutine(RefreshWeaponListPanelList());
+        yield return StartCoroutine(RefreshChatMessageListPanelList());
     }
 
     public override void RefreshLabel()
@@ -68,7 +68,7 @@ public class ChatMessageListPanel : UIBase
         StartCoroutine(RefreshUI(true));
     }
 
-    IEnumerator RefreshWeaponListPanelList()
+    IEnumerator RefreshChatMessageListPanelList()
     {
         if (null == m_WrapContent || null == m_ScrollView)
         {
@@ -150,7 +150,7 @@ public class ChatMessageListPanel : UIBase
                     inst.transform.localRotation = Quaternion.identity;
                     inst.transform.localScale = Vector3.one;
 
-                    m_EquipWeaponObjs.Add(inst);
+                    m_ChatMessageObjs.Add(inst);
 
                     StartCoroutine(Util.CoApplyAtlas(inst, this));
                 }

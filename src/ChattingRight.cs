@@ -406,9 +406,9 @@ public class ChattingRight : UIBase
     //차단되었다면.....
     if (m_IsBanned)
     {
-      string		strBanneMesg = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_CHAT_BANNED);
+      string		strBannedMesg = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_CHAT_BANNED);
 
-      ClassSingleton<ChatManager>.Instance.AddWhisperSystem(ClassSingleton<GameDocument>.Instance.GetWhisperRoomTargetNickname(), strBanneMesg);
+      ClassSingleton<ChatManager>.Instance.AddWhisperSystem(ClassSingleton<GameDocument>.Instance.GetWhisperRoomTargetNickname(), strBannedMesg);
 
       if (UIManager.Instance.GetChatMessageListPanel())
       {
@@ -435,9 +435,9 @@ public class ChattingRight : UIBase
     if (m_IsBanned)
     {
       // InTime fills the single placeholder of the CF1 text.
-      string		strBanneMesg = string.Format( ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_CHAT_BANNED), InTime );
+      string		strBannedMesg = string.Format( ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_CHAT_BANNED), InTime );
 
-      ClassSingleton<ChatManager>.Instance.AddChatSystem(strBanneMesg);
+      ClassSingleton<ChatManager>.Instance.AddChatSystem(strBannedMesg);
 
       if (UIManager.Instance.GetChatMessageListPanel())
       {

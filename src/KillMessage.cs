@@ -241,19 +241,19 @@ public class KillMessage : MonoBehaviour {
 	/// </summary>
 	void Update() {
 		if (0 < m_LifeTime) {
-			float temAlpha	= 1.0f;
+			float alpha	= 1.0f;
 			if (1 > m_LifeTime) {
-				temAlpha = m_LifeTime;
+				alpha = m_LifeTime;
 			}
 
 			if (null != Killer) {
-				Killer.alpha = temAlpha;
+				Killer.alpha = alpha;
 			}
 			if (null != Weapon) {
-				Weapon.alpha = temAlpha;
+				Weapon.alpha = alpha;
 			}
 			if (null != Victim) {
-				Victim.alpha = temAlpha;
+				Victim.alpha = alpha;
 			}
 			if (null != KillerDevice) {
 				// The device icons are held at 0.01 rather than following the fade alpha.
@@ -263,10 +263,10 @@ public class KillMessage : MonoBehaviour {
 				VictimDevice.alpha = 0.01f;
 			}
 			if (null != m_SpriteHead) {
-				m_SpriteHead.alpha = temAlpha;
+				m_SpriteHead.alpha = alpha;
 			}
 			if (null != Back) {
-				Back.alpha = Mathf.Min(temAlpha, 0.25f);
+				Back.alpha = Mathf.Min(alpha, 0.25f);
 			}
 
 			m_LifeTime	-= Time.deltaTime;

@@ -142,10 +142,10 @@ public class ListItem_Mission : ListItemBase
         }
 
         // 코인텍스쳐를 레이블 뒤로 붙임
-        Vector3 sizeSpriteReward = m_LabelReward.transform.localPosition;
+        Vector3 spriteRewardPos = m_LabelReward.transform.localPosition;
         // The sprite is placed to the left of the label by the label's printed width plus 5 units,
         // so it follows the number's length.
-        sizeSpriteReward.x = sizeSpriteReward.x - (m_LabelReward.printedSize.x + 5.0f);
-        m_SpriteReward.transform.localPosition = sizeSpriteReward;
+        spriteRewardPos.x = spriteRewardPos.x - (m_LabelReward.printedSize.x + 5.0f);
+        m_SpriteReward.transform.localPosition = spriteRewardPos;
     }
 }

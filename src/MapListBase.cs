@@ -31,11 +31,11 @@ public class MapListBase : UIBase {
 		// Once rows exist, re-enabling only reapplies the selected map's data and loads nothing.
 		if( isActiveAndEnabled == false || m_MapListObjs.Count > 0 ) {
 			for( int a=m_MapListObjs.Count, i=0; i<a; ++i ) {
-				UIToggle temUIToggle	= m_MapListObjs[i].GetComponent<UIToggle>();
-				if (null != temUIToggle && true == temUIToggle.value ) {
-					ListItem_MapList temListItem = m_MapListObjs[i].GetComponent<ListItem_MapList>();
-					if (null != temListItem && temListItem.gameObject.activeSelf ) {
-						temListItem.ApplyMapData();
+				UIToggle toggle	= m_MapListObjs[i].GetComponent<UIToggle>();
+				if (null != toggle && true == toggle.value ) {
+					ListItem_MapList listItem = m_MapListObjs[i].GetComponent<ListItem_MapList>();
+					if (null != listItem && listItem.gameObject.activeSelf ) {
+						listItem.ApplyMapData();
 					}
 					break;
 				}

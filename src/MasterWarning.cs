@@ -23,9 +23,9 @@ public class MasterWarning : UIBase {
 			m_Angle -= 180.0f;
 		}
 		
-		float temAlpha = Mathf.Sin(m_Angle * Mathf.Deg2Rad);
-		temAlpha = (temAlpha * 0.6f) + 0.4f;
-		m_LabelWarning.alpha = temAlpha;
+		float alpha = Mathf.Sin(m_Angle * Mathf.Deg2Rad);
+		alpha = (alpha * 0.6f) + 0.4f;
+		m_LabelWarning.alpha = alpha;
 	}
 
 	/// <summary>

@@ -444,13 +444,13 @@ public class MultiManager
         GameObject prefabObject = CachedManager.Instance.Throw("FX", "Grenade", pPosition);
         if (null != prefabObject)
         {
-            ProjectileBase pProjcetile = prefabObject.GetComponent<ProjectileBase>();
-            if (null != pProjcetile)
+            ProjectileBase pProjectile = prefabObject.GetComponent<ProjectileBase>();
+            if (null != pProjectile)
             {
                 float fThrowResist = ControlManager.Instance.Get<float>("ThrowResist", 0);
                 float fThrowDamage = ControlManager.Instance.Get<float>("ThrowDamage", 0);
-                pProjcetile.Set(pDirection, fForce, fThrowResist, fThrowDamage, false);
-                pProjcetile.SetTeamType(eTeam);
+                pProjectile.Set(pDirection, fForce, fThrowResist, fThrowDamage, false);
+                pProjectile.SetTeamType(eTeam);
 
                 if (null != m_Characters && m_Characters.ContainsKey(InHostID))
                 {
@@ -475,10 +475,10 @@ public class MultiManager
         if (null != pPlayer && pPlayer.GetBTData() != null && IsFromObserverTargeted(InHostID))
         {
             int nIndex = 0;
-            float fertical = float.Parse(strParse[nIndex++]);
-            float fhorizontal = float.Parse(strParse[nIndex++]);
+            float fVertical = float.Parse(strParse[nIndex++]);
+            float fHorizontal = float.Parse(strParse[nIndex++]);
             bool bIsZoomed = "0" == strParse[nIndex++] ? false : true;
-            pPlayer.SetNextFOV(fertical, fhorizontal, bIsZoomed);
+            pPlayer.SetNextFOV(fVertical, fHorizontal, bIsZoomed);
         }
     }
 

@@ -585,10 +585,10 @@ public class MultiPlayWaitRoomCenter : UIBase
 	void SetLockSlot(MultiPlayWaitRoomCenterButtons slotdata)
 	{
 		// Team 1 maps to red as the other side, and every other value maps to blue.
-		TeamType OherSideTeamType = (slotdata.m_team == 1) ? TeamType.red : TeamType.blue;
+		TeamType OtherSideTeamType = (slotdata.m_team == 1) ? TeamType.red : TeamType.blue;
 		
 		// A lock is sent only while the other team still has an empty open slot.
-		int remainslotnumber = FindOtherSideBlankSlot(OherSideTeamType);
+		int remainslotnumber = FindOtherSideBlankSlot(OtherSideTeamType);
 		if(remainslotnumber < 0) return;
 
 		NetworkClient.Instance.GetProxy().ChangeRoomSlot(HostID.HostID_Server, Nettention.Proud.RmiContext.SecureReliableSend, (byte)slotdata.m_team, (byte)slotdata.m_slot, true);		
@@ -596,10 +596,10 @@ public class MultiPlayWaitRoomCenter : UIBase
 
 	void SetUnLockSlot(MultiPlayWaitRoomCenterButtons slotdata)
 	{
-		TeamType OherSideTeamType = (slotdata.m_team == 1) ? TeamType.red : TeamType.blue;
+		TeamType OtherSideTeamType = (slotdata.m_team == 1) ? TeamType.red : TeamType.blue;
 		
 		// An unlock is sent only while the other team has at least one locked slot.
-		int remainslotnumber = FindOtherSideLockSlot(OherSideTeamType);
+		int remainslotnumber = FindOtherSideLockSlot(OtherSideTeamType);
 		if(remainslotnumber < 0) return;
 		
 		NetworkClient.Instance.GetProxy().ChangeRoomSlot(HostID.HostID_Server, Nettention.Proud.RmiContext.SecureReliableSend, (byte)slotdata.m_team, (byte)slotdata.m_slot, false);

@@ -91,13 +91,13 @@ public class OptionPopUpCenter : UIBase
     {
         // The third tab toggle (index 2, the System tab) is hidden only while the lobby is in Room
         // mode. InData must be a boxed SceneLobby.LobbyMode or the cast throws.
-        bool IsVisibleResetBtn = (SceneLobby.LobbyMode.Room != (SceneLobby.LobbyMode)InData);
+        bool isSystemTabVisible = (SceneLobby.LobbyMode.Room != (SceneLobby.LobbyMode)InData);
 
         // Hiding the toggle does not switch tabs, so if the System tab is already open it stays
         // visible.
         if(null != m_Toggles[2])
         {
-            m_Toggles[2].gameObject.SetActive(IsVisibleResetBtn);
+            m_Toggles[2].gameObject.SetActive(isSystemTabVisible);
         }
     }
 

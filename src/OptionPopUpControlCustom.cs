@@ -639,8 +639,8 @@ public class OptionPopUpControlCustom : UIBase
 		{
 			// デフォルトのスケールを使う
 			// 文字数的に切り捨て
-			string p_strKeyName = InInitKeyName.Substring( 4 );
-			InitPositionAndAlpha( InInitKeyName, InBtnObj, m_PositionMap[ p_strKeyName ], InScale );
+			string keyName = InInitKeyName.Substring( 4 );
+			InitPositionAndAlpha( InInitKeyName, InBtnObj, m_PositionMap[ keyName ], InScale );
 		}
 	}
 

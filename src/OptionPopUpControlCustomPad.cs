@@ -390,9 +390,9 @@ public class OptionPopUpControlCustomPad : UIBase
         }
         else
         {
-            string InkeyName = InInitKeyName.Substring(4);
+            string keyName = InInitKeyName.Substring(4);
             
-            InitPositionAndAlpha(InInitKeyName, InBtnObj, m_PositionMap[InkeyName], InScale);
+            InitPositionAndAlpha(InInitKeyName, InBtnObj, m_PositionMap[keyName], InScale);
         }
     }
 

@@ -79,10 +79,10 @@ public class PC_KeyboardInGame : UIBase
     /// </summary>
     void CheckKeyboard(string InPCKeyboardName)
     {
-        PCKeyboard tmpNum = OptionData.Instance.GetPCKeyboard(InPCKeyboardName);
+        PCKeyboard pcKey = OptionData.Instance.GetPCKeyboard(InPCKeyboardName);
 
         // 정상 값이 아닐 경우 예외찾기.
-        if (PCKeyboard.LAST == tmpNum)
+        if (PCKeyboard.LAST == pcKey)
         {
             return;
         }
@@ -91,9 +91,9 @@ public class PC_KeyboardInGame : UIBase
         // 설정 창의 keyUI, keyboard 기호 표시
         if (null != UIManager.Instance.GetKeyInput() &&
             null != m_LabelKeyboard &&
-            (int)tmpNum < m_LabelKeyboard.Length)
+            (int)pcKey < m_LabelKeyboard.Length)
         {
-            UIManager.Instance.GetKeyInput().SetLabel(m_LabelKeyboard[(int)tmpNum], tmpNum);
+            UIManager.Instance.GetKeyInput().SetLabel(m_LabelKeyboard[(int)pcKey], pcKey);
             UIManager.Instance.GetKeyInput().SetVisible(true);
         }
     }

@@ -103,10 +103,10 @@ public class PC_OptionPopUpCenter : UIBase
     {
         // The System tab button (index 3) is hidden while the lobby is in Room mode and shown in
         // every other mode.
-        bool tmpVisible = SceneLobby.LobbyMode.Room != (SceneLobby.LobbyMode)InData;
+        bool isSystemTabVisible = SceneLobby.LobbyMode.Room != (SceneLobby.LobbyMode)InData;
         if (null != m_Toggles[3])
         {
-            m_Toggles[3].gameObject.SetActive(tmpVisible);
+            m_Toggles[3].gameObject.SetActive(isSystemTabVisible);
         }
     }
   
@@ -307,10 +307,10 @@ public class PC_OptionPopUpCenter : UIBase
 
     void CheckKeyboard(string InPCKeyboardName)
     {
-        PCKeyboard tmpNum = OptionData.Instance.GetPCKeyboard(InPCKeyboardName);
+        PCKeyboard pcKey = OptionData.Instance.GetPCKeyboard(InPCKeyboardName);
 
         // 정상 값이 아닐 경우 예외찾기.
-        if (PCKeyboard.LAST == tmpNum)
+        if (PCKeyboard.LAST == pcKey)
         {
             return;
         }
@@ -319,9 +319,9 @@ public class PC_OptionPopUpCenter : UIBase
         // 설정 창의 keyUI, keyboard 기호 표시
         if (null != UIManager.Instance.GetKeyInput() &&
             null != m_LabelKeyboard &&
-            (int)tmpNum < m_LabelKeyboard.Length)
+            (int)pcKey < m_LabelKeyboard.Length)
         {
-            UIManager.Instance.GetKeyInput().SetLabel(m_LabelKeyboard[(int)tmpNum], tmpNum);
+            UIManager.Instance.GetKeyInput().SetLabel(m_LabelKeyboard[(int)pcKey], pcKey);
             UIManager.Instance.GetKeyInput().SetVisible(true);
         }
     }

@@ -121,23 +121,23 @@ public class PopUp_MailReceive : PopupBase
 
         int iCount = m_ListData.Count;
         // Example: 7 entries fill all 5 slots on the first page and 2 on the next.
-        int ima = Mathf.Min(iCount, m_MaxSlotCount);
+        int shownCount = Mathf.Min(iCount, m_MaxSlotCount);
         for (int i = 0; i < m_MaxSlotCount; i++)
         {
             if (m_SlotObj.Length <= i || null == m_SlotObj[i]) continue;
             m_SlotObj[i].SetActive(false);
-            if (ima > i)
+            if (shownCount > i)
             {
                 m_SlotObj[i].SetActive(true);
-                var mItem = m_SlotObj[i].GetComponent<ListItem_SquareItemThumbnail>();
-                if (null == mItem)
+                var thumbnail = m_SlotObj[i].GetComponent<ListItem_SquareItemThumbnail>();
+                if (null == thumbnail)
                 {
                     // A slot without a thumbnail component is hidden instead of left empty.
                     m_SlotObj[i].SetActive(false);
                 }
                 else
                 {
-                    mItem.SetData(m_ListData[i]);
+                    thumbnail.SetData(m_ListData[i]);
                 }
             }
             StartCoroutine(Util.CoApplyAtlas(m_SlotObj[i], this));

@@ -538,8 +538,8 @@ public abstract class SceneBase : UIBase
         {
             int lastIndex = m_PopupList.Count - 1;
             popups = m_PopupList[lastIndex];
-            PopupBase popupSecond = popups.Peek( );
-            if( popupSecond.IsSequencePopup( ) )
+            PopupBase firstPopup = popups.Peek( );
+            if( firstPopup.IsSequencePopup( ) )
             {
                 popups.Enqueue( popup );
             }

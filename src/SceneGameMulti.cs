@@ -1657,13 +1657,13 @@ public class SceneGameMulti : SceneBase
 		{
 			if(null != UIManager.Instance.GetHUDKillMessage())
 			{
-				string knick	= BattlePlayer.Instance.GetNicknameByUserNo(nKillerUserNo);
-				string vnick	= BattlePlayer.Instance.GetNicknameByUserNo(nVictimUserNo);
+				string killerNick	= BattlePlayer.Instance.GetNicknameByUserNo(nKillerUserNo);
+				string victimNick	= BattlePlayer.Instance.GetNicknameByUserNo(nVictimUserNo);
 
-				TeamType kt		= BattlePlayer.Instance.GetTeamByUserNo(nKillerUserNo);
-				TeamType vt		= BattlePlayer.Instance.GetTeamByUserNo(nVictimUserNo);
+				TeamType killerTeam		= BattlePlayer.Instance.GetTeamByUserNo(nKillerUserNo);
+				TeamType victimTeam		= BattlePlayer.Instance.GetTeamByUserNo(nVictimUserNo);
 				
-				UIManager.Instance.GetHUDKillMessage().Add(knick, byKillerDeviceType, kt, vnick, byVictimDeviceType, vt, weaponOrder, bHeadShot);
+				UIManager.Instance.GetHUDKillMessage().Add(killerNick, byKillerDeviceType, killerTeam, victimNick, byVictimDeviceType, victimTeam, weaponOrder, bHeadShot);
 			}
 		}
 

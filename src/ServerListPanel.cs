@@ -112,7 +112,7 @@ public class ServerListPanel : UIBase {
 		GameObject 					go 				= ResourceLoader.Instance.Get<GameObject>("Patch", "/UI/ListItem_Server");
 
 		if(null != go) {
-			Transform				thisTransform	= m_WrapContent.transform;
+			Transform				gridTrans	= m_WrapContent.transform;
 
 			// Makes 9 rows each time it runs; on-enable refreshes only re-sort and make no new
 			// rows.
@@ -122,7 +122,7 @@ public class ServerListPanel : UIBase {
 				if(null != inst) {
 					inst.name = string.Format("{0}_{1}", inst.name, i);
 					
-					inst.transform.parent 			= thisTransform;
+					inst.transform.parent 			= gridTrans;
 					inst.transform.localPosition 	= Vector3.zero;
 					inst.transform.localRotation 	= Quaternion.identity;
 					inst.transform.localScale 		= Vector3.one;

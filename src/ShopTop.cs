@@ -190,94 +190,94 @@ public class ShopTop : UIBase
     }
 
     //! ShopCenter 중 가챠 탭 관련 UI를 끄거나 킨다.
-    private void GachaTabSetVisible(bool Invisible)
+    private void GachaTabSetVisible(bool InVisible)
     {
         if (null != UIManager.Instance.GetShopGachaBottomRight())
         {
-            UIManager.Instance.GetShopGachaBottomRight().SetVisible(Invisible);
+            UIManager.Instance.GetShopGachaBottomRight().SetVisible(InVisible);
         }
         if (null != UIManager.Instance.GetShopGachaCenter())
         {
-            UIManager.Instance.GetShopGachaCenter().SetVisible(Invisible);
+            UIManager.Instance.GetShopGachaCenter().SetVisible(InVisible);
         }
         if (null != UIManager.Instance.GetShopGachaRight())
         {
-            UIManager.Instance.GetShopGachaRight().SetVisible(Invisible);
+            UIManager.Instance.GetShopGachaRight().SetVisible(InVisible);
         }
     }
 
     //! ShopCenter 중 무기 탭 관련 UI를 끄거나 킨다.
-    private void WeaponTabSetVisible(bool Invisible)
+    private void WeaponTabSetVisible(bool InVisible)
     {
         if (null != UIManager.Instance.GetShopWeaponTop())
         {
-            UIManager.Instance.GetShopWeaponTop().SetVisible(Invisible);
+            UIManager.Instance.GetShopWeaponTop().SetVisible(InVisible);
             // Hiding the weapon tab resets the stored sub tab, so reopening it starts on Main.
-            if (false == Invisible)
+            if (false == InVisible)
             {
                 UIManager.Instance.GetShopWeaponTop().SetShopWeaponTabSub(Shop_WeaponTop.ShopWeaponTab.Main);
             }
         }
         if (null != UIManager.Instance.GetShopWeaponCenter())
         {
-            UIManager.Instance.GetShopWeaponCenter().SetVisible(Invisible);
+            UIManager.Instance.GetShopWeaponCenter().SetVisible(InVisible);
         }
     }
 
     //! ShopCenter 중 캐릭터 탭 관련 UI를 끄거나 킨다.
-    private void CharacterTabSetVisible(bool Invisible)
+    private void CharacterTabSetVisible(bool InVisible)
     {
         if (null != UIManager.Instance.GetShopCharacterTop())
         {
-            UIManager.Instance.GetShopCharacterTop().SetVisible(Invisible);
+            UIManager.Instance.GetShopCharacterTop().SetVisible(InVisible);
         }
         if (null != UIManager.Instance.GetShopCharacterCenter())
         {
-            UIManager.Instance.GetShopCharacterCenter().SetVisible(Invisible);
+            UIManager.Instance.GetShopCharacterCenter().SetVisible(InVisible);
         }
     }
 
     //! ShopCenter 중 소품 탭 관련 UI를 끄거나 킨다.
-    private void ItemTabSetVisible(bool Invisible)
+    private void ItemTabSetVisible(bool InVisible)
     {
         if (null != UIManager.Instance.GetShopItemTop())
         {
-            UIManager.Instance.GetShopItemTop().SetVisible(Invisible);
+            UIManager.Instance.GetShopItemTop().SetVisible(InVisible);
         }
         if (null != UIManager.Instance.GetShopItemCenter())
         {
-            UIManager.Instance.GetShopItemCenter().SetVisible(Invisible);
+            UIManager.Instance.GetShopItemCenter().SetVisible(InVisible);
         }
     }
 
     //! ShopCenter 중 Dia 탭 관련 UI를 끄거나 킨다.
-    private void DiaTabSetVisible(bool Invisible)
+    private void DiaTabSetVisible(bool InVisible)
     {
         if (null != UIManager.Instance.GetShopDiaCenter())
         {
             // ChangeTab runs even when the Dia panel is being hidden.
-            UIManager.Instance.GetShopDiaCenter().SetVisible(Invisible);
+            UIManager.Instance.GetShopDiaCenter().SetVisible(InVisible);
             UIManager.Instance.GetShopDiaCenter().ChangeTab();
         }
     }
 
     //! ShopCenter 중 Coin 탭 관련 UI를 끄거나 킨다.
-    private void CoinTabSetVisible(bool Invisible)
+    private void CoinTabSetVisible(bool InVisible)
     {
         if (null != UIManager.Instance.GetShopCoinCenter())
         {
-            UIManager.Instance.GetShopCoinCenter().SetVisible(Invisible);
+            UIManager.Instance.GetShopCoinCenter().SetVisible(InVisible);
         }
     }
 
     //! 로비 메뉴 UI를 끄거나 킨다.
-    private void MenuLobbyVisible(bool Invisible)
+    private void MenuLobbyVisible(bool InVisible)
     {
         // No null checks here, unlike the tab helpers, so every lobby menu panel must exist.
-        UIManager.Instance.GetMenuLobbyBottomRight().SetVisible(Invisible);
-        UIManager.Instance.GetMenuLobbyLeft().SetVisible(Invisible);
-        UIManager.Instance.GetMenuLobbyBottomLeft().SetVisible(Invisible);
-        UIManager.Instance.GetMenuLobbyTopRight().SetVisible(Invisible);
+        UIManager.Instance.GetMenuLobbyBottomRight().SetVisible(InVisible);
+        UIManager.Instance.GetMenuLobbyLeft().SetVisible(InVisible);
+        UIManager.Instance.GetMenuLobbyBottomLeft().SetVisible(InVisible);
+        UIManager.Instance.GetMenuLobbyTopRight().SetVisible(InVisible);
 
     }
 

@@ -44,7 +44,7 @@ public class SystemSettingInfo : UIBase
 
 	private Color			m_GoogleColor = new Color( 81.0f/255.0f, 124.0f/255.0f, 249.0f/255.0f );
 	private Color			m_FacebookColor = new Color( 59.0f/255.0f, 89.0f/255.0f, 153.0f/255.0f );
-	private Color			m_DiableColor = new Color( 0.5f, 0.5f, 0.5f, 1.0f );
+	private Color			m_DisableColor = new Color( 0.5f, 0.5f, 0.5f, 1.0f );
 
 	private void Awake()
 	{
@@ -195,15 +195,15 @@ public class SystemSettingInfo : UIBase
 		switch(m_PlatformType)
 		{
 			case ShareType.E_PLATFORM_TYPE.E_FACE_BOOK:
-				m_GoogleBtn.defaultColor = m_DiableColor;
-				m_GoogleBtn.hover = m_DiableColor;
-				m_GoogleBtn.disabledColor = m_DiableColor;
+				m_GoogleBtn.defaultColor = m_DisableColor;
+				m_GoogleBtn.hover = m_DisableColor;
+				m_GoogleBtn.disabledColor = m_DisableColor;
 				m_GoogleBtn.enabled = true;
 				m_GoogleLabel.text = string.Format( LanguageManager.Instance.Get(ETextCode.CN_OPTION_DISCONNECTED), "Google" );
 
-				m_GameCenterBtn.defaultColor = m_DiableColor;
-				m_GameCenterBtn.hover = m_DiableColor;
-				m_GameCenterBtn.disabledColor = m_DiableColor;
+				m_GameCenterBtn.defaultColor = m_DisableColor;
+				m_GameCenterBtn.hover = m_DisableColor;
+				m_GameCenterBtn.disabledColor = m_DisableColor;
 				m_GameCenterBtn.enabled = true;
 				m_GameCenterLabel.text = string.Format( LanguageManager.Instance.Get(ETextCode.CN_OPTION_DISCONNECTED), "GameCenter" );
 
@@ -224,9 +224,9 @@ public class SystemSettingInfo : UIBase
 				m_GoogleBtn.enabled = false;
 				m_GoogleLabel.text = string.Format( LanguageManager.Instance.Get(ETextCode.CN_OPTION_CONNECTED), "Google" );
 
-				m_FacebookBtn.defaultColor = m_DiableColor;
-				m_FacebookBtn.hover = m_DiableColor;
-				m_FacebookBtn.disabledColor = m_DiableColor;
+				m_FacebookBtn.defaultColor = m_DisableColor;
+				m_FacebookBtn.hover = m_DisableColor;
+				m_FacebookBtn.disabledColor = m_DisableColor;
 				m_FacebookBtn.enabled = true;
 				m_FacebookLabel.text = string.Format( LanguageManager.Instance.Get(ETextCode.CN_OPTION_DISCONNECTED), "Facebook" );
 
@@ -241,30 +241,30 @@ public class SystemSettingInfo : UIBase
 				m_GameCenterLabel.text = string.Format( LanguageManager.Instance.Get(ETextCode.CN_OPTION_CONNECTED), "GameCenter" );
 
 
-				m_FacebookBtn.defaultColor = m_DiableColor;
-				m_FacebookBtn.hover = m_DiableColor;
-				m_FacebookBtn.disabledColor = m_DiableColor;
+				m_FacebookBtn.defaultColor = m_DisableColor;
+				m_FacebookBtn.hover = m_DisableColor;
+				m_FacebookBtn.disabledColor = m_DisableColor;
 				m_FacebookBtn.enabled = true;
 				m_FacebookLabel.text = string.Format( LanguageManager.Instance.Get(ETextCode.CN_OPTION_DISCONNECTED), "Facebook" );
 
 			break;
 
 			default:
-				m_GoogleBtn.defaultColor = m_DiableColor;
-				m_GoogleBtn.hover = m_DiableColor;
-				m_GoogleBtn.disabledColor = m_DiableColor;
+				m_GoogleBtn.defaultColor = m_DisableColor;
+				m_GoogleBtn.hover = m_DisableColor;
+				m_GoogleBtn.disabledColor = m_DisableColor;
 				m_GoogleBtn.enabled = true;
 				m_GoogleLabel.text = string.Format( LanguageManager.Instance.Get(ETextCode.CN_OPTION_DISCONNECTED), "Google" );
 
-				m_GameCenterBtn.defaultColor = m_DiableColor;
-				m_GameCenterBtn.hover = m_DiableColor;
-				m_GameCenterBtn.disabledColor = m_DiableColor;
+				m_GameCenterBtn.defaultColor = m_DisableColor;
+				m_GameCenterBtn.hover = m_DisableColor;
+				m_GameCenterBtn.disabledColor = m_DisableColor;
 				m_GameCenterBtn.enabled = true;
 				m_GameCenterLabel.text = string.Format( LanguageManager.Instance.Get(ETextCode.CN_OPTION_DISCONNECTED), "GameCenter" );
 
-				m_FacebookBtn.defaultColor = m_DiableColor;
-				m_FacebookBtn.hover = m_DiableColor;
-				m_FacebookBtn.disabledColor = m_DiableColor;
+				m_FacebookBtn.defaultColor = m_DisableColor;
+				m_FacebookBtn.hover = m_DisableColor;
+				m_FacebookBtn.disabledColor = m_DisableColor;
 				m_FacebookBtn.enabled = true;
 				m_FacebookLabel.text = string.Format( LanguageManager.Instance.Get(ETextCode.CN_OPTION_DISCONNECTED), "Facebook" );
 			break;
@@ -518,9 +518,9 @@ public class SystemSettingInfo : UIBase
 		}
 		else
 		{
-			int platfomrType = PlayerPrefs.GetInt( PlayerPrefsProp.PlatformType, -1 );
+			int platformType = PlayerPrefs.GetInt( PlayerPrefsProp.PlatformType, -1 );
 			// Linking Google replaces a linked Facebook account, so Facebook is logged out first.
-			if ((int)ShareType.E_PLATFORM_TYPE.E_FACE_BOOK == platfomrType)
+			if ((int)ShareType.E_PLATFORM_TYPE.E_FACE_BOOK == platformType)
 			{
 				FacebookMgr.Instance.OnLogout();
 			}
@@ -530,7 +530,7 @@ public class SystemSettingInfo : UIBase
 
             // The platform is saved before the server confirms the link; CancelAccountLinkNotice
             // then restores the previously saved value and reloads m_PlatformType from it.
-            m_PrevPlatformType = platfomrType;
+            m_PrevPlatformType = platformType;
             PlayerPrefs.SetInt( PlayerPrefsProp.PlatformType, (int)m_PlatformType );
 
 			NetworkClient.Instance.GetProxy().AccountLink( HostID.HostID_Server, RmiContext.SecureReliableSend, m_PlatformType, m_ID, m_AuthCode );

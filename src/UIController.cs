@@ -55,13 +55,13 @@ public class UIController
 	/// <summary>
 	/// Shows or hides the lobby bottom-right and top-right panels together.
 	/// </summary>
-	public void HomeTabVisible(bool Invisible)
+	public void HomeTabVisible(bool InVisible)
 	{
 		if(UIManager.Instance.GetMenuRoomListRight().IsVisible())
 		{
 		}
-		UIManager.Instance.GetMenuLobbyBottomRight().SetVisible(Invisible);
-		UIManager.Instance.GetMenuLobbyTopRight().SetVisible(Invisible);
+		UIManager.Instance.GetMenuLobbyBottomRight().SetVisible(InVisible);
+		UIManager.Instance.GetMenuLobbyTopRight().SetVisible(InVisible);
 
 	}
 
@@ -89,13 +89,13 @@ public class UIController
 		UIManager.Instance.GetWeaponTopRight().SetVisible(InVisible);
 	}
 
-	public void ItemTabVisible(bool Invisible)
+	public void ItemTabVisible(bool InVisible)
 	{
 		if(UIManager.Instance.GetMenuRoomListRight().IsVisible())
 		{
 		}
-		UIManager.Instance.GetItemRight().SetVisible(Invisible);
-		UIManager.Instance.GetItemTopRight().SetVisible(Invisible);
+		UIManager.Instance.GetItemRight().SetVisible(InVisible);
+		UIManager.Instance.GetItemTopRight().SetVisible(InVisible);
 	}
 	
 

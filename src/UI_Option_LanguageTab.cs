@@ -83,13 +83,13 @@ public class Option_LanguageTab : UIBase
 
     void MakeListPrefabs()
     {
-        GameObject pfListItemBoss = ResourceLoader.Instance.Get<GameObject>("Patch", "/UI/" + PrefabName);
-        if (null != pfListItemBoss)
+        GameObject pfListItem = ResourceLoader.Instance.Get<GameObject>("Patch", "/UI/" + PrefabName);
+        if (null != pfListItem)
         {
             Transform parent = m_WrapContent.transform;
             for (int i = 0; i < m_MinItemCount; i++)
             {
-                inst = GameObject.Instantiate(pfListItemBoss, Vector3.zero, Quaternion.identity) as GameObject;
+                inst = GameObject.Instantiate(pfListItem, Vector3.zero, Quaternion.identity) as GameObject;
                 if (null != inst)
                 {
                     inst.SetActive(false);

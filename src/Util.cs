@@ -706,11 +706,11 @@ public class Util
         OutOpacity = 0.75f;
         OutScale = 1.0f;
 
-        string xml = PlayerPrefs.GetString(InKeyName, string.Empty);        
-        if (string.IsNullOrEmpty(xml))
+        string stored = PlayerPrefs.GetString(InKeyName, string.Empty);        
+        if (string.IsNullOrEmpty(stored))
             return OutValue;
 
-        string[] split = xml.Split(new char[] { ',' });
+        string[] split = stored.Split(new char[] { ',' });
         if (null == split || 5 > split.Length)
             return OutValue;        
 

@@ -156,7 +156,7 @@ public class WeaponListPanel : UIBase
         GameObject goModel = ResourceLoader.Instance.Get<GameObject>("Patch", "/UI/ListItem_Weapon");
         if (null != goModel)
         {
-            Transform trPanentWrapContent = m_WrapContent.transform;
+            Transform trParentWrapContent = m_WrapContent.transform;
 
             // The pool is fixed at m_MinItemCount cards; the wrap content reuses them for any item
             // count. Calling this again adds another 8.
@@ -167,7 +167,7 @@ public class WeaponListPanel : UIBase
                 {
                     inst.SetActive(false);
                     inst.name = string.Format("{0}_{1}", inst.name, i);
-                    inst.transform.parent = trPanentWrapContent;
+                    inst.transform.parent = trParentWrapContent;
                     inst.transform.localPosition = Vector3.zero;
                     inst.transform.localRotation = Quaternion.identity;
                     inst.transform.localScale = Vector3.one;

@@ -130,7 +130,7 @@ public class WeaponListPanel_InGame : UIBase
         GameObject goModel = ResourceLoader.Instance.Get<GameObject>("Patch", "/UI/ListItem_Weapon_InGame");
         if (null != goModel)
         {
-            Transform trPanentWrapContent = m_WrapContent.transform;
+            Transform trParentWrapContent = m_WrapContent.transform;
 
             for (int i = 0; i < m_MinItemCount; ++i)
             {
@@ -139,7 +139,7 @@ public class WeaponListPanel_InGame : UIBase
                 {
                     inst.SetActive(false);
                     inst.name = string.Format("{0}_{1}", inst.name, i);
-                    inst.transform.parent = trPanentWrapContent;
+                    inst.transform.parent = trParentWrapContent;
                     inst.transform.localPosition = Vector3.zero;
                     inst.transform.localRotation = Quaternion.identity;
                     inst.transform.localScale = Vector3.one;

@@ -53,16 +53,16 @@ public class WeaponTV : MonoBehaviour
 		// Start the tracer a random 0 to 2 units ahead of the muzzle so successive tracers do not
 		// all appear at the same point.
 		Vector3 SpawnPosition	= m_MuzzleFX.transform.position + m_MuzzleFX.transform.forward * Random.value * 2f;
-		Vector3 SpawnRotation	= m_MuzzleFX.transform.forward;
+		Vector3 SpawnDirection	= m_MuzzleFX.transform.forward;
 		// Fallback end point 1000 units straight ahead, used when the ray hits nothing.
 		Vector3 RayTargetPosition	= m_MuzzleFX.transform.position + m_MuzzleFX.transform.forward * 1000f;
 		RaycastHit InRaycast;
 		// The ray is cast from the offset spawn point, not the muzzle, so the tracer ends where
 		// that ray hits.
-		if(true == Physics.Raycast(SpawnPosition, SpawnRotation, out InRaycast))
+		if(true == Physics.Raycast(SpawnPosition, SpawnDirection, out InRaycast))
 			RayTargetPosition		= InRaycast.point;
 
-		GameObject pTracerObj	= CachedManager.Instance.Show("FX", "Tracer", SpawnPosition, SpawnRotation, new Vector3(1f, 1f, 0.5f));
+		GameObject pTracerObj	= CachedManager.Instance.Show("FX", "Tracer", SpawnPosition, SpawnDirection, new Vector3(1f, 1f, 0.5f));
 		if(null != pTracerObj)
 		{
 			TracerFX InTracerFX	= pTracerObj.GetComponent<TracerFX>();

@@ -42,7 +42,7 @@ public class Zombie : Actor {
     public bool isReadyDestroy { get; set; }
 
     #region Animation
-    IEnumerator CoLoadAnimation(int InAnimaSetIndex) {
+    IEnumerator CoLoadAnimation(int InAnimSetIndex) {
         if (null == m_ModelObj) {
             yield break;
         }
@@ -56,7 +56,7 @@ public class Zombie : Actor {
             }
         }
 
-        m_AnimSetIndex = InAnimaSetIndex;
+        m_AnimSetIndex = InAnimSetIndex;
 
         List<ModelAnimationSetData> datas = ModelAnimationSetManager.Instance.GetDataList(m_AnimSetIndex);
         if (null == datas) {
