@@ -27,10 +27,10 @@ public class HUDKillNotification : UIBase
     {
         // Prefers the Animation on the "ContinueKill" child and falls back to the one on this
         // object.
-        Transform transform = base.gameObject.transform.Find("ContinueKill");
-        if (null != transform)
+        Transform continueKill = base.gameObject.transform.Find("ContinueKill");
+        if (null != continueKill)
         {
-            this.m_Animation = transform.gameObject.GetComponent<Animation>();
+            this.m_Animation = continueKill.gameObject.GetComponent<Animation>();
         }
         if (null == this.m_Animation)
         {

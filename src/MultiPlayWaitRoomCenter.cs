@@ -609,11 +609,11 @@ public class MultiPlayWaitRoomCenter : UIBase
 	/// The argument is a player list index, not a count. States not listed return a transparent
 	/// color.
 	/// </summary>
-	private Color ChangeColorByPlayerState(int count)
+	private Color ChangeColorByPlayerState(int InIndex)
 	{
 		Color ReturnColor = Color.clear;
 		
-		switch(RoomManager.Instance.GetPlayerListState(count))
+		switch(RoomManager.Instance.GetPlayerListState(InIndex))
 		{
 		// The wait state uses a custom purple given as 0-255 channel values scaled to the 0-1
 		// range.

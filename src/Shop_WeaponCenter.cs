@@ -31,15 +31,15 @@ public class Shop_WeaponCenter : UIBase
 
     private IEnumerator CoLoadListItem()
     {
-        int a = 0;
+        int waitedFrames = 0;
         // Waits until the component is active and enabled before loading, since loading starts
         // other coroutines on it.
         while (!isActiveAndEnabled)
         {
-            a++;
+            waitedFrames++;
             yield return null;
         }
-        Logger.on("a:" + a.ToString());
+        Logger.on("a:" + waitedFrames.ToString());
         yield return StartCoroutine(AssetBundleManager.Instance.CoLoad("Patch", Define.AB_UI_FOLDER, PrefabName));
 
         yield return RefreshList();
