@@ -82,7 +82,6 @@ public class ChattingTopRight : UIBase
 			m_ChatTab = ChatTab.Room;
 			ClassSingleton<EventController>.Instance.SendEventMessage(EEventType.ALARM_NEW_CHATTING, false);
 
-            // NP_3001 요청 사항 추가
             // 대기실 채팅--> Alarm off
             ClassSingleton<EventController>.Instance.SendEventMessage(EEventType.ALARM_NEW_SUB_CHATTING_ROOM, false);
         }
@@ -255,7 +254,6 @@ public class ChattingTopRight : UIBase
 
 				// Alarms are cleared whether or not the room tab was accepted.
 				ClassSingleton<EventController>.Instance.SendEventMessage(EEventType.ALARM_NEW_CHATTING, false);
-                // NP_3001 요청 사항 추가
                 // 대기실 채팅--> Alarm off
 				ClassSingleton<EventController>.Instance.SendEventMessage(EEventType.ALARM_NEW_SUB_CHATTING_ROOM, false);
 				break;

@@ -207,8 +207,7 @@ public class HUDChangeWeapon : UIBase
         // 선택된 무기
         if (null != m_SpriteMainBox)
         {
-            // Compares the raw value 0, which matches Primary, as in the comment at 944.
-            if (0 == (int)InWeaponOrder)
+            if (EquipmentType.Primary == InWeaponOrder)
             {
                 m_SpriteMainBox.color = Color.green;
             }

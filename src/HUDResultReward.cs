@@ -144,7 +144,7 @@ public class HUDResultReward : UIBase
 		{
 		// Confirm hides only this panel and turns on the scoreboard's touch label; the scoreboard
 		// then accepts a close click as the manual return.
-		case "BtnConfirm": // V1.5.0 : Update_1 : Result 화면 최적화
+		case "BtnConfirm":
 			// GAME OVER 글씨 위쪽에 있는 “글자 클릭하세요“ 라벨 작업
 			if(UIManager.Instance.GetHUDScoreBoard())
 				UIManager.Instance.GetHUDScoreBoard().OnOffLabelTouchBoard(true);

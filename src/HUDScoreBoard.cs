@@ -104,7 +104,6 @@ public class HUDScoreBoard : UIBase
 	[SerializeField]
 	private UISprite			m_BlueWin;
 
-	// V1.5.0 : Update_1 : Result 화면 최적화
 	// GAME OVER 글씨 위쪽에 있는 “글자 클릭하세요“ 라벨 작업
 	[SerializeField]
 	private UILabel				m_LabelTouchBoard;
@@ -370,7 +369,6 @@ public class HUDScoreBoard : UIBase
 			}
 		}
 		
-		// V1.5.0 : Update_1 : Result 화면 최적화
 		OnOffLabelTouchBoard(false);
 	}
 	
@@ -443,7 +441,6 @@ public class HUDScoreBoard : UIBase
 			m_LabelGameType.text = "ROUND " + ClassSingleton<GameDocument>.Instance.GetLocalRound();
 	}
 
-	// V1.5.0 : Update_1 : Result 화면 최적화
 	public void OnOffLabelTouchBoard(bool InOn)
 	{
 		if( null != m_LabelTouchBoard )
