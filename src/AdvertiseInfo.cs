@@ -128,7 +128,7 @@ public class AdvertiseInfo : ListItemBase
 		m_ThumbnailName = Data.m_ImgName;
 		// Group 1 value 4 marks characters, drawn upright at character scale; other items are
 		// tilted.
-		if (Data.m_Group1 == 4)
+		if (Data.m_Group1 == (byte)ItemGroup1.GameCharacter)
 		{
 			m_ThumbnailFolder = "Character";
 		}
@@ -145,7 +145,7 @@ public class AdvertiseInfo : ListItemBase
 			if (InItemType == 5)
 			{
 				ItemTableData Data = ClassSingleton<ItemManager>.Instance.GetItemData(InItemCode);
-				if (Data == null || Data.m_Group1 != 4)
+				if (Data == null || Data.m_Group1 != (byte)ItemGroup1.GameCharacter)
 				{
 					m_TextureMain.transform.localRotation = c_qItem;
 					m_TextureMain.transform.localScale = c_ItemScale;

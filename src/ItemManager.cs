@@ -197,7 +197,7 @@ public class ItemManager : ClassSingleton<ItemManager>
             {
                 Logger.onError( "[ItemManager] AddActiveItemDB." + ItemData.m_ItemCode.ToString() + ".null");
             }
-            else if (ItemTable.m_Group1 == 9)    // Special
+            else if (ItemTable.m_Group1 == (byte)ItemGroup1.SpecialItem)    // Special
             {
                 ItemData.m_bPeriod      = false;
                 ItemData.m_bInfinity    = true;

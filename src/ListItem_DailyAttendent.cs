@@ -239,7 +239,7 @@ public class ListItem_DailyAttendent : ListItemBase
         string strCountLabel = string.Empty;
 
         // 던지는 아이템의 경우 개수로 표시
-        if(TheData.m_Group1 == 9)
+        if(TheData.m_Group1 == (byte)ItemGroupOne.WeaponThrow)
         {
             // Group 9 (throwables) shows a count; every other item shows the period, as a timed
             // item.
@@ -277,7 +277,7 @@ public class ListItem_DailyAttendent : ListItemBase
             if(TheData != null)
             {
                 // 캐릭터인 경우
-                if(TheData.m_Group1 == 4)
+                if(TheData.m_Group1 == (byte)ItemGroupOne.Character)
                 {
                     m_TextureMain.transform.localRotation = Quaternion.identity;
 
@@ -285,7 +285,7 @@ public class ListItem_DailyAttendent : ListItemBase
                     m_TextureMain.transform.localScale = c_CharacterScale;
 
                 }
-                else if(TheData.m_Group1 == 9)
+                else if(TheData.m_Group1 == (byte)ItemGroupOne.WeaponThrow)
                 {
                     // Throwables get a 0.6 uniform scale. c_qGrenade is still identity, so they
                     // are not rotated.

@@ -31,15 +31,15 @@ public class ListItem_Expiration : ListItemBase
         }
 
         // 캐릭터 카테고리
-        if (ItemData.m_Group1 == 4)
+        if (ItemData.m_Group1 == (byte)ItemGroupOne.Character)
         {
             OnOffSpriteMain(true);
             SetSpriteMain(ItemData.m_ImgName);
         }
         // 무기류 카테고리
-        else if (ItemData.m_Group1 == 5 ||
-            ItemData.m_Group1 == 6 ||
-            ItemData.m_Group1 == 7)
+        else if (ItemData.m_Group1 == (byte)ItemGroupOne.WeaponMain ||
+            ItemData.m_Group1 == (byte)ItemGroupOne.WeaponSub ||
+            ItemData.m_Group1 == (byte)ItemGroupOne.WeaponMelee)
         {
             OnOffTextureMain(true);
             m_ThumbnailFolder = WeaponPVManager.Instance.GetThumbnailFolder(InItemCode);
@@ -47,7 +47,7 @@ public class ListItem_Expiration : ListItemBase
             LoadThumbnail();
         }
         // 그냥 던지는 아이템 카테고리
-        else if(ItemData.m_Group1 == 9)
+        else if(ItemData.m_Group1 == (byte)ItemGroupOne.WeaponThrow)
         {
             OnOffTextureMain(true);
             m_ThumbnailFolder = WeaponPVManager.Instance.GetThumbnailFolder(InItemCode);

@@ -43,7 +43,7 @@ public class ListItem_Goods_Buy : MonoBehaviour
         m_ExtendFunc = extendFunc;
         // Group 9 (throwables) is sold by count with a buy label; everything else is extended by
         // days.
-        if (data.m_Group1 == 9)
+        if (data.m_Group1 == (byte)ItemGroupOne.WeaponThrow)
         {
             m_AddDays.text = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_SHOP_ITEM_AMOUNT_NOTI), m_ShopDB.m_Count);
             if (null != m_BtnLabel)
@@ -83,7 +83,7 @@ public class ListItem_Goods_Buy : MonoBehaviour
         }
 
         string strResult = string.Empty;
-        if (m_Data.m_Group1 == 9)
+        if (m_Data.m_Group1 == (byte)ItemGroupOne.WeaponThrow)
         {
             strResult = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF2_POPUP_INVEN_QUANTITY),
                 ClassSingleton<LanguageManager>.Instance.Get(m_Data.m_Name1Line),

@@ -51,7 +51,7 @@ public class ListItem_Goods_Inven : MonoBehaviour
         m_UseFunc = useFunc;
         // Throwables show this count in both labels, the second time as an amount.
         m_Count.text = m_PeriodDB.m_Count.ToString();
-        if (data.m_Group1 == 9)
+        if (data.m_Group1 == (byte)ItemGroupOne.WeaponThrow)
         {
             m_AddDays.text = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_SHOP_ITEM_AMOUNT_NOTI), m_PeriodDB.m_Count);
         }

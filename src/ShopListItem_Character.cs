@@ -157,7 +157,7 @@ public class ShopListItem_Character : ListItemBase
 
         // When a Group1 4 item is equipped, the entry whose code matches its pair code also shows
         // the marker.
-        if (0 != itemData.m_PairItemCode && 4 == itemData.m_Group1 && m_ShopDB.m_ItemCode == itemData.m_PairItemCode)
+        if (0 != itemData.m_PairItemCode && (byte)ItemGroupOne.Character == itemData.m_Group1 && m_ShopDB.m_ItemCode == itemData.m_PairItemCode)
         {
             m_Equipped.SetActive(true);
         }
