@@ -59,7 +59,7 @@ public class HUDChangeWeapon : UIBase
             case "BtnMainWeapon":
                 // Tapping the slot already in hand reloads, and tapping another slot switches.
                 // Order 0 is main and order 1 is sub.
-                if (0 == player.GetCurWeaponOrder())
+                if ((int)EquipmentType.Primary == player.GetCurWeaponOrder())
                 {
                     player.OnReloadAmmo();
                 }
@@ -69,7 +69,7 @@ public class HUDChangeWeapon : UIBase
                 }               
                 break;
             case "BtnSubWeapon":
-                if (1 == player.GetCurWeaponOrder())
+                if ((int)EquipmentType.Secondary == player.GetCurWeaponOrder())
                 {
                     player.OnReloadAmmo();
                 } 

@@ -76,7 +76,7 @@ public class HUDChangeWeaponUiBR : UIBase
         if( _InvenDB != null && 0 < _InvenDB.m_PeriodCount )
         {
             Player player = ClassSingleton<GameDocument>.Instance.GetPlayer();
-            if( null != player && player.IsNoClipAmmo(3) == false )
+            if( null != player && player.IsNoClipAmmo((int)EquipmentType.Throw) == false )
             {
                 // White marks the grenade as selectable; otherwise it stays gray and touch-over
                 // ignores it.

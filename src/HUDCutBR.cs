@@ -34,11 +34,11 @@ public class HUDCutBR : UIBase
                 if ( null != _Player && _Player.GetBTData() != null )
                 {
                     // Weapon order 2 is the knife slot, matching GetCurSelOrder.
-                    _Player.OnSetWeapon ( 2 );// 나이프 고정
+                    _Player.OnSetWeapon ( (int)EquipmentType.Melee );// 나이프 고정
                     if ( isPressed )
                     {
                         // 칼 공격은 계속 누르고 있을 필요 없이 준비동작이 끝나면 공격이 나가야 함
-                        if(_Player.GetCurWeaponOrder()==2 && _Player.IsPlayingFireAny()==true)
+                        if(_Player.GetCurWeaponOrder()==(int)EquipmentType.Melee && _Player.IsPlayingFireAny()==true)
                         {
 
                         }

@@ -15,9 +15,9 @@ public class Mannequin : Actor
 
 	private AnimationSetBase m_AnimationSet;
 
-	private GameObject[] m_WeaponTVObj = new GameObject[4];
+	private GameObject[] m_WeaponTVObj = new GameObject[(int)EquipmentType.COUNT];
 
-	private WeaponTV[] m_WeaponTV = new WeaponTV[4];
+	private WeaponTV[] m_WeaponTV = new WeaponTV[(int)EquipmentType.COUNT];
 
 	private BoneWeaponTVTransform m_WeaponTVPivot;
 
@@ -189,7 +189,7 @@ public class Mannequin : Actor
 		this.m_AnimationSet = null;
 		this.OnDestroySounds();
 		this.m_WeaponTVPivot = null;
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < (int)EquipmentType.COUNT; i++)
 		{
 			if (null != this.m_WeaponTVObj[i])
 			{
@@ -256,7 +256,7 @@ public class Mannequin : Actor
 			yield return base.StartCoroutine(this.CoLoadWeaponTV(InWeaponIndex, (int)et, isWoman));
 		}
 		// Only the target slot stays visible; the other loaded weapons are hidden, not destroyed.
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < (int)EquipmentType.COUNT; i++)
 		{
 			if (null != this.m_WeaponTV[i])
 			{
@@ -549,7 +549,7 @@ public class Mannequin : Actor
 			this.m_DicSoundDatas = new Dictionary<string, AudioClip>();
 		}
 		this.m_DicSoundDatas.Clear();
-		for (int i = 0; i < 4; i++)
+		for (int i = 0; i < MAX_SOUND; i++)
 		{
 			string text = "touch" + i;
 			if (this.IsWoman)
@@ -628,12 +628,12 @@ public class Mannequin : Actor
 			return;
 		}
 		// Range with int bounds excludes 4, so this gives 0–3.
-		int num = UnityEngine.Random.Range(0, 4);
+		int num = UnityEngine.Random.Range(0, MAX_SOUND);
 		// Rerolls until the line differs from the last one, so the same line never plays twice in
 		// a row. That takes about 4/3 draws on average.
 		while (num == this.m_CurOrder)
 		{
-			num = UnityEngine.Random.Range(0, 4);
+			num = UnityEngine.Random.Range(0, MAX_SOUND);
 		}
 		// Recorded even if PlaySound then skips the line.
 		this.m_CurOrder = num;

@@ -819,7 +819,7 @@ public class SceneGameMulti : SceneBase
 
 					// There are four weapon preview slots, indexed 0 to 3, which match primary,
 					// secondary, melee and throw.
-					for(int i = 0; i < 4; i++)
+					for(int i = 0; i < (int)EquipmentType.COUNT; i++)
 						yield return StartCoroutine(p.CoSetWeaponPVObjLocalPosition(i, Vector3.zero));
 				}
 			}

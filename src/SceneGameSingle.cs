@@ -357,7 +357,7 @@ public class SceneGameSingle : SceneBase
 						int[] weaponPVIndex = GlobalValue.Instance.GetDefaultWeaponIndex();		
 						// Four weapon slots are assumed here and below; GetDefaultWeaponIndex
 						// needs at least four entries.
-						for (int weaponIndex = 0; weaponIndex < 4; ++weaponIndex)
+						for (int weaponIndex = 0; weaponIndex < (int)EquipmentType.COUNT; ++weaponIndex)
 						{
 							Transform weaponPivot = player.GetCameraManager().transform;
 							if (null != player.GetWeaponPivot())
@@ -372,7 +372,7 @@ public class SceneGameSingle : SceneBase
 						player.InitWeapons();
 						player.InitPlayer();
 
-						for (int weaponIndex = 0; weaponIndex < 4; ++weaponIndex)
+						for (int weaponIndex = 0; weaponIndex < (int)EquipmentType.COUNT; ++weaponIndex)
 							yield return StartCoroutine(player.CoSetWeaponPVObjLocalPosition(weaponIndex, Vector3.zero));
 					}
 				}
