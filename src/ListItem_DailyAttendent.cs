@@ -268,7 +268,7 @@ public class ListItem_DailyAttendent : ListItemBase
         // item table.
         if (null == m_TextureMain) return;
 
-        if (InItemType == 5) // 아이템인 경우
+        if (InItemType == (byte)ItemDefine.enItemType.Item) // 아이템인 경우
         {
             // 아이템 정보 땡겨오기
             ItemTableData TheData = ClassSingleton<ItemManager>.Instance.GetItemData(InItemCode);

@@ -171,7 +171,7 @@ public class ListItem_MailBoxItem : ListItemBase
         else
         {
             // Mail type 1 reads byItemPeriod as hours; every other mail type reads it as days.
-            if (InData.byMailType == 1)
+            if (InData.byMailType == (byte)MailBoxDefine.enMailType.DailyCheck)
             {
                 // name
                 // 7H

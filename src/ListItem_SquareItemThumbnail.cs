@@ -150,7 +150,7 @@ public class ListItem_SquareItemThumbnail : ListItemBase
         else
         {
             // Mail type 1 shows the period in hours, every other mail type in days.
-            if (InData.byMailType == 1)
+            if (InData.byMailType == (byte)MailBoxDefine.enMailType.DailyCheck)
             {
                 //7H
                 string rewardItem = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_ITEM_HOUR), InData.byItemPeriod);

@@ -85,9 +85,9 @@ public class MailBoxManager : ClassSingleton<MailBoxManager>
             
             // Group 1 raises the gift alarm and group 2 raises the item alarm. The alarm fires for
             // each incoming mail, even one that is already stored.
-            if (Type == 1)
+            if (Type == (byte)MailGroupType.GiftTab)
                 ClassSingleton<EventController>.Instance.SendEventMessage(EEventType.ALARM_NEW_SUB_MAIL_GIFT, true);
-            else if (Type == 2)
+            else if (Type == (byte)MailGroupType.ItemTab)
                 ClassSingleton<EventController>.Instance.SendEventMessage(EEventType.ALARM_NEW_SUB_MAIL_ITEM, true);
             MailBoxData MailBox;
             // A repeated mail number refreshes the stored entry instead of adding a second one.

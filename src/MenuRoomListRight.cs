@@ -46,11 +46,11 @@ public class RoomInfoSort : IComparer<RoomInfoData>
         }
 
         // byType이 1인 방을 앞으로
-        if (1 == InLeft.byType && 1 != InRight.byType)
+        if ((byte)RoomType.Public == InLeft.byType && (byte)RoomType.Public != InRight.byType)
         {
             return -1;
         }
-        else if (1 != InLeft.byType && 1 == InRight.byType)
+        else if ((byte)RoomType.Public != InLeft.byType && (byte)RoomType.Public == InRight.byType)
         {
             return 1;
         }

@@ -77,12 +77,12 @@ public class Popup_MissionReward : PopupBase
 
         // Type 1 is coins; types 2 and 6 both show as diamonds; any other type shows "0" and keeps
         // the previous sprite.
-        if (1 == InType)
+        if ((byte)ItemDefine.enItemType.Coin == InType)
         {
             m_LabelReward.text = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_MISSION_REWARD_COIN), InCount);
             m_SpriteReward.spriteName = "Coin";
         }
-        else if (2 == InType || 6 == InType)
+        else if ((byte)ItemDefine.enItemType.Dia == InType || (byte)ItemDefine.enItemType.UserQuestDia == InType)
         {
             m_LabelReward.text = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_MISSION_REWARD_DIA), InCount);
             m_SpriteReward.spriteName = "Dia";
