@@ -82,7 +82,7 @@ namespace CtoC
 			}
 			switch(rmiID)
 			{
-			case (RmiID)40001:
+			case Common.PlayerPos:
 				{
 					Nettention.Proud.RmiContext rmiContext=new Nettention.Proud.RmiContext();
 					rmiContext.sentFrom=pa.RemoteHostID;
@@ -104,7 +104,7 @@ namespace CtoC
 						
 						tempText += vecPos.ToString()+",";
 						
-						NotifyCallFromStub((RmiID)40001, RmiName_PlayerPos, tempText);
+						NotifyCallFromStub(Common.PlayerPos, RmiName_PlayerPos, tempText);
 					}
 					if(this.enableStubProfiling)
 					{
@@ -136,7 +136,7 @@ namespace CtoC
 					}
 					break;
 				}
-			case (RmiID)40002:
+			case Common.PlayerRot:
 				{
 					Nettention.Proud.RmiContext rmiContext=new Nettention.Proud.RmiContext();
 					rmiContext.sentFrom=pa.RemoteHostID;
@@ -156,7 +156,7 @@ namespace CtoC
 						
 						tempText += vecRot.ToString()+",";
 						
-						NotifyCallFromStub((RmiID)40002, RmiName_PlayerRot, tempText);
+						NotifyCallFromStub(Common.PlayerRot, RmiName_PlayerRot, tempText);
 					}
 					if(this.enableStubProfiling)
 					{
@@ -186,7 +186,7 @@ namespace CtoC
 					}
 					break;
 				}
-			case (RmiID)40003:
+			case Common.PlayerLocation:
 				{
 					Nettention.Proud.RmiContext rmiContext=new Nettention.Proud.RmiContext();
 					rmiContext.sentFrom=pa.RemoteHostID;
@@ -206,7 +206,7 @@ namespace CtoC
 						
 						tempText += stLocation.ToString()+",";
 						
-						NotifyCallFromStub((RmiID)40003, RmiName_PlayerLocation, tempText);
+						NotifyCallFromStub(Common.PlayerLocation, RmiName_PlayerLocation, tempText);
 					}
 					if(this.enableStubProfiling)
 					{
@@ -236,7 +236,7 @@ namespace CtoC
 					}
 					break;
 				}
-			case (RmiID)40004:
+			case Common.PlayerStatus:
 				{
 					Nettention.Proud.RmiContext rmiContext=new Nettention.Proud.RmiContext();
 					rmiContext.sentFrom=pa.RemoteHostID;
@@ -261,7 +261,7 @@ namespace CtoC
 						tempText += byType.ToString()+",";
 						tempText += strValue.ToString()+",";
 						
-						NotifyCallFromStub((RmiID)40004, RmiName_PlayerStatus, tempText);
+						NotifyCallFromStub(Common.PlayerStatus, RmiName_PlayerStatus, tempText);
 					}
 					if(this.enableStubProfiling)
 					{
