@@ -416,7 +416,7 @@ public class Popup_CharacterDetail : PopupBase
     // Keeps at least six indices. For example, 2 entries still give indices 0 to 5, and ChangeCard
     // blanks rows 2 to 5.
     if (m_MinItemCount > m_InvenList.Count) {
-      m_WrapContent.maxIndex = 5;
+      m_WrapContent.maxIndex = m_MinItemCount - 1;
     } else {
       m_WrapContent.maxIndex = (m_InvenList.Count - 1);
     }
@@ -521,7 +521,7 @@ public class Popup_CharacterDetail : PopupBase
     m_WrapContent.minIndex = 0;
 
     if (m_MinItemCount > m_InvenList.Count) {
-      m_WrapContent.maxIndex = 5;
+      m_WrapContent.maxIndex = m_MinItemCount - 1;
     }
     else {
       m_WrapContent.maxIndex = (m_InvenList.Count - 1);

@@ -85,7 +85,7 @@ public class RegionListPanel : UIBase {
 		m_WrapContent.SortAlphabetically();
 		m_ScrollView.ResetPosition();
 
-		if (4 > m_Datas.Count) {
+		if (m_MinMoveCount > m_Datas.Count) {
 			m_ScrollView.disableDragIfFits = true;
 		}
 		else {
@@ -162,7 +162,7 @@ public class RegionListPanel : UIBase {
 			m_ScrollView.ResetPosition();
 		}
 
-		if (4 > m_Datas.Count) {
+		if (m_MinMoveCount > m_Datas.Count) {
 			m_ScrollView.disableDragIfFits = true;
 		}
 		else {

@@ -56,7 +56,7 @@ public class Shop_DiaCenter : UIBase
 
     private IEnumerator CoLoadListItem()
     {
-        yield return StartCoroutine(AssetBundleManager.Instance.CoLoad("Patch", Define.AB_UI_FOLDER, "ShopListItem_Dia"));
+        yield return StartCoroutine(AssetBundleManager.Instance.CoLoad("Patch", Define.AB_UI_FOLDER, PrefabName));
 
         // The prefab bundle must be loaded before RefreshList, which fetches the prefab from
         // ResourceLoader.
@@ -99,7 +99,7 @@ public class Shop_DiaCenter : UIBase
         yield return true;
 
         // Dragging is disabled when fewer than four packs are listed.
-        if (m_ShopDBs.Count < 4)
+        if (m_ShopDBs.Count < m_MinMoveCount)
             m_ScrollView.disableDragIfFits = true;
         else
             m_ScrollView.disableDragIfFits = false;
@@ -110,7 +110,7 @@ public class Shop_DiaCenter : UIBase
 
     private IEnumerator CoMakeListPrefabs()
     {
-        GameObject go = ResourceLoader.Instance.Get<GameObject>("Patch", Define.AB_UI_FOLDER + "ShopListItem_Dia");
+        GameObject go = ResourceLoader.Instance.Get<GameObject>("Patch", Define.AB_UI_FOLDER + PrefabName);
         if (null != go)
         {
             yield return StartCoroutine(Util.CoApplyAtlas(go, this));

@@ -74,7 +74,7 @@ public class Shop_ItemCenter : UIBase
         SortAndResetPos();
         yield return true;
 
-        if (m_ShopDBs.Count < 6)
+        if (m_ShopDBs.Count < m_MinMoveCount)
             m_ScrollView.disableDragIfFits = true;
         else
             m_ScrollView.disableDragIfFits = false;
@@ -84,7 +84,7 @@ public class Shop_ItemCenter : UIBase
 
     private void MakeListPrefabs()
     {
-        GameObject go = ResourceLoader.Instance.Get<GameObject>("Patch", Define.AB_UI_FOLDER + "ShopListItem_Item");
+        GameObject go = ResourceLoader.Instance.Get<GameObject>("Patch", Define.AB_UI_FOLDER + PrefabName);
         if (null != go)
         {
             Transform gridTrans = m_WrapContent.transform;
@@ -201,7 +201,7 @@ public class Shop_ItemCenter : UIBase
         }
 
         // Dragging is disabled for fewer than six entries.
-        if (m_ShopDBs.Count < 6)
+        if (m_ShopDBs.Count < m_MinMoveCount)
             m_ScrollView.disableDragIfFits = true;
         else
             m_ScrollView.disableDragIfFits = false;

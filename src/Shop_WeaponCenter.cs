@@ -75,7 +75,7 @@ public class Shop_WeaponCenter : UIBase
         SortAndResetPos();
         yield return true;
 
-        if (m_ShopDBs.Count < 6)
+        if (m_ShopDBs.Count < m_MinMoveCount)
             m_ScrollView.disableDragIfFits = true;
         else
             m_ScrollView.disableDragIfFits = false;
@@ -85,7 +85,7 @@ public class Shop_WeaponCenter : UIBase
 
     private IEnumerator CoMakeListPrefabs()
     {
-        GameObject go = ResourceLoader.Instance.Get<GameObject>("Patch", Define.AB_UI_FOLDER + "ShopListItem_Weapon");
+        GameObject go = ResourceLoader.Instance.Get<GameObject>("Patch", Define.AB_UI_FOLDER + PrefabName);
         if (null == go)
         {
             Logger.onError("[Shop_WeaponCenter] ShopListItem_Weapon.go.null");
@@ -201,7 +201,7 @@ public class Shop_WeaponCenter : UIBase
             m_ScrollView.ResetPosition();
         }
 
-        if (m_ShopDBs.Count < 6)
+        if (m_ShopDBs.Count < m_MinMoveCount)
             m_ScrollView.disableDragIfFits = true;
         else
             m_ScrollView.disableDragIfFits = false;

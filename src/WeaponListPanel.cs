@@ -122,9 +122,9 @@ public class WeaponListPanel : UIBase
         m_WrapContent.minIndex = 0;
         // maxIndex is never below 7, so the 8 pooled cards always cover slots 0..7. Slots past the
         // data show as empty cards (see ChangeCard).
-        if (8 > m_WeaponDBs.Count)
+        if (m_MinItemCount > m_WeaponDBs.Count)
         {
-            m_WrapContent.maxIndex = 7;
+            m_WrapContent.maxIndex = m_MinItemCount - 1;
         }
         else
         {
@@ -140,7 +140,7 @@ public class WeaponListPanel : UIBase
         m_ScrollView.ResetPosition();
         
         // With fewer than 6 items everything fits, so dragging is turned off.
-        if (m_WeaponDBs.Count < 6)
+        if (m_WeaponDBs.Count < m_MinMoveCount)
         {
             m_ScrollView.disableDragIfFits = true;
         }
@@ -224,9 +224,9 @@ public class WeaponListPanel : UIBase
         m_WeaponDBs.Sort(new ItemWeaponSort());
 
         m_WrapContent.minIndex = 0;
-        if (8 > m_WeaponDBs.Count)
+        if (m_MinItemCount > m_WeaponDBs.Count)
         {
-            m_WrapContent.maxIndex = 7;
+            m_WrapContent.maxIndex = m_MinItemCount - 1;
         }
         else
         {

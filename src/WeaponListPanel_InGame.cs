@@ -95,7 +95,7 @@ public class WeaponListPanel_InGame : UIBase
         // pooled card gets a slot.
         if (m_MinItemCount > m_EquipWeaponDatas.Count)
         {
-            m_WrapContent.maxIndex = 9;
+            m_WrapContent.maxIndex = m_MinItemCount - 1;
         }
         else
         {
@@ -113,7 +113,7 @@ public class WeaponListPanel_InGame : UIBase
         
         // The drag threshold of 6 differs from the pool size, so 6 to 9 items can scroll even
         // though empty slots pad the list.
-        if (m_EquipWeaponDatas.Count < 6)
+        if (m_EquipWeaponDatas.Count < m_MinMoveCount)
         {
             m_ScrollView.disableDragIfFits = true;
         }
@@ -189,7 +189,7 @@ public class WeaponListPanel_InGame : UIBase
         m_WrapContent.minIndex = 0;
         if (m_MinItemCount > m_EquipWeaponDatas.Count)
         {
-            m_WrapContent.maxIndex = 9;
+            m_WrapContent.maxIndex = m_MinItemCount - 1;
         }
         else
         {
