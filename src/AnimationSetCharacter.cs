@@ -15,7 +15,7 @@ public class AnimationSetCharacter : AnimationSetBase
             return;
         }
 
-        List<ModelAnimationSetData> datas = ModelAnimationSetManager.Instance.GetDataList(0);
+        List<ModelAnimationSetData> datas = ModelAnimationSetManager.Instance.GetDataList((int)ModelAnimationSetManager.KindOf.Battle);
         if (null == datas)
         {
             Logger.on("[AnimationSetCharacter] DoLoadScript.datas.null");

@@ -17,8 +17,8 @@ public class AnimationSetMannequin : AnimationSetBase
 
         string prefabName = WeaponPVManager.Instance.GetPrefabName(InSampleIndex);
         ModelAnimationSetData[] weaponData = new ModelAnimationSetData[2];
-        weaponData[0] = ModelAnimationSetManager.Instance.GetData(1, "_" + prefabName + "_rotation");
-        weaponData[1] = ModelAnimationSetManager.Instance.GetData(1, "_" + prefabName + "_touch");
+        weaponData[0] = ModelAnimationSetManager.Instance.GetData((int)ModelAnimationSetManager.KindOf.Lobby, "_" + prefabName + "_rotation");
+        weaponData[1] = ModelAnimationSetManager.Instance.GetData((int)ModelAnimationSetManager.KindOf.Lobby, "_" + prefabName + "_touch");
 
         // Both clips are required; if either is missing, nothing is registered.
         if (null == weaponData[0] || null == weaponData[1])

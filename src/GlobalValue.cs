@@ -82,7 +82,7 @@ public class GlobalValue
     {
         // Only the first four GameType values are compared, case-insensitively; no match gives
         // LAST. A null InType throws.
-        for (int i = 0; i < 4; ++i)
+        for (int i = 0; i < (int)GameType.LAST; ++i)
         {
             if (((GameType)i).ToString().ToLower() == InType.ToLower())
                 return (GameType)i;
@@ -122,7 +122,7 @@ public class GlobalValue
         {
             // Only WeaponType values 0 to 8 are compared; null, empty or unknown text is logged
             // and gives LAST.
-            int nLast = 9;
+            int nLast = (int)WeaponType.LAST;
             for (int i = 0; i < nLast; ++i)
             {
                 if (InWeaponType.ToLower() == ((WeaponType)i).ToString().ToLower())

@@ -26,7 +26,7 @@ public class MovePoint : MonoBehaviour
 			{
 				this.m_Angle -= 360f;
 			}
-			float num = Mathf.Sin(this.m_Angle * 0.017453292f);
+			float num = Mathf.Sin(this.m_Angle * Mathf.Deg2Rad);
 			if (0f > num)
 			{
 				num *= -1f;

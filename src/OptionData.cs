@@ -673,7 +673,7 @@ public class OptionData
 		}
 
 		// KeyCode 0 is KeyCode.None when the action has no binding.
-		return ( UnityEngine.KeyCode )0;
+		return UnityEngine.KeyCode.None;
 	}
 }
 

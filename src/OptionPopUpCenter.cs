@@ -95,9 +95,9 @@ public class OptionPopUpCenter : UIBase
 
         // Hiding the toggle does not switch tabs, so if the System tab is already open it stays
         // visible.
-        if(null != m_Toggles[2])
+        if(null != m_Toggles[(int)OptionTab.System])
         {
-            m_Toggles[2].gameObject.SetActive(isSystemTabVisible);
+            m_Toggles[(int)OptionTab.System].gameObject.SetActive(isSystemTabVisible);
         }
     }
 

@@ -109,7 +109,7 @@ public class PC_KeyboardInGame : UIBase
 
 
         //현재 입력된 keyboard로 치환
-        for (int tmpInt = 0; tmpInt < 26; ++tmpInt)
+        for (int tmpInt = 0; tmpInt < (int)PCKeyboard.LAST; ++tmpInt)
         {
             if (tmpCount <= tmpInt)
             {

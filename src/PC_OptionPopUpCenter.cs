@@ -104,9 +104,9 @@ public class PC_OptionPopUpCenter : UIBase
         // The System tab button (index 3) is hidden while the lobby is in Room mode and shown in
         // every other mode.
         bool isSystemTabVisible = SceneLobby.LobbyMode.Room != (SceneLobby.LobbyMode)InData;
-        if (null != m_Toggles[3])
+        if (null != m_Toggles[(int)OptionTab.System])
         {
-            m_Toggles[3].gameObject.SetActive(isSystemTabVisible);
+            m_Toggles[(int)OptionTab.System].gameObject.SetActive(isSystemTabVisible);
         }
     }
   
@@ -430,7 +430,7 @@ public class PC_OptionPopUpCenter : UIBase
 
 
         //현재 입력된 keyboard로 치환
-        for (int tmpInt = 0; tmpInt < 26; ++tmpInt)
+        for (int tmpInt = 0; tmpInt < (int)PCKeyboard.LAST; ++tmpInt)
         {
             if (tmpCount <= tmpInt)
             {
