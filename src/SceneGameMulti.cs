@@ -2062,8 +2062,8 @@ public class SceneGameMulti : SceneBase
 	{
 		switch(nResult)
 		{
-		case 118:
-		case 171:
+		case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_SLOT_INDEX:
+		case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_SAME_WEAPON:
 			break;
 		}
 		
@@ -2138,7 +2138,7 @@ public class SceneGameMulti : SceneBase
 		string strValue = string.Empty;
 
 		// A result of 1 means the ad succeeded. Any other value is put into the failure text.
-		if (nResult == 1)
+		if (nResult == (int)ShareType.E_S2C_RESULT_TYPE.SUCCESS)
 		{
 			strValue = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_AD_SUCCESS_MSG);
 		}

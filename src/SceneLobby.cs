@@ -1441,7 +1441,7 @@ public class SceneLobby : SceneBase
         string resultMessage = string.Empty;
         // A result of 1 means success. Any other value shows the formatted code, then disconnects
         // once the message box is closed.
-        if (1 != nResult)
+        if ((int)ShareType.E_S2C_RESULT_TYPE.SUCCESS != nResult)
             resultMessage = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_GAMESERVER_RETURN_LOGIN_FAILED), nResult);
 
         if (!string.IsNullOrEmpty(resultMessage))
@@ -1478,7 +1478,7 @@ public class SceneLobby : SceneBase
         WaitProgress.Instance.Hide();
 
         string resultMessage = string.Empty;
-        if (1 != nResult)
+        if ((int)ShareType.E_S2C_RESULT_TYPE.SUCCESS != nResult)
             resultMessage = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_LOGIN_FAILED_GAME_SERVER), nResult);
 
         if (!string.IsNullOrEmpty(resultMessage))
@@ -1795,7 +1795,7 @@ public class SceneLobby : SceneBase
 
         WaitProgress.Instance.Hide();
 
-        if (nResult == 1)
+        if (nResult == (int)ShareType.E_S2C_RESULT_TYPE.SUCCESS)
         {
             // After a successful option change the room owner's own state is reset to E_NONE.
             if (UIManager.Instance.GetMultiPlayWaitRoomCenter() && IsMasterSelf())
@@ -2095,10 +2095,10 @@ public class SceneLobby : SceneBase
         {
             // 153 and 178 have dedicated messages. Any other code shows the number in the generic
             // create-room failure text.
-            case 153:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_MAP:
                 message = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_CREATE_ROOM_NOT_EXIST_MAP);
                 break;
-            case 178:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_MATCH_TYPE:
                 message = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_CREATE_ROOM_NOT_MATCH_TYPE);
                 break;
             default:
@@ -2123,11 +2123,11 @@ public class SceneLobby : SceneBase
         // indicator.
         switch (nResult)
         {
-            case 136:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_PASSWORD:
                 message = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_INVALID_PASSWORD);
                 break;
 
-            case 141:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_ROOM_STATE:
                 message = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_INVALID_ROOM_STATE);
                 break;
         }
@@ -2143,7 +2143,7 @@ public class SceneLobby : SceneBase
         WaitProgress.Instance.Hide();
 
         string message = string.Empty;
-        if (147 == nResult)
+        if ((int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_ROOM == nResult)
             message = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_QUICK_JOIN_ROOM_FAIL_NOTEXIST);
         else
             message = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_QUICK_JOIN_ROOM_FAIL_ANY), nResult.ToString());
@@ -2161,7 +2161,7 @@ public class SceneLobby : SceneBase
         string message = string.Empty;
         // For any code other than 166, the owner sees the code, while other players get the
         // intrusion-failure message.
-        if (166 == nResult)
+        if ((int)ShareType.E_S2C_RESULT_TYPE.FAIL_PLAYER_COUNT == nResult)
             message = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_WAITROOM_NOT_ENOUGH_PLAYER_COUNT);
         else
         {
@@ -2686,24 +2686,24 @@ public class SceneLobby : SceneBase
 
         switch (nResult)
         {
-            case 1:
+            case (int)ShareType.E_S2C_RESULT_TYPE.SUCCESS:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_SUCCESS_BLOCK_USER);
                 break;
-            case 134:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_PLAYER:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_BLOCK_FAIL_INVALID_PLAYER);
 
                 if (UIManager.Instance.GetToastMessage())
                     UIManager.Instance.GetToastMessage().Add(resultMessage);
 
                 return true;
-            case 159:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_MAX_OVER_COUNT:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_BLOCK_FAIL_MAX_OVER_COUNT);
 
                 if (UIManager.Instance.GetToastMessage())
                     UIManager.Instance.GetToastMessage().Add(resultMessage);
 
                 return true;
-            case 158:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_EXIST_PLAYER:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_BLOCK_FAIL_EXIST_PLAYER);
 
                 if (UIManager.Instance.GetToastMessage())
@@ -2729,13 +2729,13 @@ public class SceneLobby : SceneBase
         string resultMessage = string.Empty;
         switch (nResult)
         {
-            case 1:
+            case (int)ShareType.E_S2C_RESULT_TYPE.SUCCESS:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_SUCCESS_UNBLOCK_USER);
                 break;
-            case 134:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_PLAYER:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_BLOCK_FAIL_INVALID_PLAYER);
                 break;
-            case 155:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_PLAYER:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_BLOCK_FAIL_NOT_EXIST_PLAYER);
                 break;
         }
@@ -2876,7 +2876,7 @@ public class SceneLobby : SceneBase
 
         switch (nResult)
         {
-            case 1:
+            case (int)ShareType.E_S2C_RESULT_TYPE.SUCCESS:
                 if (UIManager.Instance.GetPopUp_MailReceive())
                 {
                     UIManager.Instance.GetPopUp_MailReceive().Regist(false, false);
@@ -2909,13 +2909,13 @@ public class SceneLobby : SceneBase
                     }
                 }
                 break;
-            case 151:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_MAIL:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_MAILBOX_RECV_FAIL_NOT_EXIST);
                 break;
-            case 162:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_MAX_COIN_COUNT:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_MAILBOX_RECV_FAIL_COIN_OVER);
                 break;
-            case 161:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_MAX_DIA_COUNT:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_MAILBOX_RECV_FAIL_DIA_OVER);
                 break;
         }
@@ -2929,7 +2929,7 @@ public class SceneLobby : SceneBase
             Messagebox.Instance.Show(resultMessage);
 
         // 교환권 수령일 경우, 위에서 아이템 착용 진행중.
-        if (1 == nResult)
+        if ((int)ShareType.E_S2C_RESULT_TYPE.SUCCESS == nResult)
             return true;
         else
             WaitProgress.Instance.Hide();
@@ -2944,17 +2944,17 @@ public class SceneLobby : SceneBase
 
         switch (nResult)
         {
-            case 1:
+            case (int)ShareType.E_S2C_RESULT_TYPE.SUCCESS:
                 if (UIManager.Instance.GetPopUp_MailReceive())
                     UIManager.Instance.GetPopUp_MailReceive().Regist(false, false);
                 break;
-            case 115:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_TYPE:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_MAILBOX_RECV_FAIL);
                 break;
-            case 151:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_MAIL:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_MAILBOX_RECV_FAIL_NOT_EXIST);
                 break;
-            case 152:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_RECV_MAIL:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_MAILBOX_RECV_FAIL_ALL);
                 break;
         }
@@ -2974,7 +2974,7 @@ public class SceneLobby : SceneBase
 
     private bool ChangeRoomMaster(HostID remote, RmiContext rmiContext, int nResult)
     {
-        if (nResult == 1)
+        if (nResult == (int)ShareType.E_S2C_RESULT_TYPE.SUCCESS)
             return true;
 
         string errorMsg = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_FAIL_CHANGE_ROOM_MASTER), nResult);
@@ -3002,7 +3002,7 @@ public class SceneLobby : SceneBase
 
         switch (nResult)
         {
-            case 1:
+            case (int)ShareType.E_S2C_RESULT_TYPE.SUCCESS:
                 if (UIManager.Instance.GetToastMessage())
                 {
                     string message = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_DAILY_EVENT_GAIN);
@@ -3014,7 +3014,7 @@ public class SceneLobby : SceneBase
                     ClassSingleton<EventController>.Instance.SendEventMessage(EEventType.ALARM_NEW_DAILY, false);
                 }
                 break;
-            case 139:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_STATE:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_DAILY_EVENT_RECV_FAIL);
                 break;
         }
@@ -3195,27 +3195,27 @@ public class SceneLobby : SceneBase
         // code overrides the switch below.
         switch (nResult)
         {
-            case 1:
+            case (int)ShareType.E_S2C_RESULT_TYPE.SUCCESS:
                 break;
-            case 172:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_SAME_WORD:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_NICKNAME_CHANGE_SAME);
                 break;
-            case 116:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_LENGTH:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_LOGIN_NICKNAME_LENGTH);
                 break;
-            case 138:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_WORD:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_LOGIN_NICKNAME_NOTPERMIT);
                 break;
-            case 190:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_FORBID_WORD:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_LOGIN_NICKNAME_NOTPERMIT);
                 break;
-            case 150:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_INVEN_ITEM:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_NICKNAME_CHANGE_NO_RIGHT);
                 break;
-            case 115:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_INVALID_TYPE:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_NICKNAME_CHANGE_INVALID_ITEM);
                 break;
-            case 183:
+            case (int)ShareType.E_S2C_RESULT_TYPE.FAIL_ALREADY_EXIST_NICKNAME:
                 resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_LOGIN_NICKNAME_ALREADY);
                 break;
         }
@@ -3248,7 +3248,7 @@ public class SceneLobby : SceneBase
     {
         WaitProgress.Instance.Hide();
 
-        if (1 == nResult)
+        if ((int)ShareType.E_S2C_RESULT_TYPE.SUCCESS == nResult)
         {
             if (null != UIManager.Instance.GetPopup_Ranking())
                 UIManager.Instance.GetPopup_Ranking().Regist(true, false);
@@ -3303,7 +3303,7 @@ public class SceneLobby : SceneBase
         WaitProgress.Instance.Hide();
 
         string resultMessage = string.Empty;
-        if (1 == nResult)
+        if ((int)ShareType.E_S2C_RESULT_TYPE.SUCCESS == nResult)
             resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_AD_SUCCESS_MSG);
         else
             resultMessage = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_ADVERTISE_FAILED), nResult);
@@ -3319,7 +3319,7 @@ public class SceneLobby : SceneBase
         WaitProgress.Instance.Hide();
 
         string resultMessage = string.Empty;
-        if (1 == nResult)
+        if ((int)ShareType.E_S2C_RESULT_TYPE.SUCCESS == nResult)
             resultMessage = ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_AD_SUCCESS_MSG);
         else
             resultMessage = string.Format(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CF1_ADVERTISE_FAILED), nResult);
