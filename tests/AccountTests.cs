@@ -174,7 +174,7 @@ public class AccountTests : GameTest
 	}
 
 	[Theory]
-	[InlineData(151, ETextCode.CN_MAILBOX_RECV_FAIL_NOT_EXIST)]
+	[InlineData((int)E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_MAIL, ETextCode.CN_MAILBOX_RECV_FAIL_NOT_EXIST)]
 	[InlineData(-3, ETextCode.CF1_MAILBOX_RECV_FAIL)]
 	public void FailedMailReceiveIsShownAndEquipsNothing(int InResult, ETextCode InText)
 	{
@@ -190,7 +190,7 @@ public class AccountTests : GameTest
 	public void FailedReceiveAllIsShown()
 	{
 		LoadScene<SceneLobby>();
-		Server(S.RecvAllMail, 152);
+		Server(S.RecvAllMail, (int)E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_RECV_MAIL);
 		Assert.Equal(LanguageManager.Instance.Get(ETextCode.CN_MAILBOX_RECV_FAIL_ALL), Shown());
 	}
 

@@ -117,7 +117,7 @@ public class BattleMultiTests : GameTest
 	{
 		LoadScene<SceneLobby>();
 		ClassSingleton<GameDocument>.Instance.GetPlayerDB().SetPlayer(7, "Me");
-		Server(StoC.Common.StartFail, 166);
+		Server(StoC.Common.StartFail, (int)E_S2C_RESULT_TYPE.FAIL_PLAYER_COUNT);
 		Server(StoC.Common.StartFail, 170);
 		Server(StoC.Common.EnterRoom);
 		Server(StoC.Common.AddRoomPlayer, List(new S_ROOM_PLAYER { nUserNo = 7, bMaster = true, strNickName = "Me" }));
@@ -148,10 +148,6 @@ public class BattleMultiTests : GameTest
 		Assert.Empty(Exceptions);
 	}
 
-	/// <summary>
-	/// Runs the lobby's part (battle option, roster of me 7 red, 8 blue, 9 red, StartLoading) and
-	/// the multiplayer scene until it has loaded and told the server so.
-	/// </summary>
 	[Fact]
 	public void TheMatchWeaponListEquipsAnActiveWeapon()
 	{
@@ -202,6 +198,10 @@ public class BattleMultiTests : GameTest
 		Assert.Empty(Exceptions);
 	}
 
+	/// <summary>
+	/// Runs the lobby's part (battle option, roster of me 7 red, 8 blue, 9 red, StartLoading) and
+	/// the multiplayer scene until it has loaded and told the server so.
+	/// </summary>
 	internal static SceneGameMulti Match(int InMap)
 	{
 		LoadScene<SceneLobby>();

@@ -84,7 +84,7 @@ public class OptionTests : GameTest
 		Assert.Equal(Text(ETextCode.CN_LOGIN_NICKNAME_LENGTH), Shown());
 		Click(Messagebox.Instance, "m_OKBtn");
 
-		Server(StoC.Common.ChangeNickNameFail, 172);
+		Server(StoC.Common.ChangeNickNameFail, (int)ShareType.E_S2C_RESULT_TYPE.FAIL_SAME_WORD);
 		Assert.Equal(Text(ETextCode.CN_NICKNAME_CHANGE_SAME), Shown());
 		Click(Messagebox.Instance, "m_OKBtn");
 

@@ -61,10 +61,10 @@ public class RoomTests : GameTest
 		Click(quick, "RoundMatch");
 		Assert.Equal(E_MATCH_TYPE.E_ROUND_MATCH, Read<E_MATCH_TYPE>(Sent(CtoS.Common.RmiID_QuickJoinRoom).Single()));
 
-		Server(StoC.Common.QuickJoinRoomFail, 147);
+		Server(StoC.Common.QuickJoinRoomFail, (int)E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_ROOM);
 		Server(StoC.Common.QuickJoinRoomFail, 150);
-		Server(StoC.Common.JoinRoomFail, 136);
-		Server(StoC.Common.JoinRoomFail, 141);
+		Server(StoC.Common.JoinRoomFail, (int)E_S2C_RESULT_TYPE.FAIL_INVALID_PASSWORD);
+		Server(StoC.Common.JoinRoomFail, (int)E_S2C_RESULT_TYPE.FAIL_INVALID_ROOM_STATE);
 		Server(StoC.Common.JoinRoomFail, 150);
 		Assert.Equal(new[] { Text(ETextCode.CN_QUICK_JOIN_ROOM_FAIL_NOTEXIST), string.Format(Text(ETextCode.CF1_QUICK_JOIN_ROOM_FAIL_ANY), 150),
 			Text(ETextCode.CM_INVALID_PASSWORD), Text(ETextCode.CM_INVALID_ROOM_STATE) }, Messages());
@@ -121,8 +121,8 @@ public class RoomTests : GameTest
 	public void CreateAndChangeFailuresSayWhy()
 	{
 		Lobby();
-		Server(StoC.Common.CreateRoomFail, 153);
-		Server(StoC.Common.CreateRoomFail, 178);
+		Server(StoC.Common.CreateRoomFail, (int)E_S2C_RESULT_TYPE.FAIL_NOT_EXIST_MAP);
+		Server(StoC.Common.CreateRoomFail, (int)E_S2C_RESULT_TYPE.FAIL_MATCH_TYPE);
 		Server(StoC.Common.CreateRoomFail, 150);
 		Server(StoC.Common.ChangeRoomOption, 150);
 		Assert.Equal(new[] { Text(ETextCode.CN_CREATE_ROOM_NOT_EXIST_MAP), Text(ETextCode.CM_CREATE_ROOM_NOT_MATCH_TYPE), string.Format(Text(ETextCode.CF1_CREATE_ROOM_FAILED), 150),
@@ -220,7 +220,7 @@ public class RoomTests : GameTest
 		Lobby();
 		Server(StoC.Common.EnterRoom);
 		Server(StoC.Common.AddRoomPlayer, List(Player(7, "Me", 0, 0, true), Player(9, "Other", 1, 0, false)));
-		Server(StoC.Common.StartFail, 166);
+		Server(StoC.Common.StartFail, (int)E_S2C_RESULT_TYPE.FAIL_PLAYER_COUNT);
 		Server(StoC.Common.StartFail, 150);
 		Server(StoC.Common.ChangeRoomMaster, 150);
 		Server(StoC.Common.UpdateRoomPlayer, List(Player(7, "Me", 0, 0, false), Player(9, "Other", 1, 0, true)));

@@ -74,7 +74,7 @@ public class SocialShopTests : GameTest
 		Assert.Equal(Text(ETextCode.CN_SUCCESS_BLOCK_USER), Shown());
 		Assert.Equal(new[] { 9 }, BlockUserManager.Instance.GetData().Keys);
 		Click(Messagebox.Instance, "m_OKBtn");
-		Server(S.WhisperFail, 198);
+		Server(S.WhisperFail, (int)ShareType.E_S2C_RESULT_TYPE.FAIL_SENDER_BLOCK_LIST);
 		Assert.Equal(Text(ETextCode.CN_WHISPER_FAIL_SENDER_BLOCK_LIST), Shown());
 	}
 
