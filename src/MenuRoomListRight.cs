@@ -179,7 +179,7 @@ public class MenuRoomListRight : UIBase
 	}
 	//===============================================================================
 
-	#region Extrara
+	#region Extra
 	[SerializeField] private UILabel m_LabelChannel = null;
 	
 	public void RefreshChannel()

@@ -1212,9 +1212,9 @@ public class SceneGameMulti : SceneBase
 	{
 		// Index 0 is red and index 1 is blue. The code relies on those TeamType values being 0 and
 		// 1, and any other team value would go out of bounds.
-		int[] deads = new int[2];
+		int[] deads = new int[(int)TeamType.LAST];
 		
-		for(int i = 0; i < 2; i++)
+		for(int i = 0; i < (int)TeamType.LAST; i++)
 		{
 			deads[i] = MultiManager.Instance.GetDeadCount((TeamType)i);
 			// Players not yet ready are counted as dead for the team markers. For example, 2 dead

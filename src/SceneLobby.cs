@@ -495,19 +495,19 @@ public class SceneLobby : SceneBase
             case "MainWeaponUi":
                 // Weapon buttons reapply the equipped code to both mannequins. Team 0 is red and 1
                 // is blue.
-                for (int i = 0; i < 2; i++)
+                for (int i = 0; i < (int)TeamType.LAST; i++)
                     ChangeWeapon(ClassSingleton<ItemManager>.Instance.GetEquipItemCode(ShareType.E_EQUIP_TYPE.E_SLOT_MAIN_WEAPON), (TeamType)i);
                 break;
             case "SubWeaponUi":
-                for (int i = 0; i < 2; i++)
+                for (int i = 0; i < (int)TeamType.LAST; i++)
                     ChangeWeapon(ClassSingleton<ItemManager>.Instance.GetEquipItemCode(ShareType.E_EQUIP_TYPE.E_SLOT_SUB_WEAPON), (TeamType)i);
                 break;
             case "GrenadeWeaponUi":
-                for (int i = 0; i < 2; i++)
+                for (int i = 0; i < (int)TeamType.LAST; i++)
                     ChangeWeapon(ClassSingleton<ItemManager>.Instance.GetEquipItemCode(ShareType.E_EQUIP_TYPE.E_SLOT_THROW), (TeamType)i);
                 break;
             case "KnifeWeaponUi":
-                for (int i = 0; i < 2; i++)
+                for (int i = 0; i < (int)TeamType.LAST; i++)
                     ChangeWeapon(ClassSingleton<ItemManager>.Instance.GetEquipItemCode(ShareType.E_EQUIP_TYPE.E_SLOT_KNIFE), (TeamType)i);
                 break;
             case "MainDetailBtn":
@@ -1321,7 +1321,7 @@ public class SceneLobby : SceneBase
     {
         sEQUIP_CHANGE _sEquip = (sEQUIP_CHANGE)inEquip;
 
-        for (int i = 0; i < 2; i++)
+        for (int i = 0; i < (int)TeamType.LAST; i++)
             ChangeWeapon(_sEquip.CurItemCode, (TeamType)i);
     }
 
