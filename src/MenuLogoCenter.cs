@@ -260,7 +260,7 @@ public class MenuLogoCenter : UIBase
                     }
                     else
                     {
-                        Messagebox.Instance.Show(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_UDW_NO_MARKET_URL), CallbackOpenMarketURL);
+                        Messagebox.Instance.Show(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CN_LOGIN_INVALID_SERVER_VERSION), CallbackOpenMarketURL);
                     }
                 }
                 else if (m_UDWData.result == 1001)

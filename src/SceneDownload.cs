@@ -94,6 +94,9 @@ public class SceneDownload : SceneBase {
 					}
 					else {
 						Logger.on("[SceneDownload] w.error:" + w.error);
+
+						Messagebox.Instance.Show(ClassSingleton<LanguageManager>.Instance.Get(ETextCode.CM_DISABLE_DOWNLOAD_PATCHLIST), CallbackReturnLogo);
+						yield break;
 					}
 
 					w.Dispose();

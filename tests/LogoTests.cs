@@ -108,6 +108,7 @@ public class LogoTests : GameTest
 		LoadScene<SceneLogo>();
 
 		Until(() => "" != Shown());
+		Assert.Equal(Text(ETextCode.CN_LOGIN_INVALID_SERVER_VERSION), Shown());
 		Click(Messagebox.Instance, "m_OKBtn");
 		Assert.Equal("market://details?id=game", Application.openedURLs.Single());
 
@@ -187,16 +188,19 @@ public class LogoTests : GameTest
 	}
 
 	[Fact]
-	public void UnreachablePatchListSendsBackToTheLogo()
+	public void UnreachablePatchListOrBundleSendsBackToTheLogo()
 	{
-		using Web web = new Web(null);
-		LoadScene<SceneDownload>();
+		foreach (Func<string, byte[]> answer in new Func<string, byte[]>[] { null, path => path.EndsWith("PatchList.txt") ? Encoding.UTF8.GetBytes("UI/Missing.sol\n00000000\n") : null })
+		{
+			using Web web = new Web(answer);
+			LoadScene<SceneDownload>();
 
-		Until(() => "" != Shown());
-		Assert.Equal(Text(ETextCode.CM_DISABLE_DOWNLOAD_PATCHLIST), Shown());
-		Click(Messagebox.Instance, "m_OKBtn");
-		Frames();
-		Assert.Equal("SceneLogo", SceneManager.GetActiveScene().name);
+			Until(() => "" != Shown());
+			Assert.Equal(Text(ETextCode.CM_DISABLE_DOWNLOAD_PATCHLIST), Shown());
+			Click(Messagebox.Instance, "m_OKBtn");
+			Frames();
+			Assert.Equal("SceneLogo", SceneManager.GetActiveScene().name);
+		}
 	}
 
 	static string Crc(byte[] InData)
