@@ -449,7 +449,7 @@ public class OptionData
 		string name = InKeyCode.ToString();
 		// Names such as "Keypad1" and "LeftShift" fall through unchanged; only "Alpha1" is
 		// shortened to "1".
-		if ( name.Contains( "Alpha" ) ) { name = name.Substring( "Alpha".Length ); } else if ( name.Contains( "Return" ) ) { name = "Enter"; } else if ( name.Contains( "Escape" ) ) { name = "Esc"; } else if ( name.Contains( "LeftBracket" ) ) { name = "["; } else if ( name.Contains( "Backslash" ) ) { name = "\\"; } else if ( name.Contains( "RightBracket" ) ) { name = "]"; } else if ( name.Contains( "Minus" ) ) { name = "-"; } else if ( name.Contains( "Plus" ) ) { name = "+"; } else if ( name.Contains( "Equals" ) ) { name = "="; } else if ( name.Contains( "BackQuote" ) ) { name = "`"; } else if ( name.Contains( "Semicolon" ) ) { name = ";"; } else if ( name.Contains( "Quote" ) ) { name = "'"; } else if ( name.Contains( "Comma" ) ) { name = ","; } else if ( name.Contains( "Period" ) ) { name = "."; } else if ( name.Contains( "Slash" ) ) { name = "/"; } else if ( name.Contains( "Mouse0" ) ) { name = "Left Mouse Button"; } else if ( name.Contains( "Mouse1" ) ) { name = "Right Mouse Button"; } else if ( name.Contains( "Mouse2" ) ) { name = "Middle Mouse Button"; }
+		if ( name.Contains( "Alpha" ) ) { name = name.Substring( "Alpha".Length ); } else if ( name.Contains( "Return" ) ) { name = "Enter"; } else if ( name.Contains( "Escape" ) ) { name = "Esc"; } else if ( name.Contains( "LeftBracket" ) ) { name = "["; } else if ( name.Contains( "Backslash" ) ) { name = "\\"; } else if ( name.Contains( "RightBracket" ) ) { name = "]"; } else if ( name.Contains( "LeftCurlyBracket" ) ) { name = "{"; } else if ( name.Contains( "RightCurlyBracket" ) ) { name = "}"; } else if ( name.Contains( "Minus" ) ) { name = "-"; } else if ( name.Contains( "Plus" ) ) { name = "+"; } else if ( name.Contains( "Equals" ) ) { name = "="; } else if ( name.Contains( "BackQuote" ) ) { name = "`"; } else if ( name.Contains( "Semicolon" ) ) { name = ";"; } else if ( name.Contains( "Quote" ) ) { name = "'"; } else if ( name.Contains( "Comma" ) ) { name = ","; } else if ( name.Contains( "Period" ) ) { name = "."; } else if ( name.Contains( "Slash" ) ) { name = "/"; } else if ( name.Contains( "Mouse0" ) ) { name = "Left Mouse Button"; } else if ( name.Contains( "Mouse1" ) ) { name = "Right Mouse Button"; } else if ( name.Contains( "Mouse2" ) ) { name = "Middle Mouse Button"; }
 		return name;
 	}
 
@@ -522,7 +522,6 @@ public class OptionData
 		AddKeyDatasInKeyboard( PCKeyboard.Chatting, "Enter" );
 		AddKeyDatasInKeyboard( PCKeyboard.NormalSensiUp, "[" );
 		AddKeyDatasInKeyboard( PCKeyboard.NormalSensiDn, "]" );
-		// "{" and "}" match no name ArrangeName produces, so these two actions stay unbound.
 		AddKeyDatasInKeyboard( PCKeyboard.MicroSensiUp, "{" );
 		AddKeyDatasInKeyboard( PCKeyboard.MicroSensiDn, "}" );
 		AddKeyDatasInKeyboard( PCKeyboard.SniperSensiUp, "," );

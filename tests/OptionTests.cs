@@ -46,6 +46,7 @@ public class OptionTests : GameTest
 		typeof(OptionData).GetField("m_Instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Assert.False(OptionData.Instance.GetPlayBGMSound());
 		Assert.Equal(0.05f + 0.2f * 0.7f, OptionData.Instance.GetCameraSensitivity(), 4);
+		Assert.Equal(KeyCode.RightCurlyBracket, OptionData.Instance.GetKeyCode(PCKeyboard.MicroSensiDn));
 		Assert.Empty(Exceptions);
 	}
 
