@@ -254,6 +254,9 @@ public class ListItem_DailyAttendent : ListItemBase
 
         SetLabelMainText(string.Empty);
 
+        // 썸네일 이름, 폴더
+        m_ThumbnailName = TheData.m_ImgName;
+        m_ThumbnailFolder = TheData.m_Group1 == (byte)ItemGroupOne.Character ? "Character" : WeaponPVManager.Instance.GetThumbnailFolder(InData.nItemCode);
     }
 
     #endregion
