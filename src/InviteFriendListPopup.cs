@@ -164,7 +164,10 @@ public class InviteFriendListPopup : UIBase
 
         // InRealIndex can run up to maxIndex, which is at least 9, past the friends held: such a
         // slot keeps what it shows.
-        if (InRealIndex >= m_FriendListData.Count) return;
+        if (InRealIndex >= m_FriendListData.Count)
+        {
+            return;
+        }
 
         InItemObj.GetComponent<ListItem_InviteUserListItem>().Set(m_FriendListData[InRealIndex].m_index, m_ScrollView);
 

@@ -256,7 +256,15 @@ public class ListItem_DailyAttendent : ListItemBase
 
         // 썸네일 이름, 폴더
         m_ThumbnailName = TheData.m_ImgName;
-        m_ThumbnailFolder = TheData.m_Group1 == (byte)ItemGroupOne.Character ? "Character" : WeaponPVManager.Instance.GetThumbnailFolder(InData.nItemCode);
+
+        if(TheData.m_Group1 == (byte)ItemGroupOne.Character)
+        {
+            m_ThumbnailFolder = "Character";
+        }
+        else
+        {
+            m_ThumbnailFolder = WeaponPVManager.Instance.GetThumbnailFolder(InData.nItemCode);
+        }
     }
 
     #endregion
